@@ -1,4 +1,3 @@
-using Aspose.PDF;
 using Aspose.Words;
 using ComboBox = System.Windows.Forms.ComboBox;
 using DateTimePicker = System.Windows.Forms.DateTimePicker;

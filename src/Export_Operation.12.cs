@@ -13,7 +13,6 @@ using System.Data.OleDb;
 using System.Linq;
 using Aspose.Imaging;
 using Aspose.Slides;
-using Aspose.Words.Tables;
 using System.Text.Json;
 using System.Data.SqlClient;
 

@@ -739,7 +739,7 @@ namespace RenbeRix
                 // Colons are removed from the node path so a drive label in the tree cannot
                 // produce an invalid directory name. For example, root "D:\out" and node path
                 // "C:\Mail\Inbox" become "D:\out\C\Mail\Inbox".
-                string[] arrDir = (TalleVio.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
+                string[] arrDir = (Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
                 string funDirCreate = "";
 
                 // Each segment is trimmed and the segments are rejoined, so spaces around the tree

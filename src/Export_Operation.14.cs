@@ -14,8 +14,6 @@ using System.IO;
 
 using System.Runtime.CompilerServices;
 using Aspose.Email.Mapi;
-using Aspose.Email.Mail;
-using Aspose.Email.Tools.PstTools;
 using Aspose.Email;
 using System.Windows.Forms.VisualStyles;
 

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static RenbeRix.ClassForSelectedMails;
 
 namespace RenbeRix
 {

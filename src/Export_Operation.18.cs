@@ -1,7 +1,6 @@
 using Aspose.Cells;
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using Aspose.Words.Settings;
 using Aspose.Words;
 using System;
 using System.Collections.Generic;

@@ -7,9 +7,7 @@ using System.Windows.Forms;
 
 using Aspose.Email;
 using Aspose.Email.Storage.Pst;
-using Aspose.Email.Clients;
 using Aspose.Email.Mapi;
-using Aspose.Email.Clients.Imap;
 
 
 using RenbeRix;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Aspose.Cells;
 using Aspose.Email.Mapi;
-using Aspose.Html;
 
 namespace RenbeRix
 {

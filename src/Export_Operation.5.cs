@@ -2,10 +2,8 @@ using System;
 using System.IO;
 
 using System.Windows.Forms;
-using Kernel_Email_Converter;
 using Aspose.Email;
 using RenbeRix;
-using Obveza_Free_PST_Converter.GenFunction;
 using Aspose.Email.Mapi;
 using System.Collections.Generic;
 using Aspose.Cells;
@@ -16,10 +14,6 @@ using System.Text.Json.Serialization;
 using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Storage.Pst;
 using Microsoft.Win32;
-using Aspose.Html.Rendering.Image;
-using Aspose.Html.Rendering.Pdf;
-using Aspose.Html.Saving;
-using Obveza_Free_PST_Converter;
 
 namespace RenbeRix
 {

@@ -4,16 +4,13 @@ using System.Windows.Forms;
 
 using Aspose.Email.Storage.Pst;
 using Microsoft.Win32;
-using Utilities;
 using System.Runtime.CompilerServices;
 using Aspose.Email.Storage;
 using Aspose.Email.Mapi;
 using Aspose.Email;
 using Aspose.Email.Storage.Mbox;
-using Aspose.Words.Drawing;
 using Aspose.Cells;
 using System.Collections.Generic;
-using Aspose.Email.Tools.Verifications;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Encodings.Web;

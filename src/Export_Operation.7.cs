@@ -8,8 +8,6 @@ using Aspose.Cells;
 using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Mapi;
 using System.Linq;
-using Aspose.Email.Outlook.Pst;
-using Rectangle = Aspose.Cells.Rectangle;
 using System.Security.Policy;
 using UrlEncoding = System.Text.Encodings.Web.UrlEncoder;
 using Font = System.Drawing.Font;

@@ -15,7 +15,6 @@ using System.Text;
 using System.Windows.Forms;
 using Aspose.Email;
 using Aspose.Email.Storage.Mbox;
-using Aspose.Page;
 using Aspose.Cells;
 using RenbeRix;
 
@@ -37,7 +36,7 @@ namespace RenbeRix
             try
             {
                 FolderIdGetSet folderIdGetSet = (FolderIdGetSet)tr.Tag;
-                string[] stringArray = (TalleVio.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
+                string[] stringArray = (Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
                 string s = "";
                 foreach (string part in stringArray)
                 {
@@ -147,7 +146,7 @@ namespace RenbeRix
                                         }
                                         catch { }
                                         string fileName = message.Subject;
-                                        if (TalleVio.m_Choosed == "PDF")
+                                        if (Kernel_Email_Converter.m_Choosed == "PDF")
                                         {
                                             if (m_BoolSaveAttachment)
                                             {
@@ -172,7 +171,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".pdf");
                                             funToExportInPDF(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed == "DOC")
+                                        if (Kernel_Email_Converter.m_Choosed == "DOC")
                                         {
                                             if (m_BoolSaveAttachment)
                                             {
@@ -187,7 +186,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".doc");
                                             funToExportInDOC(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed == "HTML")
+                                        if (Kernel_Email_Converter.m_Choosed == "HTML")
                                         {
                                             if (m_BoolSaveAttachment)
                                             {
@@ -202,7 +201,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".html");
                                             funToExportInHTML(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed == "MHT")
+                                        if (Kernel_Email_Converter.m_Choosed == "MHT")
                                         {
                                             if (m_BoolSaveAttachment)
                                             {
@@ -217,7 +216,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".mht");
                                             funToExportInMHT(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed == "EML")
+                                        if (Kernel_Email_Converter.m_Choosed == "EML")
                                         {
                                             if(m_BoolSaveAttachment)
                                             {
@@ -232,7 +231,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".eml");
                                             funToExportInEML(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed == "MSG")
+                                        if (Kernel_Email_Converter.m_Choosed == "MSG")
                                         {
                                             if (m_BoolSaveAttachment)
                                             {
@@ -247,7 +246,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".msg");
                                             funToExportInMSG(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed == "DOCX")
+                                        if (Kernel_Email_Converter.m_Choosed == "DOCX")
                                         {
                                             if (m_BoolSaveAttachment)
                                             {
@@ -262,7 +261,7 @@ namespace RenbeRix
                                             string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".docx");
                                             funToExportInDOCX(message, "MSG", outputFile);
                                         }
-                                        if (TalleVio.m_Choosed.Equals("CSV_SEP") || TalleVio.m_Choosed.Equals("JSON_SEP") || TalleVio.m_Choosed.Equals("XLSX_SEP"))
+                                        if (Kernel_Email_Converter.m_Choosed.Equals("CSV_SEP") || Kernel_Email_Converter.m_Choosed.Equals("JSON_SEP") || Kernel_Email_Converter.m_Choosed.Equals("XLSX_SEP"))
                                         {
                                             List<string> attachmentPaths = null;
                                             if (m_BoolSaveAttachment)
@@ -285,7 +284,7 @@ namespace RenbeRix
                                             funToExportInCsvSep(message, "MSG", outputFile, attachmentPaths, att);
                                         }
 
-                                        if (TalleVio.m_Choosed.Equals("CSV") || TalleVio.m_Choosed.Equals("JSON") || TalleVio.m_Choosed.Equals("XLSX"))
+                                        if (Kernel_Email_Converter.m_Choosed.Equals("CSV") || Kernel_Email_Converter.m_Choosed.Equals("JSON") || Kernel_Email_Converter.m_Choosed.Equals("XLSX"))
                                         {
                                             List<string> attachmentPaths = null;
                                             if (m_BoolSaveAttachment)
@@ -716,7 +715,7 @@ namespace RenbeRix
             try
             {
                 FolderIdGetSet folderIdGetSet = (FolderIdGetSet)tr.Tag;
-                string[] stringArray = (TalleVio.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
+                string[] stringArray = (Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split('\\');
                 string s = "";
                 foreach (string part in stringArray)
                 {
@@ -778,7 +777,7 @@ namespace RenbeRix
                                 }
                                 catch { }
                                 string fileName = message.Subject;
-                                if (TalleVio.m_Choosed == "PDF")
+                                if (Kernel_Email_Converter.m_Choosed == "PDF")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -797,7 +796,7 @@ namespace RenbeRix
                                     string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".pdf");
                                     funToExportInPDF(message, "MSG", outputFile);
                                 }
-                                if (TalleVio.m_Choosed == "DOC")
+                                if (Kernel_Email_Converter.m_Choosed == "DOC")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -812,7 +811,7 @@ namespace RenbeRix
                                     string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".doc");
                                     funToExportInDOC(message, "MSG", outputFile);
                                 }
-                                if (TalleVio.m_Choosed == "HTML")
+                                if (Kernel_Email_Converter.m_Choosed == "HTML")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -827,7 +826,7 @@ namespace RenbeRix
                                     string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".html");
                                     funToExportInHTML(message, "MSG", outputFile);
                                 }
-                                if (TalleVio.m_Choosed == "MHT")
+                                if (Kernel_Email_Converter.m_Choosed == "MHT")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -842,7 +841,7 @@ namespace RenbeRix
                                     string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".mht");
                                     funToExportInMHT(message, "MSG", outputFile);
                                 }
-                                if (TalleVio.m_Choosed == "EML")
+                                if (Kernel_Email_Converter.m_Choosed == "EML")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -858,7 +857,7 @@ namespace RenbeRix
                                     funToExportInEML(message, "MSG", outputFile);
                                 }
 
-                                if (TalleVio.m_Choosed.Equals("CSV_SEP") || TalleVio.m_Choosed.Equals("JSON_SEP") || TalleVio.m_Choosed.Equals("XLSX_SEP"))
+                                if (Kernel_Email_Converter.m_Choosed.Equals("CSV_SEP") || Kernel_Email_Converter.m_Choosed.Equals("JSON_SEP") || Kernel_Email_Converter.m_Choosed.Equals("XLSX_SEP"))
                                 {
                                     List<string> attachmentPaths = null;
                                     if (m_BoolSaveAttachment)
@@ -876,7 +875,7 @@ namespace RenbeRix
                                     funToExportInCsvSep(message, "MSG", outputFile, attachmentPaths, att);
                                 }
 
-                                if (TalleVio.m_Choosed.Equals("CSV") || TalleVio.m_Choosed.Equals("JSON") || TalleVio.m_Choosed.Equals("XLSX"))
+                                if (Kernel_Email_Converter.m_Choosed.Equals("CSV") || Kernel_Email_Converter.m_Choosed.Equals("JSON") || Kernel_Email_Converter.m_Choosed.Equals("XLSX"))
                                 {
                                     List<string> attachmentPaths = null;
                                     if (m_BoolSaveAttachment)
@@ -887,7 +886,7 @@ namespace RenbeRix
                                     funToExportInCsv(message, "MSG", attachmentPaths, att);
                                 }
 
-                                if (TalleVio.m_Choosed == "MSG")
+                                if (Kernel_Email_Converter.m_Choosed == "MSG")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -902,7 +901,7 @@ namespace RenbeRix
                                     string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".msg");
                                     funToExportInMSG(message, "MSG", outputFile);
                                 }
-                                if (TalleVio.m_Choosed == "DOCX")
+                                if (Kernel_Email_Converter.m_Choosed == "DOCX")
                                 {
                                     if (m_BoolSaveAttachment)
                                     {
@@ -917,7 +916,7 @@ namespace RenbeRix
                                     string outputFile = FunToReturnAcceptedPath(outputDir + "\\" + fileName + ".docx");
                                     funToExportInDOCX(message, "MSG", outputFile);
                                 }
-                                if (TalleVio.m_Choosed == "MBOX")
+                                if (Kernel_Email_Converter.m_Choosed == "MBOX")
                                 {
                                     if (mboxrdStorageWriter == null)
                                     {

@@ -14,7 +14,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Aspose.Cells;
-using Font = Aspose.Cells.Font;
 using SaveOptions = Aspose.Email.SaveOptions;
 
 namespace RenbeRix

@@ -6,33 +6,18 @@ using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
 using Aspose.Email;
 using Aspose.Cells;
-using Aspose.Words.Saving;
 using Aspose.Words;
-using Aspose.Words.Drawing;
 using Aspose.Words.Loading;
-using Aspose.Words.Fonts;
-using Aspose.Words.Tables;
 using System.Runtime.InteropServices.ComTypes;
 using Text = System.Text;
 using System.Web;
-using Aspose.Html;
-using Aspose.Html.Converters;
-using Rectangle = Aspose.Words.Drawing.Rectangle;
 using Aspose.Email.Mapi;
-using Aspose.Email.Exceptions;
 using Aspose.Slides;
 using Aspose.Slides.Export;
-using Point = Aspose.Slides.Point;
-using System.Windows.Media;
 using Aspose.Imaging;
 using Image = System.Drawing.Image;
 using Aspose.Imaging.ImageOptions;
-using Aspose.Page;
-using Aspose.Page.Pdf;
-using Aspose.Page.LoadOptions;
 using System.Text.Json;
-using Exceptions_Class_Common_Use;
-using Outlook2pst.RenbeRix;
 
 namespace RenbeRix
 

@@ -10,9 +10,6 @@ using Aspose.Email;
 using Aspose.Email.Mapi;
 using Aspose.Email.Calendar;
 using Microsoft.Win32;
-using Aspose.Email.Conversion;
-using Aspose.Cells.Rendering;
-using Aspose.Email.Formats;
 
 namespace RenbeRix
 {

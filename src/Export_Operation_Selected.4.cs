@@ -10,11 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using RenbeRix;
-using Aspose.Email.Clients.Imap;
-using Aspose.Email.Clients;
-using Aspose.Email.Clients.Pop3;
 using Microsoft.Win32;
-using Aspose.Email.Clients.Exchange.WebService;
 
 namespace RenbeRix
 {

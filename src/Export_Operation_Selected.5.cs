@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Threading.Tasks;
 
-using RenbeRix.Kernel;
 
 namespace RenbeRix
 {
@@ -1005,7 +1004,7 @@ if (m_BoolLogReport)
                     // whether it comes from a stream or a file.
                     loadopt.LoadFormat = Aspose.Words.LoadFormat.Mhtml;
                     // Temporary data from the load goes to the application's temp folder.
-                    loadopt.TempFolder = Kernel.Kernel_Email_Converter.m_TempDirectory;
+                    loadopt.TempFolder = Kernel_Email_Converter.m_TempDirectory;
                     loadopt.WarningCallback = null;
                     // External resources referenced by the document wait at most 5000 ms each, so
                     // that the load is not held up by network fetches.

@@ -1,14 +1,7 @@
 using Aspose.Cells;
-using Aspose.Email.Live.Demos.CSharp;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using Microsoft.Win32;
-using RenbeRix.AllClasses;
-using RenbeRix.forms;
-using RenbeRix.Model;
-using ObveZa_PST_Converter;
-using ObveZa_Free_OST_Converter_Tool.forms;
-using ObveZa_Free_OST_Converter_Tool.Model;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -675,10 +675,6 @@ namespace RenbeRix
                 }
             }
         }
-        enum TaskBarLocation
-        {
-            TOP, BOTTOM, LEFT, RIGHT
-        }
 
         /// <summary>
         /// Works out the taskbar edge on the primary screen by comparing its working area with its

@@ -9,9 +9,6 @@ using RenbeRix.Properties;
 using System.Threading;
 using Aspose.Email.Storage.Pst;
 using Aspose.Email;
-using Aspose.Email.Clients.Pop3;
-using Aspose.Email.Clients.Imap;
-using Aspose.Email.Appointment;
 using Aspose.Email.Storage.Mbox;
 
 namespace RenbeRix

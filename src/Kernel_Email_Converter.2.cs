@@ -6,17 +6,13 @@ using System.Diagnostics;
 using System.Threading;
 using System.Security.Cryptography;
 using Aspose.Email.Storage.Pst;
-using Aspose.Email.Exchange;
 using Aspose.Email;
 using RenbeRix.Properties;
 using System.Drawing.Printing;
 using System.Drawing;
 using Aspose.Email.Mapi;
-using Aspose.Words.Formatting;
-using RenbeRix.FormsMainCode.Methods;
 using System.Linq;
 using Aspose.Cells;
-using Aspose.Email.Tools.Verifications;
 
 namespace RenbeRix
 {

@@ -1,4 +1,3 @@
-using Aspose.Email.Common;
 using Aspose.Email.Storage.Pst;
 using System;
 using System.ComponentModel;

@@ -292,7 +292,7 @@ namespace RenbeRix
 				}
 				_ = (FolderIdGetSet)e.Node.Tag;
 				progressDialog = new WaitForm(3);
-				new System.Threading.Thread(delegate
+				new System.Threading.Thread(delegate ()
 				{
 					try
 					{
@@ -332,7 +332,7 @@ namespace RenbeRix
 				}
 				if (e.Node.Checked)
 				{
-					if (funToReturnTreeState(boolState: true))
+					if (funToReturnTreeState(bState: true))
 					{
 						buttonSelectAll.ImageIndex = 2;
 					}
@@ -342,7 +342,7 @@ namespace RenbeRix
 					}
 					if (e.Node.Level == 0)
 					{
-						if (funToReturnTreeState1(boolState: true))
+						if (funToReturnTreeState1(bState: true))
 						{
 							buttonRemoveAll.ImageIndex = 2;
 							buttonRemoveAll.Text = "Remove All";
@@ -356,7 +356,7 @@ namespace RenbeRix
 				}
 				else
 				{
-					if (funToReturnTreeState(boolState: false))
+					if (funToReturnTreeState(bState: false))
 					{
 						buttonSelectAll.ImageIndex = 0;
 					}
@@ -366,7 +366,7 @@ namespace RenbeRix
 					}
 					if (e.Node.Level == 0)
 					{
-						if (funToReturnTreeState1(boolState: false))
+						if (funToReturnTreeState1(bState: false))
 						{
 							buttonRemoveAll.ImageIndex = 0;
 							buttonRemoveAll.Text = "Select to Remove";
@@ -401,7 +401,7 @@ namespace RenbeRix
 				if (!m_instanceBool)
 				{
 					progressDialog = new WaitForm_Outlook(4);
-					new System.Threading.Thread(delegate
+					new System.Threading.Thread(delegate ()
 					{
 						try
 						{

@@ -1,7 +1,5 @@
-using Aspose.Email.Live.Demos.UI;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
-using Kernel_Mail_Converter_Tool;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -69,7 +67,7 @@ namespace RenbeRix
 			{
 				try
 				{
-					this.WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+					WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 					// Every failure is logged, but a null-reference message is not shown to the
 					// user; the text test matches only that exact English message.
 					if (!ex.Message.Equals("Object reference not set to an instance of an object."))
@@ -128,7 +126,7 @@ namespace RenbeRix
 			{
 				try
 				{
-					this.WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+					WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 					if (!ex.Message.Equals("Object reference not set to an instance of an object."))
 					{
 						TopMostMessageBox.Show(ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -185,7 +183,7 @@ namespace RenbeRix
 			{
 				try
 				{
-					this.WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+					WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 					if (!ex.Message.Equals("Object reference not set to an instance of an object."))
 					{
 						TopMostMessageBox.Show(ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -614,7 +612,7 @@ namespace RenbeRix
 			{
 				try
 				{
-					this.WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+					WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
 				}
 				catch (Exception)
 				{

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
-using Obveza_Free_PST_Converter;
 
 
 namespace RenbeRix

@@ -1,6 +1,5 @@
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using Aspose.Email.Tools.Search;
 using Microsoft.Win32;
 using System;
 using System.IO;

@@ -6,7 +6,6 @@ using Aspose.Pdf;
 using Aspose.Words;
 using Aspose.Slides;
 using Aspose.Imaging;
-using ExtMsgToEML;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +19,6 @@ using System.Runtime.CompilerServices;
 using System.Text.Json;
 
 using System.Windows.Forms;
-using Aspose.Html;
 
 
 namespace RenbeRix

@@ -12,19 +12,6 @@ namespace RenbeRix
 {
     public partial class MigrationLevel : Form
     {
-        public static bool m_BoolLogReport = false;
-        PersonalStorage m_PS;
-        Form objTop;
-        public static bool m_BoolFolderOpened;
-        public static bool m_bool;
-        public static bool m_boolWithoutExtension;
-        RegistryKey m_LMkey;
-        RegistryKey m_CUkey;
-        private Button button1;
-        public Label label1;
-        public ProgressBar progressBar1;
-        private Label labelMigratingFolder;
-        private ToolTip toolTip1;
 
         /// <summary>
         /// Acts as the Done button after the run and as the Stop button while it runs. The choice

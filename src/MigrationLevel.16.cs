@@ -1,6 +1,5 @@
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
-using Aspose.Html;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;

@@ -1,7 +1,6 @@
 using Aspose.Cells;
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using Aspose.Email.Tools.Search;
 using Aspose.Words;
 using System;
 using System.Diagnostics;
@@ -9,7 +8,6 @@ using System.IO;
 using System.Windows.Forms;
 using RenbeRix;
 using Microsoft.Win32;
-using RenbeRix.Module;
 
 
 

@@ -6,18 +6,12 @@ using System.IO;
 using System.Security.Cryptography;
 using Microsoft.Win32;
 using System.IO.Compression;
-using RenbeRix.GenralResource;
-using Aspose.Words.Saving;
 using Aspose.Pdf;
-using Aspose.Pdf.Devices;
 using Aspose.Words;
-using Aspose.Email.Security;
 using Aspose.Email;
 using Aspose.Email.Storage.Pst;
-using Aspose.Email.FileFormats.Pst;
 using Aspose.Slides.Export;
 using Aspose.Slides;
-using SaveOptions = Aspose.Pdf.SaveOptions;
 
 
 

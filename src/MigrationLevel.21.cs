@@ -1,12 +1,9 @@
 using Aspose.Cells;
 using Aspose.Email;
-using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Storage.Pst;
 using Aspose.Imaging;
-using ExportEdbFiles;
-using ExtractEmailAddressTool;
 using RenbeRix.Properties;
 using System;
 using System.Collections.Generic;

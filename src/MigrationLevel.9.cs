@@ -1,9 +1,7 @@
 using Aspose.Email;
-using Aspose.Email.Mail;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Storage.Pst;
-using Cobra_Email_Converter_Tool;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ namespace RenbeRix
 {
     public partial class MigrationLevel : System.Windows.Forms.Form
     {
-        public static bool m_BoolLogReport;
 
         private static string Combine(string path1, string path2)
         {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Timers;
 using Aspose.Email.Storage.Olm;
 using SplPdf = Aspose.Pdf;
-using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Cells;
 using Aspose.Pdf;
 using System.Runtime.Remoting.Lifetime;
@@ -17,7 +16,6 @@ using System.Linq;
 using Aspose.Words;
 using Aspose.Slides;
 using Microsoft.Win32;
-using obvezaFreeTool;
 
 namespace RenbeRix
 {

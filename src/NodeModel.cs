@@ -1,4 +1,3 @@
-using ExplorerTree;
 using System.Collections.Generic;
 
 namespace RenbeRix

@@ -1,20 +1,12 @@
-using Aspose.Slides.Export.Web;
-using Aspose.Words.Drawing;
-using Aspose.Words.Layout;
-using Aspose.Words.Settings;
 using System;
 using System.Net.Mail;
 using System.Windows.Forms;
-using Windows.Graphics.Printing;
-using Windows.UI.WebUI;
 using System.Net.Mail;
-using System.Windows.Media;
 using System.Drawing;
 using Point = System.Drawing.Point;
 using System.Text.Json;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using Font = System.Drawing.Font;
-using Aspose.Html.Converters;
 
 
 namespace RenbeRix
