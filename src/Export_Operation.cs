@@ -205,7 +205,7 @@ namespace RenbeRix
             });
         }
 
-        public byte[] funToIV()
+        public static byte[] funToIV()
         {
             int[] ivs = new int[16];
             byte[] sss = new byte[16];
@@ -216,7 +216,7 @@ namespace RenbeRix
             return sss;
         }
 
-        public byte[] funToAESKEY()
+        public static byte[] funToAESKEY()
         {
             int[] aessKey = new int[32];
             byte[] ssss = new byte[32];

@@ -8,6 +8,7 @@ using Aspose.Email.Mapi;
 using Aspose.Email;
 using Aspose.Email.Storage.Pst;
 using Aspose.Cells;
+using static System.IO.Path;
 namespace RenbeRix
 {
     public partial class MigrationLevel : System.Windows.Forms.Form

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows.Forms;
+using static System.IO.Path;
 
 namespace RenbeRix
 {

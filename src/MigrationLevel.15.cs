@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using static System.IO.Path;
 namespace RenbeRix
 {
     public partial class MigrationLevel : Form

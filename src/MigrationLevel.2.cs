@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using static System.IO.Path;
 
 namespace RenbeRix
 {

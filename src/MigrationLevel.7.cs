@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
+using static System.IO.Path;
 
 namespace RenbeRix
 {

@@ -16,6 +16,7 @@ using System.Linq;
 using Aspose.Words;
 using Aspose.Slides;
 using Microsoft.Win32;
+using static System.IO.Path;
 
 namespace RenbeRix
 {

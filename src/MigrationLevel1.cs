@@ -11,6 +11,7 @@ using Microsoft.Win32;
 using Aspose.Email.Storage.Olm;
 using Aspose.Email.Storage;
 using System.Net.Mail;
+using static System.IO.Path;
 
 namespace RenbeRix
 {

@@ -1,0 +1,9 @@
+namespace RenbeRix
+{
+    partial class CustomFilter
+    {
+        private void InitializeComponent()
+        {
+        }
+    }
+}

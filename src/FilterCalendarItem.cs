@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace RenbeRix
+{
+    public partial class FilterCalendarItem : Form
+    {
+        public FilterCalendarItem()
+        {
+        }
+    }
+}

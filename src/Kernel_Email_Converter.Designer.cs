@@ -1,0 +1,9 @@
+namespace RenbeRix
+{
+    partial class Kernel_Email_Converter
+    {
+        private void InitializeComponent()
+        {
+        }
+    }
+}
