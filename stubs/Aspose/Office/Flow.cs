@@ -37,6 +37,7 @@ namespace Aspose.Office
         public string Html, Title;                       // the page itself when the content came from HTML or MHTML
         public readonly List<Res> Resources = new List<Res>();
         public double PageW = 595, PageH = 842;
+        public Action<string> Warn;                     // told of what cannot be written (an image that does not decode)
 
         public void P(string text, bool bold = false, double size = 10)
         {
@@ -64,12 +65,12 @@ namespace Aspose.Office
             using (var l = new PdfLayout(doc, PageW, PageH))
             {
                 l.NewPage();
-                foreach (var b in Blocks) Lay(l, b);
+                foreach (var b in Blocks) Lay(l, b, Warn);
             }
             doc.Save(s, false);
         }
 
-        internal static void Lay(PdfLayout l, Block b)
+        internal static void Lay(PdfLayout l, Block b, Action<string> warn)
         {
             if (b.Break) { l.NewPage(); return; }
             if (b.Rows != null)
@@ -82,6 +83,7 @@ namespace Aspose.Office
             {
                 var x = Img.ToX(b.Image);
                 if (x != null) { l.Draw(new LItem { Img = x, W = x.PointWidth, H = x.PointHeight }, l.M, l.Width, true); l.Gap(4); }
+                else warn?.Invoke("An image could not be decoded and was left out.");
             }
             else
             {
@@ -115,7 +117,7 @@ namespace Aspose.Office
                     else if (b.Image != null)
                     {
                         var png = Img.Png(b.Image, out int pw, out int ph);
-                        if (png == null) continue;
+                        if (png == null) { Warn?.Invoke("An image could not be decoded and was left out."); continue; }
                         var part = main.AddImagePart(ImagePartType.Png);
                         using (var ms = new MemoryStream(png)) part.FeedData(ms);
                         double scale = Math.Min(1, 450.0 / pw);
@@ -170,7 +172,7 @@ namespace Aspose.Office
                 else if (b.Image != null)
                 {
                     var png = Img.Png(b.Image, out int pw, out int ph);
-                    if (png == null) continue;
+                    if (png == null) { Warn?.Invoke("An image could not be decoded and was left out."); continue; }
                     double scale = Math.Min(1, 450.0 / pw);
                     sb.Append($@"\pard{{\pict\pngblip\picw{pw}\pich{ph}\picwgoal{(int)(pw * scale * 20)}\pichgoal{(int)(ph * scale * 20)} ");
                     foreach (var x in png) sb.Append(x.ToString("x2"));
@@ -204,14 +206,21 @@ namespace Aspose.Office
         {
             if (Html != null)
             {
-                if (!inline) { res.AddRange(Resources); return Html; }
+                // The page is written as UTF-8, so its charset declarations say so.
                 var d = new HtmlAgilityPack.HtmlDocument();
                 d.LoadHtml(Html);
-                foreach (var n in d.DocumentNode.Descendants().Where(n => n.Attributes["src"] != null).ToList())
-                {
-                    var r = FlowReader.Find(Resources, n.GetAttributeValue("src", ""));
-                    if (r != null) n.SetAttributeValue("src", "data:" + r.Type + ";base64," + Convert.ToBase64String(r.Data));
-                }
+                foreach (var m in d.DocumentNode.Descendants("meta").ToList())
+                    if (m.Attributes["charset"] != null) m.SetAttributeValue("charset", "utf-8");
+                    else if (m.GetAttributeValue("http-equiv", "").Equals("content-type", StringComparison.OrdinalIgnoreCase)) m.SetAttributeValue("content", "text/html; charset=utf-8");
+                var head = d.DocumentNode.SelectSingleNode("//head");
+                if (head != null && !d.DocumentNode.Descendants("meta").Any()) head.PrependChild(HtmlAgilityPack.HtmlNode.CreateNode("<meta charset=\"utf-8\">"));
+                if (!inline) res.AddRange(Resources);
+                else
+                    foreach (var n in d.DocumentNode.Descendants().Where(n => n.Attributes["src"] != null).ToList())
+                    {
+                        var r = FlowReader.Find(Resources, n.GetAttributeValue("src", ""));
+                        if (r != null) n.SetAttributeValue("src", "data:" + r.Type + ";base64," + Convert.ToBase64String(r.Data));
+                    }
                 return d.DocumentNode.OuterHtml;
             }
             var sb = new StringBuilder("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>" + Enc(Title ?? "") + "</title></head><body style=\"font-family:Arial,sans-serif\">\n");
@@ -246,7 +255,8 @@ namespace Aspose.Office
 
         public void ToHtml(Stream s)
         {
-            var bytes = new UTF8Encoding(false).GetBytes(PageHtml(true, null));
+            // With a BOM, so browsers read UTF-8 whatever charset the page's own meta names.
+            var bytes = new UTF8Encoding(true).GetPreamble().Concat(Encoding.UTF8.GetBytes(PageHtml(true, null))).ToArray();
             s.Write(bytes, 0, bytes.Length);
         }
 

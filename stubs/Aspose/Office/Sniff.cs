@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Aspose.Office
 {
@@ -28,6 +29,9 @@ namespace Aspose.Office
             if (head.StartsWith("{\\rtf")) return Kind.Rtf;
             if (head.IndexOf("multipart/related", StringComparison.OrdinalIgnoreCase) >= 0 || head.StartsWith("MIME-Version", StringComparison.OrdinalIgnoreCase)) return Kind.Mhtml;
             if (head.StartsWith("<")) return Kind.Html;
+            // A MIME message whose header block names a Content-Type: MHTML with a single part.
+            var hb = head.Replace("\r\n", "\n").Split(new[] { "\n\n" }, StringSplitOptions.None)[0].Split('\n');
+            if (hb.Length > 1 && hb.All(l => Regex.IsMatch(l, @"^([\w-]+:|[ \t])")) && hb.Any(l => l.StartsWith("Content-Type:", StringComparison.OrdinalIgnoreCase))) return Kind.Mhtml;
             return Kind.Text;
         }
 

@@ -55,6 +55,7 @@ namespace Aspose.Words
                     else Flow = FlowReader.Text(FlowReader.Decode(b));
                     break;
             }
+            Flow.Warn = warn;
             o.Notify();
         }
 
