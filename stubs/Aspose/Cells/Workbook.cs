@@ -123,7 +123,7 @@ namespace Aspose.Cells
         public char Separator { get; set; } = ',';
     }
 
-    public enum VisibilityType { Visible, Hidden }
+    public enum VisibilityType { Visible }
 
     public partial class WorkbookSettings
     {

@@ -56,8 +56,6 @@ namespace Aspose.Office
         public void Image(byte[] data) { if (data != null) Blocks.Add(new Block { Image = data }); }
         public void PageBreak() { if (Blocks.Count > 0) Blocks.Add(new Block { Break = true }); }
 
-        public string PlainText() => string.Join("\n", Blocks.Select(b => b.Rows != null ? string.Join("\n", b.Rows.Select(r => string.Join("\t", r))) : b.Text ?? ""));
-
         // ---- PDF ----
         public void ToPdf(Stream s)
         {

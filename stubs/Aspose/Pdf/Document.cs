@@ -201,7 +201,7 @@ namespace Aspose.Pdf
         }
     }
 
-    [Flags] public enum BorderSide { None = 0, All = 15 }
+    [Flags] public enum BorderSide { All = 15 }
     public enum HorizontalAlignment { None, Center }
     public enum ReturnAction { Continue }
     public enum SaveFormat { Pdf }
@@ -210,7 +210,7 @@ namespace Aspose.Pdf
     {
         internal Color Color;
         protected BorderInfo() { }
-        public BorderInfo(BorderSide borderSide, Color color) { Color = borderSide == BorderSide.None ? null : color; }
+        public BorderInfo(BorderSide borderSide, Color color) { Color = color; }
     }
 
     public sealed partial class Color
