@@ -12,47 +12,11 @@ using Aspose.Email.Storage.Mbox;
 using Aspose.Email.Calendar;
 namespace Aspose.Email.Mapi
 {
-    public enum BodyContentType
-    {
-        Html,
-        Rtf,
-    }
     public enum ContactSaveFormat
     {
         Msg,
         MsgUnicode,
         VCard,
-    }
-    public partial interface IMapiMessageItem
-    {
-    }
-    public static partial class KnownPropertyList
-    {
-        public static PropertyDescriptor Priority { get; set; }
-        public static PropertyDescriptor TaskRole { get; set; }
-    }
-    public partial class MailConversionOptions
-    {
-        public MailConversionOptions() { }
-        public bool KeepOriginalEmailAddresses { get; set; }
-        public bool PreserveEmbeddedMessageFormat { get; set; }
-        public bool PreserveRtfContent { get; set; }
-    }
-    public partial class MapiAttachment : Aspose.Email.Mapi.MapiPropertyContainer
-    {
-        public byte[] BinaryData { get; set; }
-        public MapiAttachmentContent Content { get; set; }
-        public string DisplayName { get; set; }
-        public string FileName { get; set; }
-        public string LongFileName { get; set; }
-        public string MimeTag { get; set; }
-        public void Save(string fileName) { }
-    }
-    public partial class MapiAttachmentCollection : System.Collections.Generic.List<Aspose.Email.Mapi.MapiAttachment>
-    {
-    }
-    public partial class MapiAttachmentContent
-    {
     }
     public partial class MapiCalendar : Aspose.Email.Mapi.MapiMessageItemBase, Aspose.Email.Mapi.IMapiMessageItem
     {
@@ -235,107 +199,6 @@ namespace Aspose.Email.Mapi
         public TimeSpan Duration { get; set; }
         public DateTime StartTime { get; set; }
     }
-    public partial class MapiMessage : Aspose.Email.Mapi.MapiMessageItemBase, System.IDisposable
-    {
-        public DateTime DeliveryTime { get; set; }
-        public string DisplayBcc { get; set; }
-        public string DisplayCc { get; set; }
-        public string DisplayTo { get; set; }
-        public void Dispose() { }
-        public MapiMessageFlags Flags { get; set; }
-        public static MapiMessage FromMailMessage(MailMessage message) { throw new System.NotSupportedException(); }
-        public NameValueCollection Headers { get; set; }
-        public static MapiMessage Load(string fileName, LoadOptions options) { throw new System.NotSupportedException(); }
-        public static MapiMessage Load(Stream stream) { throw new System.NotSupportedException(); }
-        public string MessageClass { get; set; }
-        public void Save(string fileName, SaveOptions options) { }
-        public void Save(Stream stream, SaveOptions options) { }
-        public string SenderAddressType { get; set; }
-        public string SenderEmailAddress { get; set; }
-        public string SenderName { get; set; }
-        public string SenderSmtpAddress { get; set; }
-        public string SentRepresentingEmailAddress { get; set; }
-        public string SentRepresentingSmtpAddress { get; set; }
-        public MailMessage ToMailMessage(MailConversionOptions options) { throw new System.NotSupportedException(); }
-        public IMapiMessageItem ToMapiMessageItem() { throw new System.NotSupportedException(); }
-    }
-    [System.Flags] public enum MapiMessageFlags
-    {
-        MSGFLAG_HASATTACH,
-        MSGFLAG_READ,
-    }
-    public partial class MapiMessageItemBase : Aspose.Email.Mapi.MapiPropertyContainer
-    {
-        public MapiAttachmentCollection Attachments { get; set; }
-        public string Billing { get; set; }
-        public string Body { get; set; }
-        public string BodyHtml { get; set; }
-        public string BodyRtf { get; set; }
-        public BodyContentType BodyType { get; set; }
-        public string[] Categories { get; set; }
-        public string[] Companies { get; set; }
-        public string Mileage { get; set; }
-        public MapiRecipientCollection Recipients { get; set; }
-        public MapiSensitivity Sensitivity { get; set; }
-        public string Subject { get; set; }
-    }
-    public partial class MapiNamedProperty : Aspose.Email.Mapi.MapiProperty
-    {
-        public string NameId { get; set; }
-    }
-    public partial class MapiProperty
-    {
-        public byte[] Data { get; set; }
-        public int GetInt32() { throw new System.NotSupportedException(); }
-        public string GetString() { throw new System.NotSupportedException(); }
-        public object GetValue() { throw new System.NotSupportedException(); }
-        public long Tag { get; set; }
-    }
-    public partial class MapiPropertyCollection : System.Collections.Generic.Dictionary<long, Aspose.Email.Mapi.MapiProperty>
-    {
-        public MapiProperty this[PropertyDescriptor pd] { get { throw new System.NotSupportedException(); } set { } }
-    }
-    public partial class MapiPropertyContainer
-    {
-        public MapiPropertyCollection NamedProperties { get; set; }
-        public MapiPropertyCollection Properties { get; set; }
-    }
-    public static partial class MapiPropertyTag
-    {
-        public static long PR_DISPLAY_BCC_W;
-        public static long PR_DISPLAY_CC_W;
-        public static long PR_DISPLAY_TO_W;
-        public static long PR_IMPORTANCE;
-        public static long PR_RCVD_REPRESENTING_EMAIL_ADDRESS;
-        public static long PR_RECEIVED_BY_EMAIL_ADDRESS_W;
-        public static long PR_SENDER_EMAIL_ADDRESS_W;
-        public static long PR_SENT_REPRESENTING_EMAIL_ADDRESS_W;
-        public static long PR_SENT_REPRESENTING_SMTP_ADDRESS_W;
-    }
-    public partial class MapiRecipient : Aspose.Email.Mapi.MapiPropertyContainer
-    {
-        public string AddressType { get; set; }
-        public string DisplayName { get; set; }
-        public string EmailAddress { get; set; }
-        public MapiRecipientType RecipientType { get; set; }
-    }
-    public partial class MapiRecipientCollection : System.Collections.Generic.List<Aspose.Email.Mapi.MapiRecipient>
-    {
-    }
-    public enum MapiRecipientType
-    {
-        MAPI_BCC,
-        MAPI_CC,
-        MAPI_TO,
-    }
-    public enum MapiSensitivity
-    {
-        CompanyConfidential,
-        Confidential,
-        None,
-        Personal,
-        Private,
-    }
     public partial class MapiTask : Aspose.Email.Mapi.MapiMessageItemBase, Aspose.Email.Mapi.IMapiMessageItem
     {
         public int ActualEffort { get; set; }
@@ -362,10 +225,6 @@ namespace Aspose.Email.Mapi
     {
         public MapiRecipientCollection Attendees { get; set; }
         public string Owner { get; set; }
-    }
-    public partial class PropertyDescriptor
-    {
-        public long Tag { get; set; }
     }
     public enum TaskSaveFormat
     {
