@@ -285,7 +285,7 @@ namespace Aspose.Email.Mapi
         {
             using (var f = File.Create(fileName)) Save(f);
         }
-        internal void Save(Stream s)
+        public void Save(Stream s)
         {
             if (embedded != null) MsgFile.Write(embedded, s);
             else { var d = BinaryData ?? new byte[0]; s.Write(d, 0, d.Length); }
