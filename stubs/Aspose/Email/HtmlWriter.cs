@@ -99,6 +99,11 @@ namespace Aspose.Email
                     if (html.IndexOf("cid:" + a.ContentId, StringComparison.OrdinalIgnoreCase) >= 0)
                         html = Regex.Replace(html, Regex.Escape("cid:" + a.ContentId), resource(a).Replace("$", "$$"), RegexOptions.IgnoreCase);
                 html = Regex.Replace(html, @"(<meta[^>]*charset\s*=\s*[""']?)[\w-]+", "${1}utf-8", RegexOptions.IgnoreCase);
+                if (!Regex.IsMatch(html, @"<meta[^>]*charset", RegexOptions.IgnoreCase))
+                {
+                    var h = Regex.Match(html, @"<head[^>]*>", RegexOptions.IgnoreCase);
+                    if (h.Success) html = html.Insert(h.Index + h.Length, "<meta charset=\"utf-8\">");
+                }
                 var body = Regex.Match(html, @"<body[^>]*>", RegexOptions.IgnoreCase);
                 if (body.Success) return html.Insert(body.Index + body.Length, "\r\n" + top);
                 return "<!DOCTYPE html>\r\n<html><head><meta charset=\"utf-8\"><title>" + E(m.Subject) + "</title></head><body>\r\n" + top + html + "\r\n</body></html>";
