@@ -86,7 +86,9 @@ namespace Aspose.Email
                 Row("To", m.Recipients.Count > 0 ? List(MapiRecipientType.MAPI_TO) : E(m.DisplayTo));
                 Row("Cc", m.Recipients.Count > 0 ? List(MapiRecipientType.MAPI_CC) : E(m.DisplayCc));
                 Row("Subject", E(m.Subject));
-                Row("Attachments", string.Join("; ", m.Attachments.Where(a => a.Get(MapiAttachment.PR_ATTACHMENT_HIDDEN) as bool? != true).Select(a => E(a.LongFileName ?? a.Name))));
+                string body = m.BodyType == BodyContentType.Html ? m.BodyHtml ?? "" : "";
+                Row("Attachments", string.Join("; ", m.Attachments.Where(a => a.Get(MapiAttachment.PR_ATTACHMENT_HIDDEN) as bool? != true && (a.ContentId == null || body.IndexOf("cid:" + a.ContentId, StringComparison.OrdinalIgnoreCase) < 0))
+                    .Select(a => E(a.LongFileName ?? a.Name))));
             }
             if ((flags & Fields) != 0 && m.ToMapiMessageItem() is MapiMessageItemBase item && !(item is MapiMessage))
                 foreach (var f in ItemText.Fields(item)) Row(f.Key, E(f.Value).Replace("\n", "<br>"));
