@@ -14,9 +14,6 @@ namespace RenbeRix
         private void buttonRemoveAll_Click(object sender, EventArgs e) { }
         private void buttonBack_Click(object sender, EventArgs e) { }
         private void buttonForward_Click(object sender, EventArgs e) { }
-        // issue 10 (licence)
-        public void funToUpdateLicenseValues() { }
-        public void funToUpdateLicenseValuesFree() { }
     }
 
     public partial class Export_Operation
