@@ -23,7 +23,16 @@ namespace RenbeRix
         private void About_Load(object sender, EventArgs e)
         {
             labelName.Text = CForLaunchUp.m_Universal_Name;
-            labelVersion.Text = "Version " + Application.ProductVersion;
+            labelVersion.Text = "Version " + typeof(About).Assembly.GetName().Version;
+        }
+
+        /// <summary>
+        /// Releases the owner on closing: under Mono a dialog finalized later would otherwise
+        /// lay out its owner from the finalizer thread.
+        /// </summary>
+        private void About_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            this.Owner = null;
         }
 
         private void buttonCross_Click(object sender, EventArgs e)
