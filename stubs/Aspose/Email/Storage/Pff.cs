@@ -47,6 +47,7 @@ namespace Aspose.Email.Storage.Pst
         [DllImport(L)] static extern int libpff_record_set_free(ref IntPtr set, ref IntPtr err);
         [DllImport(L)] static extern int libpff_record_set_get_number_of_entries(IntPtr set, out int n, ref IntPtr err);
         [DllImport(L)] static extern int libpff_record_set_get_entry_by_index(IntPtr set, int i, ref IntPtr entry, ref IntPtr err);
+        [DllImport(L)] static extern int libpff_record_set_get_entry_by_type(IntPtr set, uint id, uint type, ref IntPtr entry, byte flags, ref IntPtr err);
         [DllImport(L)] static extern int libpff_record_entry_free(ref IntPtr entry, ref IntPtr err);
         [DllImport(L)] static extern int libpff_record_entry_get_entry_type(IntPtr entry, out uint t, ref IntPtr err);
         [DllImport(L)] static extern int libpff_record_entry_get_value_type(IntPtr entry, out uint t, ref IntPtr err);
@@ -114,22 +115,25 @@ namespace Aspose.Email.Storage.Pst
             Free(ref err);
             return rc;
         }
-        internal static void Release(ref IntPtr item) { IntPtr err = IntPtr.Zero; if (item != IntPtr.Zero) { libpff_item_free(ref item, ref err); Free(ref err); } item = IntPtr.Zero; }
+        static void Release(ref IntPtr item) { IntPtr err = IntPtr.Zero; if (item != IntPtr.Zero) { libpff_item_free(ref item, ref err); Free(ref err); } item = IntPtr.Zero; }
 
         public uint Id(IntPtr item) { IntPtr err = IntPtr.Zero; uint id; Check(libpff_item_get_identifier(item, out id, ref err), ref err); return id; }
-        public IntPtr RootFolder() { IntPtr item = IntPtr.Zero, err = IntPtr.Zero; Check(libpff_file_get_root_folder(file, ref item, ref err), ref err); return item; }
-        public IntPtr Item(uint id)
+        /// <summary>Calls <paramref name="use"/> with the item of identifier <paramref name="id"/> (0: the root folder), then frees it.</summary>
+        public T With<T>(uint id, Func<IntPtr, T> use)
         {
             IntPtr item = IntPtr.Zero, err = IntPtr.Zero;
-            return Check(libpff_file_get_item_by_identifier(file, id, ref item, ref err), ref err) == 1 ? item : IntPtr.Zero;
+            if (id == 0) Check(libpff_file_get_root_folder(file, ref item, ref err), ref err);
+            else if (Check(libpff_file_get_item_by_identifier(file, id, ref item, ref err), ref err) != 1) throw new IOException("No item " + id.ToString("X8"));
+            try { return use(item); } finally { Release(ref item); }
         }
 
-        /// <summary>Calls <paramref name="use"/> with each sub-folder (or sub-message) item, freeing it afterwards.</summary>
-        public void Children(IntPtr folder, bool messages, Action<IntPtr> use)
+        /// <summary>Calls <paramref name="use"/> with sub-folder (or sub-message) items from index <paramref name="start"/>
+        /// on, at most <paramref name="count"/> of them, freeing each afterwards.</summary>
+        public void Children(IntPtr folder, bool messages, Action<IntPtr> use, int start = 0, int count = int.MaxValue)
         {
             IntPtr err = IntPtr.Zero; int n;
             Check(messages ? libpff_folder_get_number_of_sub_messages(folder, out n, ref err) : libpff_folder_get_number_of_sub_folders(folder, out n, ref err), ref err);
-            for (int i = 0; i < n; i++)
+            for (int i = Math.Max(start, 0); i < n && i - start < count; i++)
             {
                 IntPtr sub = IntPtr.Zero;
                 if (Check(messages ? libpff_folder_get_sub_message(folder, i, ref sub, ref err) : libpff_folder_get_sub_folder(folder, i, ref sub, ref err), ref err) != 1) continue;
@@ -143,7 +147,7 @@ namespace Aspose.Email.Storage.Pst
         {
             IntPtr store = IntPtr.Zero, err = IntPtr.Zero;
             if (Check(libpff_file_get_message_store(file, ref store, ref err), ref err) != 1) return "";
-            try { return Str(Props(store, 0), 0x3001) ?? ""; } finally { Release(ref store); }
+            try { return Str(Props(store, 0, 0x3001), 0x3001) ?? ""; } finally { Release(ref store); }
         }
 
         /// <summary>The string value of property <paramref name="id"/> in a property list, or null.</summary>
@@ -154,8 +158,9 @@ namespace Aspose.Email.Storage.Pst
             return null;
         }
 
-        /// <summary>All properties of record set <paramref name="set"/> of an item; 8-bit strings become Unicode ones.</summary>
-        public List<PffProp> Props(IntPtr item, int set)
+        /// <summary>The properties of record set <paramref name="set"/> of an item (all, or only the ids in <paramref name="only"/>);
+        /// 8-bit strings become Unicode ones.</summary>
+        public List<PffProp> Props(IntPtr item, int set, params uint[] only)
         {
             var list = new List<PffProp>();
             IntPtr rs = IntPtr.Zero, err = IntPtr.Zero; int n;
@@ -164,11 +169,13 @@ namespace Aspose.Email.Storage.Pst
             Check(libpff_item_get_record_set_by_index(item, set, ref rs, ref err), ref err);
             try
             {
-                Check(libpff_record_set_get_number_of_entries(rs, out n, ref err), ref err);
+                if (only.Length == 0) Check(libpff_record_set_get_number_of_entries(rs, out n, ref err), ref err);
+                else n = only.Length;
                 for (int i = 0; i < n; i++)
                 {
                     IntPtr e = IntPtr.Zero;
-                    if (Check(libpff_record_set_get_entry_by_index(rs, i, ref e, ref err), ref err) != 1) continue;
+                    if (Check(only.Length == 0 ? libpff_record_set_get_entry_by_index(rs, i, ref e, ref err)
+                        : libpff_record_set_get_entry_by_type(rs, only[i], 0, ref e, 1, ref err), ref err) != 1) continue;
                     try { var p = Prop(e); if (p != null) list.Add(p); }
                     finally { libpff_record_entry_free(ref e, ref err); Free(ref err); }
                 }
@@ -182,7 +189,7 @@ namespace Aspose.Email.Storage.Pst
             IntPtr err = IntPtr.Zero; uint id, type; UIntPtr size;
             Check(libpff_record_entry_get_entry_type(e, out id, ref err), ref err);
             if (Check(libpff_record_entry_get_value_type(e, out type, ref err), ref err) != 1) return null;
-            if (type == 0x000D) return null;   // object (attachment data object): read through the attachment API
+            if (id == 0x3701) return null;   // attachment data: read through the attachment API
             var data = new byte[0];
             if (libpff_record_entry_get_data_size(e, out size, ref err) == 1 && (ulong)size > 0)
             {
