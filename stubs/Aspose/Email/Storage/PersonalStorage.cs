@@ -70,7 +70,7 @@ namespace Aspose.Email.Storage.Pst
             {
                 Storage.Pff.Children(item, true, m =>
                 {
-                    var p = Storage.Pff.Props(m, 0, 0x001A, 0x0037);
+                    var p = Storage.Pff.Props(m, 0, 0x001A, 0x0037, 0x3FFD);
                     c.Add(new MessageInfo(Storage.Pff.Id(m).ToString("X8"), PffFile.Str(p, 0x001A), PffFile.Str(p, 0x0037)));
                 }, startIndex, count);
                 return 0;

@@ -158,8 +158,7 @@ namespace Aspose.Email.Storage.Pst
             return null;
         }
 
-        /// <summary>The properties of record set <paramref name="set"/> of an item (all, or only the ids in <paramref name="only"/>);
-        /// 8-bit strings become Unicode ones.</summary>
+        /// <summary>The properties of record set <paramref name="set"/> of an item (all, or only the ids in <paramref name="only"/>).</summary>
         public List<PffProp> Props(IntPtr item, int set, params uint[] only)
         {
             var list = new List<PffProp>();
@@ -181,6 +180,20 @@ namespace Aspose.Email.Storage.Pst
                 }
             }
             finally { libpff_record_set_free(ref rs, ref err); Free(ref err); }
+            // strings become Unicode; 8-bit ones are read in the item's code page (PR_MESSAGE_CODEPAGE) or the file's
+            var cp = list.Find(p => p.Tag == 0x3FFD0003);
+            Encoding enc = ansi;
+            try { if (cp != null && cp.Data.Length >= 4) enc = Encoding.GetEncoding(BitConverter.ToInt32(cp.Data, 0)); } catch { }
+            foreach (var p in list)
+            {
+                uint t = p.Tag & 0xFFFF;
+                if (t != 0x001E && t != 0x001F) continue;
+                string v = (t == 0x001E ? enc : Encoding.Unicode).GetString(p.Data).TrimEnd('\0');
+                // PST subjects may start with 0x01 and a character giving the prefix length
+                if (p.Tag >> 16 == 0x0037 && v.Length >= 2 && v[0] == '\u0001') v = v.Substring(2);
+                p.Tag = (p.Tag & 0xFFFF0000) | 0x001F;
+                p.Data = Encoding.Unicode.GetBytes(v);
+            }
             return list;
         }
 
@@ -197,23 +210,6 @@ namespace Aspose.Email.Storage.Pst
                 if (libpff_record_entry_get_data(e, data, size, ref err) != 1) { Free(ref err); return null; }
             }
             Free(ref err);
-            if (type == 0x001E)
-            {
-                int len = Array.IndexOf(data, (byte)0);
-                data = Encoding.Unicode.GetBytes(ansi.GetString(data, 0, len < 0 ? data.Length : len));
-                type = 0x001F;
-            }
-            else if (type == 0x001F)
-            {
-                int len = data.Length & ~1;
-                while (len >= 2 && data[len - 1] == 0 && data[len - 2] == 0) len -= 2;
-                if (len != data.Length) Array.Resize(ref data, len);
-            }
-            // PST subjects may start with 0x01 and a character giving the prefix length
-            if (id == 0x0037 && type == 0x001F && data.Length >= 4 && data[0] == 1 && data[1] == 0)
-            {
-                var d = new byte[data.Length - 4]; Array.Copy(data, 4, d, 0, d.Length); data = d;
-            }
             var p = new PffProp { Tag = id << 16 | type, Data = data };
             IntPtr map = IntPtr.Zero;
             if (id >= 0x8000 && libpff_record_entry_get_name_to_id_map_entry(e, ref map, ref err) == 1)
