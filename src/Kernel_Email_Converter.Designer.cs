@@ -613,18 +613,17 @@ namespace RenbeRix
             // 
             this.labelCountShow.Location = new System.Drawing.Point(4, 34);
             this.labelCountShow.Name = "labelCountShow";
-            this.labelCountShow.Size = new System.Drawing.Size(200, 20);
+            this.labelCountShow.Size = new System.Drawing.Size(160, 20);
             this.labelCountShow.TabIndex = 2;
             this.labelCountShow.Text = "0 to 0 items of 0";
             this.labelCountShow.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // buttonCustomRange
             // 
-            this.buttonCustomRange.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.buttonCustomRange.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.buttonCustomRange.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.buttonCustomRange.ImageList = this.imageList3;
-            this.buttonCustomRange.Location = new System.Drawing.Point(262, 32);
+            this.buttonCustomRange.Location = new System.Drawing.Point(168, 32);
             this.buttonCustomRange.Name = "buttonCustomRange";
             this.buttonCustomRange.Size = new System.Drawing.Size(110, 25);
             this.buttonCustomRange.TabIndex = 3;
@@ -674,6 +673,7 @@ namespace RenbeRix
             this.dataGridView1.BackgroundColor = System.Drawing.Color.White;
             this.dataGridView1.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dataGridView1.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.SingleHorizontal;
+            this.dataGridView1.DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Black;
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.GridColor = System.Drawing.Color.Gainsboro;
             this.dataGridView1.Location = new System.Drawing.Point(0, 62);
@@ -908,7 +908,7 @@ namespace RenbeRix
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1100, 650);
+            this.ClientSize = new System.Drawing.Size(860, 540);
             this.Controls.Add(this.panelMain);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

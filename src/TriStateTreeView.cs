@@ -63,6 +63,19 @@ namespace RenbeRix
             }
         }
 
+        // Mono can leave stale rows drawn when a node expands under a modal wait window.
+        protected override void OnAfterExpand(TreeViewEventArgs e)
+        {
+            base.OnAfterExpand(e);
+            Invalidate();
+        }
+
+        protected override void OnAfterCollapse(TreeViewEventArgs e)
+        {
+            base.OnAfterCollapse(e);
+            Invalidate();
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
