@@ -51,7 +51,7 @@ namespace RenbeRix
             this.Name = "WaitForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Please wait";
             this.ResumeLayout(false);
         }
