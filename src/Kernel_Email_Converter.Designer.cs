@@ -153,7 +153,7 @@ namespace RenbeRix
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(220, 17);
             this.label1.TabIndex = 1;
-            this.label1.Text = "Obveza Free PST Converter";
+            this.label1.Text = CForLaunchUp.m_Universal_Name;
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // buttonMinimize
