@@ -618,6 +618,14 @@ namespace RenbeRix
                     catch (Exception)
                     {
                     }
+                    try
+                    {
+                        // Dispose skips FormClosing, so the temporary directory is removed here.
+                        Directory.Delete(m_TempDirectory, true);
+                    }
+                    catch (Exception)
+                    {
+                    }
                     // Set before Dispose so that handlers which run during teardown can see the
                     // form is closing.
                     m_ClosingBool = true;

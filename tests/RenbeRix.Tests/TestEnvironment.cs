@@ -19,8 +19,11 @@ namespace RenbeRix.Tests
             CForLaunchUp.funToReadLaunchState();
         }
 
-        /// <summary>Closes every message box the program opens while the test runs.</summary>
-        public static Timer CloseMessageBoxes()
+        /// <summary>
+        /// Answers every message box the program opens while the test runs: the button whose text
+        /// holds the answer is clicked, or the box is closed when none does.
+        /// </summary>
+        public static Timer CloseMessageBoxes(string answer = null)
         {
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -29,6 +32,14 @@ namespace RenbeRix.Tests
                 {
                     if (form.GetType().Name.Contains("MessageBox"))
                     {
+                        foreach (Control control in form.Controls)
+                        {
+                            if (answer != null && control is Button button && button.Text.Replace("&", "") == answer)
+                            {
+                                button.PerformClick();
+                                return;
+                            }
+                        }
                         form.Close();
                         return;
                     }
@@ -36,6 +47,23 @@ namespace RenbeRix.Tests
             };
             timer.Start();
             return timer;
+        }
+
+        public static T OpenForm<T>() where T : Form
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form is T found)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
         }
 
         /// <summary>An export engine without its window, for the licence steps that use no window state.</summary>
