@@ -6,14 +6,26 @@ using Xunit;
 
 namespace RenbeRix.Tests
 {
-    public class CustomFilterTests
+    public class CustomFilterTests : IDisposable
     {
+        /// <summary>No filter and no item type chosen, before and after each test, as the other tests expect.</summary>
+        public CustomFilterTests()
+        {
+            Dispose();
+        }
+
+        public void Dispose()
+        {
+            ClassForValueCustomFilter.M_FilterApplied = false;
+            ClassForValueCustomFilter.M_FilterStatusEmail = ClassForValueCustomFilter.M_FilterStatusContact = false;
+            ClassForValueCustomFilter.M_FilterStatusCalendar = ClassForValueCustomFilter.M_FilterStatusTask = false;
+            ExportFileDialogMain.m_boolProcessMail = ExportFileDialogMain.m_boolProcessContact = false;
+            ExportFileDialogMain.m_boolProcessCalendar = ExportFileDialogMain.m_boolProcessTask = false;
+        }
+
         [Fact]
         public void FilterDialogFromTheExportDialogStoresTheMailRule()
         {
-            ClassForValueCustomFilter.M_FilterStatusEmail = ClassForValueCustomFilter.M_FilterStatusContact = false;
-            ClassForValueCustomFilter.M_FilterStatusCalendar = ClassForValueCustomFilter.M_FilterStatusTask = false;
-            ClassForValueCustomFilter.M_FilterApplied = false;
             bool textEnabledAfterTick = false;
             using (ExportFileDialogMain export = new ExportFileDialogMain())
             using (TestEnvironment.CloseMessageBoxes())
