@@ -459,7 +459,7 @@ namespace RenbeRix
                                 // successful write.
                                 CForLaunchUp.m_UsedSize += m_siteSizeForThisDirectory;
                                 string st33 = CForLaunchUp.m_UsedSize.ToString();
-                                st33 = AesOperation.Encrypt(st33, funToIV(), funToAESKEY());
+                                st33 = AesOperation.Encrypt(st33, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", st33);
                                 m_CUkey.SetValue("v12", st33);
                             }
@@ -483,7 +483,7 @@ namespace RenbeRix
                                 // here makes the next folder start from the updated total.
                                 CForLaunchUp.m_UsedSizeFree += m_siteSizeForThisDirectory;
                                 string st33 = CForLaunchUp.m_UsedSizeFree.ToString();
-                                st33 = AesOperation.Encrypt(st33, funToIV(), funToAESKEY());
+                                st33 = AesOperation.Encrypt(st33, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", st33);
                             }
                             catch (Exception ex)
@@ -920,7 +920,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize += m_siteSizeForThisDirectory;
                                 string st33 = CForLaunchUp.m_UsedSize.ToString();
-                                st33 = AesOperation.Encrypt(st33, funToIV(), funToAESKEY());
+                                st33 = AesOperation.Encrypt(st33, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", st33);
                                 m_CUkey.SetValue("v12", st33);
                             }
@@ -942,7 +942,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree += m_siteSizeForThisDirectory;
                                 string st33 = CForLaunchUp.m_UsedSizeFree.ToString();
-                                st33 = AesOperation.Encrypt(st33, funToIV(), funToAESKEY());
+                                st33 = AesOperation.Encrypt(st33, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", st33);
                             }
                             catch (Exception ex)

@@ -777,7 +777,7 @@ namespace RenbeRix
                                     // new total while the stored value keeps the old one.
                                     CForLaunchUp.m_UsedSize += intSizeMB;
                                     string _value12 = CForLaunchUp.m_UsedSize.ToString();
-                                    _value12 = AesOperation.Encrypt(_value12, funToIV(), funToAESKEY());
+                                    _value12 = AesOperation.Encrypt(_value12, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     // The paid total is written under the same name to both keys.
                                     m_LMkey.SetValue("v12", _value12);
                                     m_CUkey.SetValue("v12", _value12);
@@ -802,7 +802,7 @@ namespace RenbeRix
                                 {
                                     CForLaunchUp.m_UsedSizeFree += intSizeMB;
                                     string _valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                    _valueFree = AesOperation.Encrypt(_valueFree, funToIV(), funToAESKEY());
+                                    _valueFree = AesOperation.Encrypt(_valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     // The free total is written only to m_LMkey.
                                     m_LMkey.SetValue("v7", _valueFree);
                                 }
@@ -1030,7 +1030,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize += intSizeMB;
                                 string _value12 = CForLaunchUp.m_UsedSize.ToString();
-                                _value12 = AesOperation.Encrypt(_value12, funToIV(), funToAESKEY());
+                                _value12 = AesOperation.Encrypt(_value12, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", _value12);
                                 m_CUkey.SetValue("v12", _value12);
                             }
@@ -1055,7 +1055,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree += intSizeMB;
                                 string _valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                _valueFree = AesOperation.Encrypt(_valueFree, funToIV(), funToAESKEY());
+                                _valueFree = AesOperation.Encrypt(_valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", _valueFree);
                             }
                             catch (Exception ex4)
@@ -1271,7 +1271,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize += intSizeMB;
                                 string _value12 = CForLaunchUp.m_UsedSize.ToString();
-                                _value12 = AesOperation.Encrypt(_value12, funToIV(), funToAESKEY());
+                                _value12 = AesOperation.Encrypt(_value12, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", _value12);
                                 m_CUkey.SetValue("v12", _value12);
                             }
@@ -1295,7 +1295,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree += intSizeMB;
                                 string _valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                _valueFree = AesOperation.Encrypt(_valueFree, funToIV(), funToAESKEY());
+                                _valueFree = AesOperation.Encrypt(_valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", _valueFree);
                             }
                             catch (Exception ex4)
@@ -1508,7 +1508,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize += intSizeMB;
                                 string _value12 = CForLaunchUp.m_UsedSize.ToString();
-                                _value12 = AesOperation.Encrypt(_value12, funToIV(), funToAESKEY());
+                                _value12 = AesOperation.Encrypt(_value12, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", _value12);
                                 m_CUkey.SetValue("v12", _value12);
                             }
@@ -1532,7 +1532,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree += intSizeMB;
                                 string _valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                _valueFree = AesOperation.Encrypt(_valueFree, funToIV(), funToAESKEY());
+                                _valueFree = AesOperation.Encrypt(_valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", _valueFree);
                             }
                             catch (Exception ex4)

@@ -27,13 +27,13 @@ namespace RenbeRix
                     CForLaunchUp.m_UsedFilesNames.Clear();
 
                     string strData = m_LMkey.GetValue("v11").ToString();
-                    strData = AesOperation.Decrypt(strData, funToIV(), funToAESKEY());
+                    strData = AesOperation.Decrypt(strData, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                     string strforLogUsedPST = m_LMkey.GetValue("v12").ToString();
-                    strforLogUsedPST = AesOperation.Decrypt(strforLogUsedPST, funToIV(), funToAESKEY());
+                    strforLogUsedPST = AesOperation.Decrypt(strforLogUsedPST, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                     string strValueKey = m_LMkey.GetValue("v14").ToString();
-                    strValueKey = AesOperation.Decrypt(strValueKey, funToIV(), funToAESKEY());
+                    strValueKey = AesOperation.Decrypt(strValueKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                     if (!strData.Equals(""))
                     {
@@ -45,7 +45,7 @@ namespace RenbeRix
                         {
                             foreach (string strTemp in lstList)
                             {
-                                string strOriginalData = AesOperation.Decrypt(strTemp, funToIV(), funToAESKEY());
+                                string strOriginalData = AesOperation.Decrypt(strTemp, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 CForLaunchUp.m_UsedFiles.Add(strOriginalData);
                             }
                         }
@@ -58,7 +58,7 @@ namespace RenbeRix
                         {
                             foreach (string strTemp in lstList)
                             {
-                                string strOriginalValue = AesOperation.Decrypt(strTemp, funToIV(), funToAESKEY());
+                                string strOriginalValue = AesOperation.Decrypt(strTemp, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 CForLaunchUp.m_UsedFilesNames.Add(strOriginalValue);
                             }
                         }
@@ -79,14 +79,14 @@ namespace RenbeRix
                         foreach (string Items in CForLaunchUp.m_UsedFiles)
                         {
                             string strt = Items;
-                            strt = AesOperation.Encrypt(strt, funToIV(), funToAESKEY());
+                            strt = AesOperation.Encrypt(strt, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                             if (strTemp1 == "")
                                 strTemp1 = strt;
                             else
                                 strTemp1 = strTemp1 + "_" + strt;
                         }
-                        strTemp1 = AesOperation.Encrypt(strTemp1, funToIV(), funToAESKEY());
+                        strTemp1 = AesOperation.Encrypt(strTemp1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                         // The same value goes to both keys, but it is only read back from m_LMkey.
                         m_LMkey.SetValue("v11", strTemp1);
@@ -101,7 +101,7 @@ namespace RenbeRix
                             try
                             {
                                 string strtkey = Items;
-                                strtkey = AesOperation.Encrypt(strtkey, funToIV(), funToAESKEY());
+                                strtkey = AesOperation.Encrypt(strtkey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                                 if (strTempKey == "")
                                     strTempKey = strtkey;
@@ -113,7 +113,7 @@ namespace RenbeRix
                                 WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
                             }
                         }
-                        strTempKey = AesOperation.Encrypt(strTempKey, funToIV(), funToAESKEY());
+                        strTempKey = AesOperation.Encrypt(strTempKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                         m_LMkey.SetValue("v14", strTempKey);
                         m_CUkey.SetValue("v14", strTempKey);
@@ -167,8 +167,8 @@ namespace RenbeRix
                     string strData = M_RK.GetValue("v5").ToString();
                     string strKey = M_RK.GetValue("v6").ToString();
 
-                    strData = AesOperation.Decrypt(strData, funToIV(), funToAESKEY());
-                    strKey = AesOperation.Decrypt(strKey, funToIV(), funToAESKEY());
+                    strData = AesOperation.Decrypt(strData, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
+                    strKey = AesOperation.Decrypt(strKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                     // An empty decrypted string means nothing has been recorded yet, so no entries
                     // are added.
@@ -179,7 +179,7 @@ namespace RenbeRix
                         {
                             foreach (string strTemp in lstList)
                             {
-                                string strOriginalData = AesOperation.Decrypt(strTemp, funToIV(), funToAESKEY());
+                                string strOriginalData = AesOperation.Decrypt(strTemp, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 CForLaunchUp.m_UsedFilesFree.Add(strOriginalData);
                             }
                         }
@@ -192,7 +192,7 @@ namespace RenbeRix
                         {
                             foreach (string strTemp in lstList)
                             {
-                                string strOriginalValue = AesOperation.Decrypt(strTemp, funToIV(), funToAESKEY());
+                                string strOriginalValue = AesOperation.Decrypt(strTemp, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 CForLaunchUp.m_UsedFilesNameFree.Add(strOriginalValue);
                             }
                         }
@@ -207,14 +207,14 @@ namespace RenbeRix
                     foreach (string Items in CForLaunchUp.m_UsedFilesFree)
                     {
                         string strt = Items;
-                        strt = AesOperation.Encrypt(strt, funToIV(), funToAESKEY());
+                        strt = AesOperation.Encrypt(strt, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                         if (strTemp1 == "")
                             strTemp1 = strt;
                         else
                             strTemp1 = strTemp1 + "_" + strt;
                     }
-                    strTemp1 = AesOperation.Encrypt(strTemp1, funToIV(), funToAESKEY());
+                    strTemp1 = AesOperation.Encrypt(strTemp1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                     // Values v5 and v6 are written to this key only, not to m_LMkey or m_CUkey.
                     M_RK.SetValue("v5", strTemp1);
@@ -223,14 +223,14 @@ namespace RenbeRix
                     foreach (string Items in CForLaunchUp.m_UsedFilesNameFree)
                     {
                         string strt = Items;
-                        strt = AesOperation.Encrypt(strt, funToIV(), funToAESKEY());
+                        strt = AesOperation.Encrypt(strt, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                         if (strTemp1 == "")
                             strTemp1 = strt;
                         else
                             strTemp1 = strTemp1 + "_" + strt;
                     }
-                    strTemp1 = AesOperation.Encrypt(strTemp1, funToIV(), funToAESKEY());
+                    strTemp1 = AesOperation.Encrypt(strTemp1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                     M_RK.SetValue("v6", strTemp1);
                     blnIsFileValidate = true;

@@ -1263,7 +1263,7 @@ namespace RenbeRix
                                         string nDateTime = RenbeRix.CForLaunchUp.m_UsedSize.ToString();
                                         // The same string is written to both keys, so they hold
                                         // identical ciphertext for the same total.
-                                        nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                        nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                         m_LMkey.SetValue("v12", nDateTime);
                                         m_CUkey.SetValue("v12", nDateTime);
                                     }
@@ -1293,7 +1293,7 @@ namespace RenbeRix
                                         // only under m_LMkey as "v7".
                                         RenbeRix.CForLaunchUp.m_UsedSizeFree = RenbeRix.CForLaunchUp.m_UsedSizeFree + folderSize1;
                                         string nDateTime = RenbeRix.CForLaunchUp.m_UsedSizeFree.ToString();
-                                        nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                        nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                         m_LMkey.SetValue("v7", nDateTime);
                                     }
                                     catch (Exception exrdel)
@@ -1657,7 +1657,7 @@ namespace RenbeRix
                                 {
                                     RenbeRix.CForLaunchUp.m_UsedSize = RenbeRix.CForLaunchUp.m_UsedSize + folderSize1;
                                     string nDateTime = RenbeRix.CForLaunchUp.m_UsedSize.ToString();
-                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     m_LMkey.SetValue("v12", nDateTime);
                                     m_CUkey.SetValue("v12", nDateTime);
                                 }
@@ -1687,7 +1687,7 @@ namespace RenbeRix
                                 {
                                     RenbeRix.CForLaunchUp.m_UsedSizeFree = RenbeRix.CForLaunchUp.m_UsedSizeFree + folderSize1;
                                     string nDateTime = RenbeRix.CForLaunchUp.m_UsedSizeFree.ToString();
-                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     m_LMkey.SetValue("v7", nDateTime);
                                 }
                                 catch (Exception exrdel)
@@ -2031,7 +2031,7 @@ namespace RenbeRix
                                 {
                                     RenbeRix.CForLaunchUp.m_UsedSize = RenbeRix.CForLaunchUp.m_UsedSize + folderSize1;
                                     string nDateTime = RenbeRix.CForLaunchUp.m_UsedSize.ToString();
-                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     m_LMkey.SetValue("v12", nDateTime);
                                     m_CUkey.SetValue("v12", nDateTime);
                                 }
@@ -2061,7 +2061,7 @@ namespace RenbeRix
                                 {
                                     RenbeRix.CForLaunchUp.m_UsedSizeFree = RenbeRix.CForLaunchUp.m_UsedSizeFree + folderSize1;
                                     string nDateTime = RenbeRix.CForLaunchUp.m_UsedSizeFree.ToString();
-                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     m_LMkey.SetValue("v7", nDateTime);
                                 }
                                 catch (Exception exrdel)
@@ -2408,7 +2408,7 @@ namespace RenbeRix
                                 {
                                     RenbeRix.CForLaunchUp.m_UsedSize = RenbeRix.CForLaunchUp.m_UsedSize + folderSize1;
                                     string nDateTime = RenbeRix.CForLaunchUp.m_UsedSize.ToString();
-                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     m_LMkey.SetValue("v12", nDateTime);
                                     m_CUkey.SetValue("v12", nDateTime);
                                 }
@@ -2439,7 +2439,7 @@ namespace RenbeRix
                                 {
                                     RenbeRix.CForLaunchUp.m_UsedSizeFree = RenbeRix.CForLaunchUp.m_UsedSizeFree + folderSize1;
                                     string nDateTime = RenbeRix.CForLaunchUp.m_UsedSizeFree.ToString();
-                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, funToIV(), funToAESKEY());
+                                    nDateTime = RenbeRix.AesOperation.Encrypt(nDateTime, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                     m_LMkey.SetValue("v7", nDateTime);
                                 }
                                 catch (Exception exrdel)

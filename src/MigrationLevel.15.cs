@@ -617,7 +617,7 @@ namespace RenbeRix
                                 string s = CForLaunchUp.m_UsedSize.ToString();
                                 // The count is stored encrypted as a string, so whatever reads it
                                 // back must decrypt it with the same IV and key helpers.
-                                s = AesOperation.Encrypt(s, funToIV(), funToAESKEY());
+                                s = AesOperation.Encrypt(s, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", s);
                                 m_CUkey.SetValue("v12", s);
                             }
@@ -642,7 +642,7 @@ namespace RenbeRix
                                 // folder in this run.
                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + lngFilesSize;
                                 string s = CForLaunchUp.m_UsedSizeFree.ToString();
-                                s = AesOperation.Encrypt(s, funToIV(), funToAESKEY());
+                                s = AesOperation.Encrypt(s, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", s);
                             }
                             catch (Exception ex)
@@ -944,7 +944,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + lngFilesSize;
                                 string s = CForLaunchUp.m_UsedSize.ToString();
-                                s = AesOperation.Encrypt(s, funToIV(), funToAESKEY());
+                                s = AesOperation.Encrypt(s, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", s);
                                 m_CUkey.SetValue("v12", s);
                             }
@@ -966,7 +966,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + lngFilesSize;
                                 string s = CForLaunchUp.m_UsedSizeFree.ToString();
-                                s = AesOperation.Encrypt(s, funToIV(), funToAESKEY());
+                                s = AesOperation.Encrypt(s, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", s);
                             }
                             catch (Exception ex)

@@ -250,7 +250,7 @@ namespace RenbeRix
                                 // disagree until the next successful save.
                                 CForLaunchUp.m_UsedSize += lTotalSizeUploaded;
                                 string cipherText = CForLaunchUp.m_UsedSize.ToString();
-                                string cipher = AesOperation.Encrypt(cipherText, funToIV(), funToAESKEY());
+                                string cipher = AesOperation.Encrypt(cipherText, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 // The licensed total goes to both registry keys under the same
                                 // value name. The free total below goes only to m_LMkey, under
                                 // "v7".
@@ -274,7 +274,7 @@ namespace RenbeRix
                             // carry across folders and sessions.
                             CForLaunchUp.m_UsedSizeFree += lTotalSizeUploaded;
                             string cipherText = CForLaunchUp.m_UsedSizeFree.ToString();
-                            string cipher = AesOperation.Encrypt(cipherText, funToIV(), funToAESKEY());
+                            string cipher = AesOperation.Encrypt(cipherText, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                             m_LMkey.SetValue("v7", cipher);
                         }
                         catch (Exception ex)
@@ -486,7 +486,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize += lTotalSizeUploaded;
                                 string cipherText = CForLaunchUp.m_UsedSize.ToString();
-                                string cipher = AesOperation.Encrypt(cipherText, funToIV(), funToAESKEY());
+                                string cipher = AesOperation.Encrypt(cipherText, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", cipher);
                                 m_CUkey.SetValue("v12", cipher);
                             }
@@ -504,7 +504,7 @@ namespace RenbeRix
                         {
                             CForLaunchUp.m_UsedSizeFree += lTotalSizeUploaded;
                             string cipherText = CForLaunchUp.m_UsedSizeFree.ToString();
-                            string cipher = AesOperation.Encrypt(cipherText, funToIV(), funToAESKEY());
+                            string cipher = AesOperation.Encrypt(cipherText, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                             m_LMkey.SetValue("v7", cipher);
                         }
                         catch (Exception ex)

@@ -447,7 +447,7 @@ namespace RenbeRix
                             // The decimal string of the running total is encrypted, not just this
                             // folder's size. The registry therefore always holds the cumulative
                             // value.
-                            value0 = AesOperation.Encrypt(value0, funToIV(), funToAESKEY());
+                            value0 = AesOperation.Encrypt(value0, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                             m_LMkey.SetValue("v12", value0);
                             m_CUkey.SetValue("v12", value0);
@@ -472,7 +472,7 @@ namespace RenbeRix
                             CForLaunchUp.m_UsedSizeFree += totalSizeConverted;
 
                             string value1 = CForLaunchUp.m_UsedSizeFree.ToString();
-                            value1 = AesOperation.Encrypt(value1, funToIV(), funToAESKEY());
+                            value1 = AesOperation.Encrypt(value1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                             m_LMkey.SetValue("v7", value1);
                         }
@@ -891,7 +891,7 @@ namespace RenbeRix
                                 CForLaunchUp.m_UsedSize += totalSizeConverted;
 
                                 string value0 = CForLaunchUp.m_UsedSize.ToString();
-                                value0 = AesOperation.Encrypt(value0, funToIV(), funToAESKEY());
+                                value0 = AesOperation.Encrypt(value0, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                                 m_LMkey.SetValue("v12", value0);
                                 m_CUkey.SetValue("v12", value0);
@@ -916,7 +916,7 @@ namespace RenbeRix
                                 CForLaunchUp.m_UsedSizeFree += totalSizeConverted;
 
                                 string value1 = CForLaunchUp.m_UsedSizeFree.ToString();
-                                value1 = AesOperation.Encrypt(value1, funToIV(), funToAESKEY());
+                                value1 = AesOperation.Encrypt(value1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
 
                                 m_LMkey.SetValue("v7", value1);
                             }

@@ -403,7 +403,7 @@ namespace RenbeRix
                                 // successful write.
                                 CForLaunchUp.m_UsedSize += lProcessedSize;
                                 string v12Value = CForLaunchUp.m_UsedSize.ToString();
-                                v12Value = AesOperation.Encrypt(v12Value, funToIV(), funToAESKEY());
+                                v12Value = AesOperation.Encrypt(v12Value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 // The licensed total is stored in both the machine and user keys
                                 // under "v12".
                                 m_LMkey.SetValue("v12", v12Value);
@@ -425,7 +425,7 @@ namespace RenbeRix
                             // value the cap check above adds to.
                             CForLaunchUp.m_UsedSizeFree += lProcessedSize;
                             string v12Value = CForLaunchUp.m_UsedSizeFree.ToString();
-                            v12Value = AesOperation.Encrypt(v12Value, funToIV(), funToAESKEY());
+                            v12Value = AesOperation.Encrypt(v12Value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                             m_LMkey.SetValue("v7", v12Value);
                         }
                         catch (Exception CMGK)

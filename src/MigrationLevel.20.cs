@@ -533,7 +533,7 @@ namespace RenbeRix
                                 // the registry does.
                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + iSize;
                                 string used = CForLaunchUp.m_UsedSize.ToString();
-                                used = AesOperation.Encrypt(used, funToIV(), funToAESKEY());
+                                used = AesOperation.Encrypt(used, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", used);
                                 m_CUkey.SetValue("v12", used);
                             }
@@ -557,7 +557,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + iSize;
                                 string used = CForLaunchUp.m_UsedSizeFree.ToString();
-                                used = AesOperation.Encrypt(used, funToIV(), funToAESKEY());
+                                used = AesOperation.Encrypt(used, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", used);
                             }
                             catch (Exception ex)
@@ -602,7 +602,7 @@ namespace RenbeRix
         /// <summary>
         /// Recursively extracts addresses from the folder behind a tree node and then from its
         /// child nodes. Files are enumerated from disk here, not taken from the tag. A node is
-        /// processed only when its state icon is fileEmpty or filePartialSelected. Children are
+        /// processed only when its state icon is fileSelected or filePartialSelected. Children are
         /// visited in either case, and each child's report directory is dDir plus the last segment
         /// of its path.
         /// </summary>
@@ -613,7 +613,7 @@ namespace RenbeRix
 
                 // A node in any other state skips its own files but still descends into its
                 // children below.
-                if (tr.StateImageIndex == (int)ObjGlobal.FolderIcon.fileEmpty || tr.StateImageIndex == (int)ObjGlobal.FolderIcon.filePartialSelected)
+                if (tr.StateImageIndex == (int)ObjGlobal.FolderIcon.fileSelected || tr.StateImageIndex == (int)ObjGlobal.FolderIcon.filePartialSelected)
                 {
                     // The size counter is local to each node. The free-version cap therefore
                     // counts earlier runs plus this node only, and each node records its own bytes
@@ -1069,7 +1069,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + iSize;
                                 string used = CForLaunchUp.m_UsedSize.ToString();
-                                used = AesOperation.Encrypt(used, funToIV(), funToAESKEY());
+                                used = AesOperation.Encrypt(used, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", used);
                                 m_CUkey.SetValue("v12", used);
                             }
@@ -1094,7 +1094,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + iSize;
                                 string used = CForLaunchUp.m_UsedSizeFree.ToString();
-                                used = AesOperation.Encrypt(used, funToIV(), funToAESKEY());
+                                used = AesOperation.Encrypt(used, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", used);
                             }
                             catch (Exception ex)

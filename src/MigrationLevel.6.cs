@@ -28,7 +28,7 @@ namespace RenbeRix
                 // When m_BoolEmptyFolder is set, a folder is only made if iTotal is positive;
                 // otherwise the whole method is skipped and "" comes back, so callers must treat
                 // "" as "do not write here".
-                if (Export_Operation.m_BoolEmptyFolder)
+                if (Kernel_Email_Converter.m_Choosed == "Attachment" ? ExtractAttachments.m_BoolEmptyFolder : ExtractEmailAddresses.m_BoolEmptyFolder)
                 {
                     if (iTotal > 0)
                     {

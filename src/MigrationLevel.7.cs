@@ -500,7 +500,7 @@ namespace RenbeRix
                                             // for every usage write in this method.
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                             string value = CForLaunchUp.m_UsedSize.ToString();
-                                            value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                            value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             // The paid total goes to both m_LMkey and m_CUkey
                                             // under the name "v12". The in-memory total is raised
                                             // first, so if a SetValue throws,
@@ -532,7 +532,7 @@ namespace RenbeRix
                                             // bytes against the threshold.
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                             string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                            valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             // The free-tier total is written only to m_LMkey,
                                             // under "v7"; m_CUkey is not written on this tier.
                                             m_LMkey.SetValue("v7", valueFree);
@@ -958,7 +958,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                                 string value = CForLaunchUp.m_UsedSize.ToString();
-                                                value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                                value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v12", value);
                                                 m_CUkey.SetValue("v12", value);
                                             }
@@ -982,7 +982,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                                 string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                                valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                                valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v7", valueFree);
                                             }
                                             catch (Exception ex)
@@ -1229,7 +1229,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                                 string value = CForLaunchUp.m_UsedSize.ToString();
-                                                value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                                value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v12", value);
                                                 m_CUkey.SetValue("v12", value);
                                             }
@@ -1251,7 +1251,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                                 string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                                valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                                valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v7", valueFree);
                                             }
                                             catch (Exception ex)
@@ -1501,7 +1501,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                                 string value = CForLaunchUp.m_UsedSize.ToString();
-                                                value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                                value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v12", value);
                                                 m_CUkey.SetValue("v12", value);
                                             }
@@ -1524,7 +1524,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                                 string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                                valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                                valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v7", valueFree);
                                             }
                                             catch (Exception ex)
@@ -1774,7 +1774,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                                 string value = CForLaunchUp.m_UsedSize.ToString();
-                                                value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                                value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v12", value);
                                                 m_CUkey.SetValue("v12", value);
                                             }
@@ -1796,7 +1796,7 @@ namespace RenbeRix
                                             {
                                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                                 string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                                valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                                valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                                 m_LMkey.SetValue("v7", valueFree);
                                             }
                                             catch (Exception ex)
@@ -2290,7 +2290,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                             string value = CForLaunchUp.m_UsedSize.ToString();
-                                            value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                            value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", value);
                                             m_CUkey.SetValue("v12", value);
                                         }
@@ -2312,7 +2312,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                             string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                            valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", valueFree);
                                         }
                                         catch (Exception ex)
@@ -2555,7 +2555,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                             string value = CForLaunchUp.m_UsedSize.ToString();
-                                            value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                            value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", value);
                                             m_CUkey.SetValue("v12", value);
                                         }
@@ -2577,7 +2577,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                             string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                            valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", valueFree);
                                         }
                                         catch (Exception ex)
@@ -2819,7 +2819,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                             string value = CForLaunchUp.m_UsedSize.ToString();
-                                            value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                            value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", value);
                                             m_CUkey.SetValue("v12", value);
                                         }
@@ -2842,7 +2842,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                             string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                            valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", valueFree);
                                         }
                                         catch (Exception ex)
@@ -3083,7 +3083,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + fileSize;
                                             string value = CForLaunchUp.m_UsedSize.ToString();
-                                            value = AesOperation.Encrypt(value, funToIV(), funToAESKEY());
+                                            value = AesOperation.Encrypt(value, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", value);
                                             m_CUkey.SetValue("v12", value);
                                         }
@@ -3105,7 +3105,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + fileSize;
                                             string valueFree = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            valueFree = AesOperation.Encrypt(valueFree, funToIV(), funToAESKEY());
+                                            valueFree = AesOperation.Encrypt(valueFree, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", valueFree);
                                         }
                                         catch (Exception ex)

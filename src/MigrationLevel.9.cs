@@ -733,7 +733,7 @@ namespace RenbeRix
                                             // funToAESKEY and funToIV. Whatever reads "v12" back
                                             // has to use the same pair and parse the result as a
                                             // long.
-                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, funToIV(), funToAESKEY());
+                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", tempBuffKey);
                                             m_CUkey.SetValue("v12", tempBuffKey);
                                         }
@@ -757,7 +757,7 @@ namespace RenbeRix
                                             // current-user key is not written in this branch.
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + size;
                                             string tempBuffKey = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, funToIV(), funToAESKEY());
+                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", tempBuffKey);
                                         }
                                         catch (Exception ex)
@@ -1122,7 +1122,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + size;
                                             string tempBuffKey = CForLaunchUp.m_UsedSize.ToString();
-                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, funToIV(), funToAESKEY());
+                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", tempBuffKey);
                                             m_CUkey.SetValue("v12", tempBuffKey);
                                         }
@@ -1144,7 +1144,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + size;
                                             string tempBuffKey = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, funToIV(), funToAESKEY());
+                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", tempBuffKey);
                                         }
                                         catch (Exception ex)
@@ -1506,7 +1506,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + size;
                                             string tempBuffKey = CForLaunchUp.m_UsedSize.ToString();
-                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, funToIV(), funToAESKEY());
+                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v12", tempBuffKey);
                                             m_CUkey.SetValue("v12", tempBuffKey);
                                         }
@@ -1528,7 +1528,7 @@ namespace RenbeRix
                                         {
                                             CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + size;
                                             string tempBuffKey = CForLaunchUp.m_UsedSizeFree.ToString();
-                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, funToIV(), funToAESKEY());
+                                            tempBuffKey = AesOperation.Encrypt(tempBuffKey, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                             m_LMkey.SetValue("v7", tempBuffKey);
                                         }
                                         catch (Exception ex)

@@ -309,7 +309,7 @@ namespace RenbeRix
                                 // next successful save.
                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + m_Size;
                                 string s1 = CForLaunchUp.m_UsedSize.ToString();
-                                s1 = AesOperation.Encrypt(s1, funToIV(), funToAESKEY());
+                                s1 = AesOperation.Encrypt(s1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", s1);
                                 m_CUkey.SetValue("v12", s1);
                             }
@@ -333,7 +333,7 @@ namespace RenbeRix
                                 // bytes used by this one.
                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + m_Size;
                                 string s1 = CForLaunchUp.m_UsedSizeFree.ToString();
-                                s1 = AesOperation.Encrypt(s1, funToIV(), funToAESKEY());
+                                s1 = AesOperation.Encrypt(s1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", s1);
                             }
                             catch (Exception ex)
@@ -613,7 +613,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSize = CForLaunchUp.m_UsedSize + m_Size;
                                 string s1 = CForLaunchUp.m_UsedSize.ToString();
-                                s1 = AesOperation.Encrypt(s1, funToIV(), funToAESKEY());
+                                s1 = AesOperation.Encrypt(s1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v12", s1);
                                 m_CUkey.SetValue("v12", s1);
                             }
@@ -634,7 +634,7 @@ namespace RenbeRix
                             {
                                 CForLaunchUp.m_UsedSizeFree = CForLaunchUp.m_UsedSizeFree + m_Size;
                                 string s1 = CForLaunchUp.m_UsedSizeFree.ToString();
-                                s1 = AesOperation.Encrypt(s1, funToIV(), funToAESKEY());
+                                s1 = AesOperation.Encrypt(s1, Export_Operation.funToIV(), Export_Operation.funToAESKEY());
                                 m_LMkey.SetValue("v7", s1);
                             }
                             catch (Exception ex)

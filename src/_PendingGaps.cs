@@ -24,13 +24,4 @@ namespace RenbeRix
         public void ExportEMLXSearchToPST(TreeNode node) { }
         public void ExportMSGSearchToPST(TreeNode node) { }
     }
-
-    public partial class MigrationLevel
-    {
-        // issue 9 (extract)
-        private void MigrationLevel_Load(object sender, EventArgs e) { }
-        public byte[] funToIV() { return Export_Operation.funToIV(); }
-        public byte[] funToAESKEY() { return Export_Operation.funToAESKEY(); }
-        public void save_email_addressescsv(string path) { }
-    }
 }
