@@ -1,14 +1,16 @@
-using System.Collections.Generic;
-using System.Windows.Forms;
-
 namespace RenbeRix
 {
-    public partial class AttachmentExtractSelected : Form
+    /// <summary>
+    /// The attachment dialog for the rows selected in the message grid. It is ExtractAttachments
+    /// without the folder option, so it writes the same statics the selected-mails worker reads;
+    /// m_BoolFolderOpen is ExtractAttachments' own.
+    /// </summary>
+    public partial class AttachmentExtractSelected : ExtractAttachments
     {
-        public static bool m_BoolFolderOpen = false;
-
         public AttachmentExtractSelected()
         {
+            checkBoxSkipFolder.Visible = false;
+            Text = "Extract Attachments from Selected Mails";
         }
     }
 }
