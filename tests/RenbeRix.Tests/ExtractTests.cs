@@ -72,7 +72,7 @@ namespace RenbeRix.Tests
         /// extraction, presses Done on MigrationLevel when the worker ends, then runs afterDone and
         /// closes the dialog.
         /// </summary>
-        private static void Run<TDialog>(Kernel_Email_Converter main, string button, Action<TDialog> fill, Action<TDialog> afterDone) where TDialog : Form
+        private static void Run<TDialog>(Kernel_Email_Converter main, string button, Action<TDialog> fill, Action<TDialog> afterDone, string start = "buttonExtract_Click") where TDialog : Form
         {
             int step = 0;
             DateTime deadline = DateTime.Now.AddSeconds(120);
@@ -87,7 +87,7 @@ namespace RenbeRix.Tests
                     {
                         step = 1;
                         fill(dialog);
-                        dialog.BeginInvoke(new Action(() => Click(dialog, "buttonExtract_Click")));
+                        dialog.BeginInvoke(new Action(() => Click(dialog, start)));
                     }
                     else if (step == 1 && level != null && TestEnvironment.Field<Button>(level, "button1").Text == "Done")
                     {
@@ -185,6 +185,56 @@ namespace RenbeRix.Tests
             }
             string[] written = Directory.GetFiles(destination, "*", SearchOption.AllDirectories).Select(Path.GetFileName).Where(f => f != "Log_Report.txt").ToArray();
             Assert.Equal(new[] { "report.pdf" }, written);
+        }
+
+        [Fact]
+        public void OmittedStructureSavesEachFolderAsOutlookCsvThroughTheAddressDialog()
+        {
+            TestEnvironment.FirstStart();
+            string destination = NewDestination();
+            using (Kernel_Email_Converter main = MainWithTickedPst("outlook.pst",
+                Mail("ann@example.com", "bob@example.com", "cy@example.com"),
+                Mail("ann@example.com", "bob@example.com", "cy@example.com")))
+            {
+                Run<ExtractEmailAddresses>(main, "buttonEmail_Click", dialog =>
+                {
+                    TestEnvironment.Field<TextBox>(dialog, "textBoxDestination").Text = destination;
+                    TestEnvironment.Field<CheckBox>(dialog, "checkBoxOmitStructure").Checked = true;
+                }, dialog => { }, "toolStripMenuItem3_Click");
+            }
+            string[] lines = File.ReadAllLines(Directory.GetFiles(destination, "Email_Addresses_*.csv", SearchOption.AllDirectories).Single());
+            Assert.StartsWith("Title,First Name,Middle Name,Last Name,Suffix,E-mail Address", lines[0].TrimStart('\uFEFF'));
+            Assert.Equal(new[] { "ann@example.com", "bob@example.com", "cy@example.com" }, lines.Skip(1).Select(l => l.Split(',')[5]).OrderBy(a => a));
+        }
+
+        [Fact]
+        public void AddressesOfSelectedMailsAreListedOnceEach()
+        {
+            TestEnvironment.FirstStart();
+            string destination = NewDestination();
+            using (Kernel_Email_Converter main = MainWithTickedPst("selectedaddresses.pst",
+                Mail("ann@example.com", "bob@example.com", "cy@example.com"),
+                Mail("ann@example.com", "bob@example.com", "cy@example.com")))
+            {
+                FolderIdGetSet source = (FolderIdGetSet)TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Tag;
+                Kernel_Email_Converter.m_ViewType = "OST/PST";
+                Kernel_Email_Converter.m_ViewFile = source.Path;
+                Kernel_Email_Converter.m_ViewRootID = source.RootID;
+                DataGridView grid = TestEnvironment.Field<DataGridView>(main, "dataGridView1");
+                grid.Columns.Add("Subject", "Subject");
+                using (PersonalStorage ps = PersonalStorage.FromFile(source.Path))
+                {
+                    foreach (MessageInfo info in ps.RootFolder.GetSubFolder("Inbox").GetContents())
+                    {
+                        grid.Rows[grid.Rows.Add()].Tag = info.EntryIdString;
+                    }
+                }
+                grid.SelectAll();
+                Run<EmailAddressesSelected>(main, "extractEmailAddressesToolStripMenuItem_Click",
+                    dialog => TestEnvironment.Field<TextBox>(dialog, "textBoxDestination").Text = destination, dialog => { });
+            }
+            Assert.Equal(new[] { "ann@example.com" }, MigrationLevel.EAFrom);
+            Assert.Equal(new[] { "cy@example.com" }, MigrationLevel.EACC);
         }
     }
 }
