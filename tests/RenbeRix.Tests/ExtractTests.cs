@@ -29,16 +29,32 @@ namespace RenbeRix.Tests
         /// <summary>A PST with one Inbox holding the given mails, ticked as the only source of the main window's tree.</summary>
         private static Kernel_Email_Converter MainWithTickedPst(string name, params MapiMessage[] mails)
         {
+            Kernel_Email_Converter main = MainWithPst(name, root =>
+            {
+                FolderInfo inbox = root.AddSubFolder("Inbox", PersonalStorageFolderContainerClass.IPF_NOTE);
+                foreach (MapiMessage mail in mails)
+                {
+                    inbox.AddMessage(mail);
+                }
+            });
+            TreeNode source = TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0];
+            foreach (TreeNode node in new[] { source }.Concat(source.Nodes.Cast<TreeNode>()))
+            {
+                node.StateImageIndex = 1;
+                node.Checked = true;
+            }
+            return main;
+        }
+
+        /// <summary>A main window whose tree holds the PST that fill writes, as its nodes are built when a source is added.</summary>
+        private static Kernel_Email_Converter MainWithPst(string name, Action<FolderInfo> fill)
+        {
             string path = Path.Combine(Path.GetTempPath(), "renberix-tests", name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.Delete(path);
             using (PersonalStorage pst = PersonalStorage.Create(path, FileFormatVersion.Unicode))
             {
-                FolderInfo inbox = pst.RootFolder.AddSubFolder("Inbox", PersonalStorageFolderContainerClass.IPF_NOTE);
-                foreach (MapiMessage mail in mails)
-                {
-                    inbox.AddMessage(mail);
-                }
+                fill(pst.RootFolder);
             }
             Kernel_Email_Converter main = new Kernel_Email_Converter();
             PersonalStorage ps = PersonalStorage.FromFile(path);
@@ -46,13 +62,6 @@ namespace RenbeRix.Tests
             string rootId = ps.RootFolder.EntryIdString;
             TreeNode root = new TreeNode(name) { Tag = new FolderIdGetSet { Name = name, Id = rootId, Path = path, StoreId = "", Type = "OST/PST", RootID = rootId } };
             root.Nodes.AddRange(main.toReturnFilledNode(main.funPSTToReturnNode(ps.RootFolder.GetSubFolders(), path, rootId)));
-            root.StateImageIndex = 1;
-            root.Checked = true;
-            foreach (TreeNode node in root.Nodes)
-            {
-                node.StateImageIndex = 1;
-                node.Checked = true;
-            }
             TestEnvironment.Field<TreeView>(main, "treeView1").Nodes.Add(root);
             return main;
         }
@@ -235,6 +244,34 @@ namespace RenbeRix.Tests
             }
             Assert.Equal(new[] { "ann@example.com" }, MigrationLevel.EAFrom);
             Assert.Equal(new[] { "cy@example.com" }, MigrationLevel.EACC);
+        }
+
+        [Fact]
+        public void SkipEmptyFoldersOfTheAttachmentDialogLeavesNoFolderForAnEmptyPartlyTickedOne()
+        {
+            TestEnvironment.FirstStart();
+            string destination = NewDestination();
+            using (Kernel_Email_Converter main = MainWithPst("empty.pst", root =>
+            {
+                root.AddSubFolder("Inbox", PersonalStorageFolderContainerClass.IPF_NOTE).AddMessage(Mail("ann@example.com", "bob@example.com", "cy@example.com", "report.pdf"));
+                FolderInfo empty = root.AddSubFolder("Empty", PersonalStorageFolderContainerClass.IPF_NOTE);
+                empty.AddSubFolder("A", PersonalStorageFolderContainerClass.IPF_NOTE);
+                empty.AddSubFolder("B", PersonalStorageFolderContainerClass.IPF_NOTE);
+            }))
+            {
+                TreeNode source = TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0];
+                source.StateImageIndex = 2;
+                source.Nodes[0].StateImageIndex = 1;
+                source.Nodes[1].StateImageIndex = 2;
+                source.Nodes[1].Nodes[0].StateImageIndex = 1;
+                Run<ExtractAttachments>(main, "buttonAttachment_Click", dialog =>
+                {
+                    TestEnvironment.Field<TextBox>(dialog, "textBoxDestination").Text = destination;
+                    TestEnvironment.Field<CheckBox>(dialog, "checkBoxSkipFolder").Checked = true;
+                }, dialog => { });
+            }
+            Assert.Equal(new[] { "report.pdf" }, Directory.GetFiles(destination, "*", SearchOption.AllDirectories).Select(Path.GetFileName).Where(f => f != "Log_Report.txt"));
+            Assert.Empty(Directory.GetDirectories(destination, "Empty", SearchOption.AllDirectories));
         }
     }
 }
