@@ -1,12 +1,120 @@
-using System.Collections.Generic;
+using System;
 using System.Windows.Forms;
 
 namespace RenbeRix
 {
+    /// <summary>
+    /// Filter dialog for calendar folders. It writes the ClassForValueStore fields
+    /// FunToCheckFilterCalendarItemPST reads (From is the organizer, ReadUnread with
+    /// strviewFilterLocation the location, SDate/EDate the start and end) and sets
+    /// Kernel_Email_Converter.m_BoolFilter or m_ResetFilter, as FilterMailItem does for mails.
+    /// </summary>
     public partial class FilterCalendarItem : Form
     {
         public FilterCalendarItem()
         {
+            InitializeComponent();
+            comboBoxRecurrence.SelectedIndex = 0;
+            comboBoxAttachment.SelectedIndex = 0;
+            dateTimePickerDateFrom.Value = DateTime.Now.AddDays(-7);
+            dateTimePickerStartFrom.Value = DateTime.Now.AddDays(-7);
+            dateTimePickerEndFrom.Value = DateTime.Now.AddDays(-7);
+            if (!(ClassForValueStore.M_FilterStatus.Equals("New")))
+            {
+                checkBoxOrganizer.Checked = ClassForValueStore.boolviewFilterFrom;
+                textBoxOrganizer.Text = ClassForValueStore.strviewFilterFrom;
+                checkBoxSubject.Checked = ClassForValueStore.boolviewFilterSubject;
+                textBoxSubject.Text = ClassForValueStore.strviewFilterSubject;
+                checkBoxBody.Checked = ClassForValueStore.boolviewFilterBody;
+                textBoxBody.Text = ClassForValueStore.strviewFilterBody;
+                checkBoxLocation.Checked = ClassForValueStore.boolviewFilterReadUnread;
+                textBoxLocation.Text = ClassForValueStore.strviewFilterLocation;
+                checkBoxRecurrence.Checked = ClassForValueStore.boolviewFilterReccurence;
+                comboBoxRecurrence.SelectedIndex = ClassForValueStore.boolviewFilterRecursive ? 0 : 1;
+                checkBoxAttachment.Checked = ClassForValueStore.boolviewFilterAttachment;
+                comboBoxAttachment.SelectedIndex = ClassForValueStore.boolviewFilterHasAttachment ? 0 : 1;
+                checkBoxDateFrom.Checked = ClassForValueStore.boolviewFilterDateFrom;
+                checkBoxDateTo.Checked = ClassForValueStore.boolviewFilterDateTo;
+                dateTimePickerDateFrom.Value = ClassForValueStore.dtViewFilterFrom;
+                dateTimePickerDateTo.Value = ClassForValueStore.dtViewFilterTo;
+                checkBoxStartFrom.Checked = ClassForValueStore.boolviewFilterSDateFrom;
+                checkBoxStartTo.Checked = ClassForValueStore.boolviewFilterSDateTo;
+                dateTimePickerStartFrom.Value = ClassForValueStore.dtViewFilterSDFrom;
+                dateTimePickerStartTo.Value = ClassForValueStore.dtViewFilterSDTo;
+                checkBoxEndFrom.Checked = ClassForValueStore.boolviewFilterEDateFrom;
+                checkBoxEndTo.Checked = ClassForValueStore.boolviewFilterEDateTo;
+                dateTimePickerEndFrom.Value = ClassForValueStore.dtViewFilterEDFrom;
+                dateTimePickerEndTo.Value = ClassForValueStore.dtViewFilterEDTo;
+                buttonReset.Enabled = true;
+            }
+        }
+
+        private void buttonFilter_Click(object sender, EventArgs e)
+        {
+            if (!(checkBoxOrganizer.Checked || checkBoxSubject.Checked || checkBoxBody.Checked || checkBoxLocation.Checked || checkBoxRecurrence.Checked || checkBoxAttachment.Checked || checkBoxDateFrom.Checked || checkBoxDateTo.Checked || checkBoxStartFrom.Checked || checkBoxStartTo.Checked || checkBoxEndFrom.Checked || checkBoxEndTo.Checked))
+            {
+                MessageBox.Show(this, "Please select at least one filter to apply.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            if (checkBoxDateFrom.Checked && checkBoxDateTo.Checked && dateTimePickerDateFrom.Value.Date > dateTimePickerDateTo.Value.Date)
+            {
+                MessageBox.Show(this, "Please select a valid date range. 'From' date should be less than 'To' date.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            if (checkBoxStartFrom.Checked && checkBoxStartTo.Checked && dateTimePickerStartFrom.Value.Date > dateTimePickerStartTo.Value.Date)
+            {
+                MessageBox.Show(this, "Please select a valid date range. 'From' date should be less than 'To' date.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            if (checkBoxEndFrom.Checked && checkBoxEndTo.Checked && dateTimePickerEndFrom.Value.Date > dateTimePickerEndTo.Value.Date)
+            {
+                MessageBox.Show(this, "Please select a valid date range. 'From' date should be less than 'To' date.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            ClassForValueStore.boolviewFilterFrom = checkBoxOrganizer.Checked;
+            ClassForValueStore.strviewFilterFrom = textBoxOrganizer.Text;
+            ClassForValueStore.boolviewFilterSubject = checkBoxSubject.Checked;
+            ClassForValueStore.strviewFilterSubject = textBoxSubject.Text;
+            ClassForValueStore.boolviewFilterBody = checkBoxBody.Checked;
+            ClassForValueStore.strviewFilterBody = textBoxBody.Text;
+            ClassForValueStore.boolviewFilterReadUnread = checkBoxLocation.Checked;
+            ClassForValueStore.strviewFilterLocation = textBoxLocation.Text;
+            ClassForValueStore.boolviewFilterReccurence = checkBoxRecurrence.Checked;
+            ClassForValueStore.boolviewFilterRecursive = comboBoxRecurrence.SelectedIndex == 0;
+            ClassForValueStore.boolviewFilterNRecursive = comboBoxRecurrence.SelectedIndex == 1;
+            ClassForValueStore.boolviewFilterAttachment = checkBoxAttachment.Checked;
+            ClassForValueStore.boolviewFilterHasAttachment = comboBoxAttachment.SelectedIndex == 0;
+            ClassForValueStore.boolviewFilterNoAttachment = comboBoxAttachment.SelectedIndex == 1;
+            ClassForValueStore.boolviewFilterDate = checkBoxDateFrom.Checked || checkBoxDateTo.Checked;
+            ClassForValueStore.boolviewFilterDateFrom = checkBoxDateFrom.Checked;
+            ClassForValueStore.boolviewFilterDateTo = checkBoxDateTo.Checked;
+            ClassForValueStore.dtViewFilterFrom = dateTimePickerDateFrom.Value;
+            ClassForValueStore.dtViewFilterTo = dateTimePickerDateTo.Value;
+            ClassForValueStore.boolviewFilterSDate = checkBoxStartFrom.Checked || checkBoxStartTo.Checked;
+            ClassForValueStore.boolviewFilterSDateFrom = checkBoxStartFrom.Checked;
+            ClassForValueStore.boolviewFilterSDateTo = checkBoxStartTo.Checked;
+            ClassForValueStore.dtViewFilterSDFrom = dateTimePickerStartFrom.Value;
+            ClassForValueStore.dtViewFilterSDTo = dateTimePickerStartTo.Value;
+            ClassForValueStore.boolviewFilterEDate = checkBoxEndFrom.Checked || checkBoxEndTo.Checked;
+            ClassForValueStore.boolviewFilterEDateFrom = checkBoxEndFrom.Checked;
+            ClassForValueStore.boolviewFilterEDateTo = checkBoxEndTo.Checked;
+            ClassForValueStore.dtViewFilterEDFrom = dateTimePickerEndFrom.Value;
+            ClassForValueStore.dtViewFilterEDTo = dateTimePickerEndTo.Value;
+            Kernel_Email_Converter.m_BoolFilter = true;
+            ClassForValueStore.M_FilterStatus = "Applied";
+            Dispose();
+        }
+
+        private void buttonReset_Click(object sender, EventArgs e)
+        {
+            Kernel_Email_Converter.m_ResetFilter = true;
+            FilterMailItem.funToReset();
+            Dispose();
+        }
+
+        private void buttonCancel_Click(object sender, EventArgs e)
+        {
+            Dispose();
         }
     }
 }

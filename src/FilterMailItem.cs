@@ -238,7 +238,7 @@ namespace RenbeRix
         /// current time, status "New". It also clears flags, texts and dates this dialog never sets
         /// (location, recurrence, start and end dates), so any apply or reset drops those too.
         /// </summary>
-        private void funToReset()
+        public static void funToReset()
         {
             try
             {

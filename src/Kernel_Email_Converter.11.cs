@@ -358,7 +358,7 @@ namespace RenbeRix
                         // and 250 items, the label reads "1 to 100 items of 250", m_ViewLast is
                         // 100, and only Forward is enabled. With 40 items the label reads "1 to 40
                         // items of 40" and both buttons are disabled.
-                        if (iCount >= m_ViewBucketSize)
+                        if (iCount > m_ViewBucketSize)
                         {
                             buttonBack.Invoke(new Action(() => { buttonBack.Enabled = false; }));
                             buttonForward.Invoke(new Action(() => { buttonForward.Enabled = true; }));

@@ -5,17 +5,6 @@ using System.Windows.Forms;
 
 namespace RenbeRix
 {
-    public partial class Kernel_Email_Converter
-    {
-        // issue 7 (main-window jobs)
-        public void funToAddSource() { }
-        public void CustomItems() { }
-        private void buttonSelectAll_Click(object sender, EventArgs e) { }
-        private void buttonRemoveAll_Click(object sender, EventArgs e) { }
-        private void buttonBack_Click(object sender, EventArgs e) { }
-        private void buttonForward_Click(object sender, EventArgs e) { }
-    }
-
     public partial class Export_Operation
     {
         // issue 8 (export)
