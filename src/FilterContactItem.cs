@@ -74,19 +74,19 @@ namespace RenbeRix
             ClassForValueStore.dtViewFilterTo = dateTimePickerDateTo.Value;
             Kernel_Email_Converter.m_BoolFilter = true;
             ClassForValueStore.M_FilterStatus = "Applied";
-            Dispose();
+            Close();
         }
 
         private void buttonReset_Click(object sender, EventArgs e)
         {
             Kernel_Email_Converter.m_ResetFilter = true;
             FilterMailItem.funToReset();
-            Dispose();
+            Close();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Dispose();
+            Close();
         }
     }
 }

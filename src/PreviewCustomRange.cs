@@ -57,12 +57,12 @@ namespace RenbeRix
                 Kernel_Email_Converter.m_ViewBucket = (int)numericUpDownBucket.Value;
             }
             Kernel_Email_Converter.m_ViewCustomRange = true;
-            Dispose();
+            Close();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Dispose();
+            Close();
         }
     }
 }

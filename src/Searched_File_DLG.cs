@@ -46,12 +46,12 @@ namespace RenbeRix
             AddFileDialogMain.m_StrChoosedSourceFiles = lstFilePath;
             AddFileDialogMain.m_StrChoosedSourceType = m_strSearchPattern == "*.ost" ? "OST" : "PST";
             AddFileDialogMain.m_choosedFile = true;
-            Dispose();
+            Close();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Dispose();
+            Close();
         }
     }
 }
