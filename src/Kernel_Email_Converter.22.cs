@@ -55,6 +55,9 @@ namespace RenbeRix
                     {
                         panelViewMain.Visible = false;
                         splitContainer1.Visible = true;
+                        // The hidden Custom Range button gets its window here, on the UI thread;
+                        // under Mono the next folder's Invoke on it never returns otherwise.
+                        _ = buttonCustomRange.Handle;
                         sToolStripMenuItem.Enabled = true;
                         toolStripMenuItemExport.Enabled = true;
                         buttonRemoveAll.Text = "Remove All [" + funToGetRootCount().ToString() + "]";
