@@ -24,15 +24,18 @@ namespace RenbeRix
                     WaitForm progressDialog = new WaitForm(1);
                     new System.Threading.Thread(delegate ()
                     {
-                        try
+                        m_instanceBool = true;
+                        foreach (string strFile in lstFiles)
                         {
-                            m_instanceBool = true;
-                            foreach (string strFile in lstFiles)
+                            try
                             {
                                 m_PS = PersonalStorage.FromFile(strFile);
                                 string strRootID = m_PS.RootFolder.EntryIdString;
                                 TreeNode tRoot = new TreeNode(funToEditNodeName(Path.GetFileName(strFile), strFile));
                                 tRoot.Tag = new FolderIdGetSet { Name = tRoot.Text, Id = strRootID, Path = strFile, StoreId = "", Type = "OST/PST", RootID = strRootID };
+                                // Index 1 is the one tree icon no other node type takes.
+                                tRoot.ImageIndex = 1;
+                                tRoot.SelectedImageIndex = 1;
                                 tRoot.ContextMenuStrip = cmsRemove;
                                 tRoot.ToolTipText = "(" + AddFileDialogMain.m_StrChoosedSourceType + ") " + strFile;
                                 tRoot.Nodes.AddRange(toReturnFilledNode(funPSTToReturnNode(m_PS.RootFolder.GetSubFolders(), strFile, strRootID)));
@@ -42,10 +45,11 @@ namespace RenbeRix
                                 m_PS.Dispose();
                                 m_PS = null;
                             }
-                        }
-                        catch (Exception ex)
-                        {
-                            WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                            catch (Exception ex)
+                            {
+                                WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                                TopMostMessageBox.Show(strFile + "\n" + ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            }
                         }
                         m_instanceBool = false;
                         progressDialog.Invoke(new Action(() => progressDialog.Close()));
