@@ -189,9 +189,6 @@ namespace RenbeRix
                 splitContainer1.Visible = false;
                 sToolStripMenuItem.Enabled = false;
                 toolStripMenuItemExport.Enabled = false;
-                buttonSelectAll.ImageIndex = 0;
-                buttonRemoveAll.ImageIndex = 0;
-                buttonRemoveAll.Text = "Select to Remove";
             }
             else
             {

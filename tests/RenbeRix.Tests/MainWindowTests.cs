@@ -227,8 +227,10 @@ namespace RenbeRix.Tests
                 Click(main, "buttonSelectAll");
                 Assert.True(Tree(main).Nodes.Cast<TreeNode>().All(n => !n.Checked && !n.Nodes[0].Checked));
 
+                Tree(main).SelectedNode = Tree(main).Nodes[1].Nodes[0];
                 Tree(main).Nodes[1].Checked = true;
                 Click(main, "buttonRemoveAll");
+                Assert.Equal("Viewed Folder :", TestEnvironment.Field<Label>(main, "labelViewedFolder").Text);
                 Assert.Equal(new[] { "first.pst" }, Tree(main).Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Click(main, "buttonRemoveAll");
                 Assert.Empty(Tree(main).Nodes);
