@@ -1,6 +1,7 @@
 // Stand-in for Aspose.Email.Storage.Pst: PersonalStorage, MessageStore, FolderInfo, MessageInfo, their collections,
 // FileFormatVersion, PersonalStorageFolderContainerClass and the query builder types.
-// A real PST/OST file is read through libpff (Pff.cs); entry ids are the items' node ids in hex.
+// A real PST/OST file is read through libpff (Pff.cs); entry ids are, as in a PST, four flag bytes, the store's
+// record key (unique to each PST) and the item's node id, in hex.
 // No PST writer is at hand, so Create writes the stand-in's own container (PstContainer.cs), which FromFile
 // reads back too. Storages opened with FromFile are read-only.
 using System;
@@ -71,7 +72,7 @@ namespace Aspose.Email.Storage.Pst
                 Storage.Pff.Children(item, true, m =>
                 {
                     var p = Storage.Pff.Props(m, 0, 0x001A, 0x0037, 0x3FFD);
-                    c.Add(new MessageInfo(Storage.Pff.Id(m).ToString("X8"), PffFile.Str(p, 0x001A), PffFile.Str(p, 0x0037)));
+                    c.Add(new MessageInfo(Storage.EntryId(Storage.Pff.Id(m)), PffFile.Str(p, 0x001A), PffFile.Str(p, 0x0037)));
                 }, startIndex, count);
                 return 0;
             });
@@ -102,6 +103,8 @@ namespace Aspose.Email.Storage.Pst
     public partial class PersonalStorage : IDisposable
     {
         internal PffFile Pff;
+        internal string StoreKey = "";
+        internal string EntryId(uint nid) => "00000000" + StoreKey + nid.ToString("X8");
         internal PstContainer Container;
         internal readonly Dictionary<string, FolderInfo> Folders = new Dictionary<string, FolderInfo>(StringComparer.OrdinalIgnoreCase);
 
@@ -120,6 +123,7 @@ namespace Aspose.Email.Storage.Pst
             try
             {
                 ps.Store = new MessageStore(ps.Pff.StoreName());
+                ps.StoreKey = ps.Pff.StoreKey();
                 ps.RootFolder = ps.Pff.With(0, item => ps.ReadFolder(item, null));
             }
             catch { ps.Dispose(); throw; }
@@ -130,7 +134,7 @@ namespace Aspose.Email.Storage.Pst
         {
             uint id = Pff.Id(item);
             var p = Pff.Props(item, 0, 0x3001, 0x3613);
-            var f = new FolderInfo(this, parent, id.ToString("X8"), PffFile.Str(p, 0x3001), PffFile.Str(p, 0x3613)) { Nid = id };
+            var f = new FolderInfo(this, parent, EntryId(id), PffFile.Str(p, 0x3001), PffFile.Str(p, 0x3613)) { Nid = id };
             Pff.Children(item, false, sub => ReadFolder(sub, f));
             return f;
         }
@@ -150,7 +154,7 @@ namespace Aspose.Email.Storage.Pst
         public MapiMessage ExtractMessage(string entryId)
         {
             if (Container != null) return Container.Load(entryId);
-            return ToMapi(Pff.With(uint.Parse(entryId, NumberStyles.HexNumber), Pff.Message));
+            return ToMapi(Pff.With(uint.Parse(entryId.Substring(entryId.Length - 8), NumberStyles.HexNumber), Pff.Message));
         }
 
         public MapiAttachmentCollection ExtractAttachments(MessageInfo messageInfo) => ExtractMessage(messageInfo).Attachments;

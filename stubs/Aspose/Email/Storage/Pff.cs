@@ -1,6 +1,7 @@
 // Stand-in for Aspose.Email's PST/OST reader, native part: calls Debian's libpff (package libpff1, LGPL)
 // through P/Invoke on its SONAME. Items are addressed by their node identifier (NID).
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -143,11 +144,16 @@ namespace Aspose.Email.Storage.Pst
 
         public int MessageCount(IntPtr folder) { IntPtr err = IntPtr.Zero; int n; Check(libpff_folder_get_number_of_sub_messages(folder, out n, ref err), ref err); return n; }
 
-        public string StoreName()
+        public string StoreName() => StoreProps(p => Str(p, 0x3001) ?? "", 0x3001);
+
+        /// <summary>The store's record key (its provider UID, unique to each PST) in hex, or "" when it has none.</summary>
+        public string StoreKey() => StoreProps(p => p.Where(x => x.Tag == 0x0FF90102).Select(x => BitConverter.ToString(x.Data).Replace("-", "")).FirstOrDefault() ?? "", 0x0FF9);
+
+        T StoreProps<T>(Func<List<PffProp>, T> read, uint id)
         {
             IntPtr store = IntPtr.Zero, err = IntPtr.Zero;
-            if (Check(libpff_file_get_message_store(file, ref store, ref err), ref err) != 1) return "";
-            try { return Str(Props(store, 0, 0x3001), 0x3001) ?? ""; } finally { Release(ref store); }
+            if (Check(libpff_file_get_message_store(file, ref store, ref err), ref err) != 1) return read(new List<PffProp>());
+            try { return read(Props(store, 0, id)); } finally { Release(ref store); }
         }
 
         /// <summary>The string value of property <paramref name="id"/> in a property list, or null.</summary>

@@ -2,8 +2,9 @@
 // stand-in's own container instead: a zip archive with one directory per folder ('%' and '/' in names escaped
 // as %25 and %2F), one MSG entry per item (written and flushed as it is added, so the file grows), and, written
 // on Dispose, a ".folder" entry per folder (first line the container class, then "entry<TAB>message class<TAB>
-// subject" per item) and a ".store" entry holding the store's display name. PersonalStorage.FromFile reads it.
-// Entry ids are the hex of the UTF-8 entry name ("/" + directory for folders).
+// subject" per item) and a ".store" entry holding the store's display name and, on its second line, the store key
+// (a GUID made by Create, so that each container's ids are its own). PersonalStorage.FromFile reads it.
+// Entry ids are the store key followed by the hex of the UTF-8 entry name ("/" + directory for folders).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +21,7 @@ namespace Aspose.Email.Storage.Pst
         readonly FileStream file;
         readonly ZipArchive zip;
         PersonalStorage storage;
+        string key = Guid.Empty.ToString("N").ToUpperInvariant();
         internal bool Writable => zip.Mode == ZipArchiveMode.Create;
 
         PstContainer(FileStream f, ZipArchiveMode mode) { file = f; zip = new ZipArchive(f, mode, true, Encoding.UTF8); }
@@ -30,9 +32,10 @@ namespace Aspose.Email.Storage.Pst
             using (var f = File.OpenRead(path)) return f.Read(sig, 0, 4) == 4 && sig[0] == 'P' && sig[1] == 'K' && sig[2] == 3 && sig[3] == 4;
         }
 
-        static string Hex(string s) => BitConverter.ToString(Encoding.UTF8.GetBytes(s)).Replace("-", "");
-        static string Unhex(string h)
+        string Hex(string s) => key + BitConverter.ToString(Encoding.UTF8.GetBytes(s)).Replace("-", "");
+        string Unhex(string h)
         {
+            h = h.Substring(key.Length);
             var b = new byte[h.Length / 2];
             for (int i = 0; i < b.Length; i++) b[i] = Convert.ToByte(h.Substring(2 * i, 2), 16);
             return Encoding.UTF8.GetString(b);
@@ -41,7 +44,7 @@ namespace Aspose.Email.Storage.Pst
 
         internal static PersonalStorage Create(string path)
         {
-            var c = new PstContainer(new FileStream(path, FileMode.Create, FileAccess.ReadWrite), ZipArchiveMode.Create);
+            var c = new PstContainer(new FileStream(path, FileMode.Create, FileAccess.ReadWrite), ZipArchiveMode.Create) { key = Guid.NewGuid().ToString("N").ToUpperInvariant() };
             var ps = new PersonalStorage { Container = c, Store = new MessageStore(Path.GetFileNameWithoutExtension(path)) };
             c.storage = ps;
             ps.RootFolder = c.NewFolder(null, "", "", "");
@@ -90,7 +93,8 @@ namespace Aspose.Email.Storage.Pst
                     using (var r = new StreamReader(e.Open(), Encoding.UTF8))
                     {
                         string text = r.ReadToEnd();
-                        if (leaf == StoreEntry) ps.Store = new MessageStore(text);
+                        string[] store = text.Split('\n');
+                        if (leaf == StoreEntry) { ps.Store = new MessageStore(store[0]); if (store.Length > 1) c.key = store[1]; }
                         else index[e.FullName.Substring(0, e.FullName.Length - leaf.Length)] = text.Split('\n');
                     }
                 }
@@ -112,8 +116,8 @@ namespace Aspose.Email.Storage.Pst
                     if (!e.FullName.EndsWith(".msg", StringComparison.OrdinalIgnoreCase)) continue;
                     string leaf = e.FullName.Substring(cut);
                     var info = index.TryGetValue(f.Dir, out var lines) ? lines.Skip(1).Select(l => l.TrimEnd('\r').Split('\t')).FirstOrDefault(l => l.Length == 3 && l[0] == leaf) : null;
-                    if (info == null) { var m = c.Load(Hex(e.FullName)); info = new[] { leaf, m.MessageClass, m.Subject }; }
-                    f.Items.Add(new MessageInfo(Hex(e.FullName), info[1], info[2]));
+                    if (info == null) { var m = c.Load(c.Hex(e.FullName)); info = new[] { leaf, m.MessageClass, m.Subject }; }
+                    f.Items.Add(new MessageInfo(c.Hex(e.FullName), info[1], info[2]));
                 }
             }
             catch { ps.Dispose(); throw; }
@@ -131,7 +135,7 @@ namespace Aspose.Email.Storage.Pst
         {
             if (Writable)
             {
-                WriteText(zip, StoreEntry, storage.Store.DisplayName);
+                WriteText(zip, StoreEntry, storage.Store.DisplayName + "\n" + key);
                 foreach (var f in storage.Folders.Values)
                     WriteText(zip, f.Dir + FolderEntry, Clean(f.ContainerClass) + "\n" + string.Concat(f.Items.Select(i =>
                         Unhex(i.EntryIdString).Substring(f.Dir.Length) + "\t" + Clean(i.MessageClass) + "\t" + Clean(i.Subject) + "\n")));
