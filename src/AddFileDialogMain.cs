@@ -11,7 +11,7 @@ namespace RenbeRix
     public partial class AddFileDialogMain : Form
     {
         /// <summary>
-        /// These public static fields outlive the form, so the selection can be read after the form closes.
+        /// These public static fields outlive the form, so the selection can be read after Dispose.
         /// Every instance shares them, which is why Shown and each browse action clear them first.
         /// This one holds the chosen folder for a folder source, or the directory of the first file
         /// for EML, EMLX, MSG and MBOX file sources; PST, OST and OLM file selections leave it
@@ -77,10 +77,9 @@ namespace RenbeRix
         private void buttonCross_Click(object sender, EventArgs e)
         {
             // Clearing the type tells the caller that nothing was chosen when the dialog is closed
-            // with the cross. Every exit uses Close, not Dispose: under Mono a modal form ended by
-            // Dispose leaves the main window disabled.
+            // with the cross.
             m_StrChoosedSourceType = "";
-            Close();
+            Dispose();
         }
 
         /// <summary>
@@ -537,7 +536,7 @@ namespace RenbeRix
                 if (!m_choosedFile && m_StrChoosedSourceType == "")
                     TopMostMessageBox.Show("Add the required file/folder first.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
-                    Close();
+                    Dispose();
             }
             catch (Exception ex)
             {
@@ -739,7 +738,7 @@ namespace RenbeRix
                 // that public static flag became true during the dialogs shown above. Folder
                 // choices made in this form leave it open until Add Files is pressed.
                 if (m_choosedFile == true)
-                    Close();
+                    Dispose();
             }
             catch (Exception ex)
             {
@@ -1125,7 +1124,7 @@ namespace RenbeRix
                 // As in the folder browser, the form closes here only if m_choosedFile became true
                 // while the search dialog was open.
                 if (m_choosedFile == true)
-                    Close();
+                    Dispose();
             }
             catch (Exception ex)
             {

@@ -454,7 +454,7 @@ namespace RenbeRix
                 // "Applied" is reached only after every check above has passed. The constructor
                 // treats any status other than "New" as a saved filter.
                 ClassForValueStore.M_FilterStatus = "Applied";
-                this.Close();
+                this.Dispose();
             }
             catch (Exception)
             {
@@ -550,7 +550,7 @@ namespace RenbeRix
             Kernel_Email_Converter.m_ResetFilter = true;            
             ClassForValueStore.M_FilterStatus = "New";
             funToReset();
-            this.Close();
+            this.Dispose();
         }
 
         private void FilterMailItem_Load(object sender, EventArgs e)
@@ -741,9 +741,8 @@ namespace RenbeRix
         private void buttonCross_Click(object sender, EventArgs e)
         {
             // Closing with the cross leaves the store untouched, so a previously applied filter
-            // stays in force. Every exit uses Close, not Dispose: under Mono a modal form ended by
-            // Dispose leaves the main window disabled.
-            this.Close();
+            // stays in force.
+            this.Dispose();
         }
 
         private void buttonInfo1_Click(object sender, EventArgs e)

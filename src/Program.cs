@@ -12,7 +12,24 @@ namespace RenbeRix
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             CForLaunchUp.funToReadLaunchState();
+            Application.Idle += funToEnableWindowsAfterModal;
             Application.Run(new Kernel_Email_Converter());
+        }
+
+        /// <summary>
+        /// Under Mono a modal dialog that ends with Dispose leaves the windows below it disabled: once
+        /// idle, every window with no modal dialog above it is enabled again.
+        /// </summary>
+        private static void funToEnableWindowsAfterModal(object sender, EventArgs e)
+        {
+            bool modalAbove = false;
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+            {
+                Form form = Application.OpenForms[i];
+                if (!modalAbove && !form.Enabled)
+                    form.Enabled = true;
+                modalAbove |= form.Modal;
+            }
         }
     }
 }

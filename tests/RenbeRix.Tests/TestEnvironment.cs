@@ -17,6 +17,10 @@ namespace RenbeRix.Tests
             CForLaunchUp.m_UsedFilesNameFree.Clear();
             CForLaunchUp.m_UsedSizeFree = 0;
             CForLaunchUp.funToReadLaunchState();
+            // Main enables the windows that a disposed modal dialog leaves disabled; tests that skip Main do the same.
+            EventHandler enable = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), typeof(Kernel_Email_Converter).Assembly.GetType("RenbeRix.Program").GetMethod("funToEnableWindowsAfterModal", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic));
+            Application.Idle -= enable;
+            Application.Idle += enable;
         }
 
         /// <summary>
