@@ -174,6 +174,7 @@ namespace RenbeRix
             checkBoxSPPST.Text = "Split PST after ";
             checkBoxSPPST.UseVisualStyleBackColor = true;
             checkBoxSPPST.Visible = false;
+            checkBoxSPPST.CheckedChanged += new System.EventHandler(checkBoxSPPST_CheckedChanged);
             label6.AutoSize = true;
             label6.Font = new System.Drawing.Font("Microsoft JhengHei", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             label6.Location = new System.Drawing.Point(17, 370);
@@ -211,11 +212,13 @@ namespace RenbeRix
             dateTimePickerTo.Name = "dateTimePickerTo";
             dateTimePickerTo.Size = new System.Drawing.Size(173, 20);
             dateTimePickerTo.TabIndex = 1;
+            dateTimePickerTo.ValueChanged += new System.EventHandler(dateTimePickerTo_ValueChanged);
             dateTimePickerFrom.Enabled = false;
             dateTimePickerFrom.Location = new System.Drawing.Point(73, 22);
             dateTimePickerFrom.Name = "dateTimePickerFrom";
             dateTimePickerFrom.Size = new System.Drawing.Size(185, 20);
             dateTimePickerFrom.TabIndex = 0;
+            dateTimePickerFrom.ValueChanged += new System.EventHandler(dateTimePickerFrom_ValueChanged);
             label5.AutoSize = true;
             label5.Enabled = false;
             label5.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);

@@ -729,9 +729,10 @@ namespace RenbeRix
         /// <summary>
         /// Exports the .eml files listed in the node's FolderIdGetSet into its own new data file.
         /// The file is created under m_MainPath and mirrors the tree path. This method owns
-        /// pstFinalDest and closes it at the end.
+        /// pstFinalDest and closes it at the end. The .emlx and .msg files go the same way with
+        /// their own load options (loadOptions).
         /// </summary>
-        public void ExportEMLSearchToPST(TreeNode tr)
+        public void ExportEMLSearchToPST(TreeNode tr, LoadOptions loadOptions = null)
         {
             try
             {
@@ -826,7 +827,7 @@ namespace RenbeRix
                             opt.PreserveTnefAttachments = true;
                             string fils = funToReturnLongPathValid(fil);
 
-                            MailMessage mail = MailMessage.Load(fils, opt);
+                            MailMessage mail = MailMessage.Load(fils, loadOptions ?? opt);
                             try
                             {
                                 progressBar1.Invoke(
@@ -952,6 +953,24 @@ namespace RenbeRix
                 }
             }
 
+        }
+
+        public void ExportEMLXSearchToPST(TreeNode tr)
+        {
+            ExportEMLSearchToPST(tr, new EmlxLoadOptions());
+        }
+
+        public void ExportMSGSearchToPST(TreeNode tr)
+        {
+            ExportEMLSearchToPST(tr, new MsgLoadOptions());
+        }
+
+        /// <summary>
+        /// The size of a data file in GB, the unit of the split box (m_FileSplitAt).
+        /// </summary>
+        public double FileSize(long length)
+        {
+            return length / (1024.0 * 1024.0 * 1024.0);
         }
 
     }

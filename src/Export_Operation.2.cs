@@ -933,7 +933,7 @@ namespace RenbeRix
                                                                     FunToSaveAttachment(msgtoconvert, folderpath, 1);
 
                                                                 if (m_BoolAttachmentAsPDF)
-                                                                    FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
+                                                                    Export_Operation_Selected.FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
 
                                                                 // Output file name: the text from
                                                                 // FunToReturnNameType for m_FileNamingIndex, with
@@ -1332,7 +1332,7 @@ namespace RenbeRix
                                                                     FunToSaveAttachment(msgtoconvert, folderpath, 1);
 
                                                                 if (m_BoolAttachmentAsPDF)
-                                                                    FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
+                                                                    Export_Operation_Selected.FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
 
                                                                 strItemCountString = FunToReturnNameType(msgtoconvert, m_FileNamingIndex, 1);
                                                                 strItemCountString = string.Concat(strItemCountString.Split(Path.GetInvalidFileNameChars())).Trim();
@@ -1698,7 +1698,7 @@ namespace RenbeRix
                                                                 }
                                                                     
                                                                 if (m_BoolAttachmentAsPDF)
-                                                                    FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
+                                                                    Export_Operation_Selected.FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
 
                                                                 strItemCountString = FunToReturnNameType(msgtoconvert, m_FileNamingIndex, 1);
                                                                 strItemCountString = string.Concat(strItemCountString.Split(Path.GetInvalidFileNameChars())).Trim();
@@ -2118,7 +2118,7 @@ namespace RenbeRix
                                                                     FunToSaveAttachment(msgtoconvert, folderpath, 1);
 
                                                                 if (m_BoolAttachmentAsPDF)
-                                                                    FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
+                                                                    Export_Operation_Selected.FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
 
                                                                 strItemCountString = FunToReturnNameType(msgtoconvert, m_FileNamingIndex, 1);
                                                                 strItemCountString = string.Concat(strItemCountString.Split(Path.GetInvalidFileNameChars())).Trim();
@@ -2474,7 +2474,7 @@ namespace RenbeRix
                                                                     FunToSaveAttachment(msgtoconvert, folderpath, 1);
 
                                                                 if (m_BoolAttachmentAsPDF)
-                                                                    FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
+                                                                    Export_Operation_Selected.FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
 
                                                                 strItemCountString = FunToReturnNameType(msgtoconvert, m_FileNamingIndex, 1);
                                                                 strItemCountString = string.Concat(strItemCountString.Split(Path.GetInvalidFileNameChars())).Trim();
@@ -2834,7 +2834,7 @@ namespace RenbeRix
                                                                     
 
                                                                 if (m_BoolAttachmentAsPDF)
-                                                                    FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
+                                                                    Export_Operation_Selected.FunToSaveAttachmentAsPDF(msgtoconvert, folderpath, 1);
 
                                                                 strItemCountString = FunToReturnNameType(msgtoconvert, m_FileNamingIndex, 1);
                                                                 strItemCountString = string.Concat(strItemCountString.Split(Path.GetInvalidFileNameChars())).Trim();

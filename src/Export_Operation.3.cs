@@ -126,7 +126,7 @@ namespace RenbeRix
                                     {
                                         // In PDF mode only, attachments can also be converted to
                                         // PDF, independently of the plain attachment save above.
-                                        FunToSaveAttachmentAsPDF(m_mapMsg, m_strNewFullPath, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(m_mapMsg, m_strNewFullPath, 1);
                                     }
 
                                     FN = FunToReturnNameType(m_mapMsg, m_FileNamingIndex, 1);
@@ -465,7 +465,7 @@ namespace RenbeRix
                                     }
                                     if (m_BoolAttachmentAsPDF == true)
                                     {
-                                        FunToSaveAttachmentAsPDF(m_mapMsg, m_strNewFullPath, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(m_mapMsg, m_strNewFullPath, 1);
                                     }
 
                                     FN = FunToReturnNameType(m_mapMsg, m_FileNamingIndex, 1);

@@ -151,7 +151,7 @@ namespace RenbeRix
                                         if (m_BoolSaveAttachment)
                                             FunToSaveAttachment(mapiMessage, strAttachmentPath, 1);
                                         if (m_BoolAttachmentAsPDF)
-                                            FunToSaveAttachmentAsPDF(mapiMessage, strAttachmentPath, 1);
+                                            Export_Operation_Selected.FunToSaveAttachmentAsPDF(mapiMessage, strAttachmentPath, 1);
 
                                         name = FunToReturnNameType(mapiMessage, m_FileNamingIndex, 1);
                                         // Strips the characters Windows forbids in file names. For
@@ -467,7 +467,7 @@ namespace RenbeRix
                                             if (m_BoolSaveAttachment)
                                                 FunToSaveAttachment(mapiMessage, strAttachmentPath, 1);
                                             if (m_BoolAttachmentAsPDF)
-                                                FunToSaveAttachmentAsPDF(mapiMessage, strAttachmentPath, 1);
+                                                Export_Operation_Selected.FunToSaveAttachmentAsPDF(mapiMessage, strAttachmentPath, 1);
 
                                             name = FunToReturnNameType(mapiMessage, m_FileNamingIndex, 1);
                                             name = string.Concat(name.Split(Path.GetInvalidFileNameChars())).Trim();

@@ -114,7 +114,7 @@ namespace RenbeRix
                                     if (m_BoolSaveAttachment)
                                         FunToSaveAttachment(message, strDuplicatePath, 1);
                                     if (m_BoolAttachmentAsPDF)
-                                        FunToSaveAttachmentAsPDF(message, strDuplicatePath, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(message, strDuplicatePath, 1);
                                     afterRemovingIllegal = FunToReturnNameType(message, m_FileNamingIndex, 1);
                                     // Characters that Windows forbids in file names are removed
                                     // rather than replaced. For example, "Re: a/b" becomes "Re
@@ -411,7 +411,7 @@ namespace RenbeRix
                                     if (m_BoolSaveAttachment)
                                         FunToSaveAttachment(message, strDuplicatePath, 1);
                                     if (m_BoolAttachmentAsPDF)
-                                        FunToSaveAttachmentAsPDF(message, strDuplicatePath, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(message, strDuplicatePath, 1);
                                     afterRemovingIllegal = FunToReturnNameType(message, m_FileNamingIndex, 1);
                                     afterRemovingIllegal = string.Concat(afterRemovingIllegal.Split(Path.GetInvalidFileNameChars())).Trim();
                                     if (afterRemovingIllegal == "con" || afterRemovingIllegal == "")

@@ -184,7 +184,7 @@ namespace RenbeRix
                                     }
                                     if (m_BoolAttachmentAsPDF == true)
                                     {
-                                        FunToSaveAttachmentAsPDF(msg, strDirectory, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(msg, strDirectory, 1);
                                     }
 
                                     // The file name comes from the chosen naming scheme, with
@@ -595,7 +595,7 @@ namespace RenbeRix
                                     }
                                     if (m_BoolAttachmentAsPDF == true)
                                     {
-                                        FunToSaveAttachmentAsPDF(msg, strDirectory, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(msg, strDirectory, 1);
                                     }
 
                                     strSep = FunToReturnNameType(msg, m_FileNamingIndex, 1);

@@ -187,7 +187,7 @@ namespace RenbeRix
                                     //* Save Attachments as PDF*
                                     if (m_BoolAttachmentAsPDF)
                                     {
-                                        FunToSaveAttachmentAsPDF(message, directoryPath, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(message, directoryPath, 1);
                                     }
                                     //**************
                                     strDestinationSubPath = FunToReturnNameType(message, m_FileNamingIndex, 1);
@@ -676,7 +676,7 @@ namespace RenbeRix
                                     //* Save Attachments as PDF*
                                     if (m_BoolAttachmentAsPDF)
                                     {
-                                        FunToSaveAttachmentAsPDF(message, directoryPath, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(message, directoryPath, 1);
                                     }
                                     //**************
                                     strDestinationSubPath = FunToReturnNameType(message, m_FileNamingIndex, 1);

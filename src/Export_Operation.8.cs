@@ -154,7 +154,7 @@ namespace RenbeRix
                                             }
                                             if (m_BoolAttachmentAsPDF)
                                             {
-                                                FunToSaveAttachmentAsPDF(message, outputDir, 1);
+                                                Export_Operation_Selected.FunToSaveAttachmentAsPDF(message, outputDir, 1);
                                             }
                                             fileName = FunToReturnNameType(message, m_FileNamingIndex, 1);
                                             // Characters that are invalid in file names are
@@ -785,7 +785,7 @@ namespace RenbeRix
                                     }
                                     if (m_BoolAttachmentAsPDF)
                                     {
-                                        FunToSaveAttachmentAsPDF(message, outputDir, 1);
+                                        Export_Operation_Selected.FunToSaveAttachmentAsPDF(message, outputDir, 1);
                                     }
                                     fileName = FunToReturnNameType(message, m_FileNamingIndex, 1);
                                     fileName = string.Concat(fileName.Split(Path.GetInvalidFileNameChars())).Trim();

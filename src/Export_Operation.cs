@@ -256,10 +256,11 @@ namespace RenbeRix
                         }
 
                     }
-                    // m_BoolFolderOpened is cleared before the form is disposed.
+                    // m_BoolFolderOpened is cleared before the form is closed.
                     m_BoolFolderOpened = false;
-                    // After Dispose, no other member of this form may be used.
-                    Dispose();
+                    // Close ends the modal run; on Mono a Dispose here leaves the calling dialog
+                    // disabled.
+                    Close();
                 }
                 else
                 {

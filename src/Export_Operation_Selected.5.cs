@@ -13,7 +13,7 @@ namespace RenbeRix
             //THIS FUNCTION TAKE FILE PATH AND CHECK 
             //IF ATTACHMENT IS WORD PROCESSING, 
             //THEN IT CONVERTS TO PDF
-            public void FunToSaveAttachmentAsPDF(object item, string strPathAttchment, int type)
+            public static void FunToSaveAttachmentAsPDF(object item, string strPathAttchment, int type)
             {
                 try
                 {
@@ -384,7 +384,7 @@ if (m_BoolLogReport)
 
             //this function takes help of other functions 
             //to save attachment v2 version
-            public void funToSavePDFAttachment(string strSource, string strDestination, string strExt, string strOriginal)
+            public static void funToSavePDFAttachment(string strSource, string strDestination, string strExt, string strOriginal)
             {
                 try
                 {
@@ -454,7 +454,7 @@ if (m_BoolLogReport)
 
 
             //function to convert xps
-            public void funToConvertXPS(string strSource, string strDest, string strExt, string strOriginal)
+            public static void funToConvertXPS(string strSource, string strDest, string strExt, string strOriginal)
             {
                 try
                 {
@@ -490,7 +490,7 @@ if (m_BoolLogReport)
 
 
             //function to convert word to pdf
-            public void funToConvertWord(string strSource, string strDest, string strExt, string strOriginal)
+            public static void funToConvertWord(string strSource, string strDest, string strExt, string strOriginal)
             {
                 try
                 {
@@ -656,7 +656,7 @@ if (m_BoolLogReport)
             }
 
             //function to convert epub to pdf
-            public void funToConvertEPUB(string strSource, string strDest, string strExt, string strOriginal)
+            public static void funToConvertEPUB(string strSource, string strDest, string strExt, string strOriginal)
             {
                 try
                 {
@@ -714,7 +714,7 @@ if (m_BoolLogReport)
 
 
             //function to copnvert sheet to pdf
-            public void funToConvertCell(string strSource, string strDest, string strExt, string strOriginal)
+            public static void funToConvertCell(string strSource, string strDest, string strExt, string strOriginal)
             {
                 try
                 {
@@ -808,7 +808,7 @@ if (m_BoolLogReport)
             }
 
             //function to convert ppt to pdf
-            public void funToConvertPptx(string strSource, string strDest, string strExt, string strOriginal)
+            public static void funToConvertPptx(string strSource, string strDest, string strExt, string strOriginal)
             {
                 try
                 {
@@ -864,7 +864,7 @@ if (m_BoolLogReport)
                 }
             }
 
-            public void funToConvertODG(string strSource, string strDest, string strExt, string strOriginal)
+            public static void funToConvertODG(string strSource, string strDest, string strExt, string strOriginal)
             {
                 try
                 {

@@ -121,7 +121,7 @@ namespace RenbeRix
         /// The characters removed from paths. Both separators and ':' are kept so that drive
         /// letters and folder structure survive sanitising.
         /// </summary>
-        public readonly HashSet<char> InvalidPathChars = new HashSet<char>(
+        public static readonly HashSet<char> InvalidPathChars = new HashSet<char>(
                                                             Path.GetInvalidPathChars()
                                                                 .Concat(Path.GetInvalidFileNameChars())
                                                                 .Except(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar, ':' })
@@ -137,7 +137,7 @@ namespace RenbeRix
         /// A path counts as network when it parses as a UNC URI, or when its root is a mapped
         /// network drive. Empty input, and any error reading the drive, give false.
         /// </summary>
-        public bool IsNetworkPath(string strPath)
+        public static bool IsNetworkPath(string strPath)
         {
             if (string.IsNullOrWhiteSpace(strPath))
                 return false;
@@ -165,7 +165,7 @@ namespace RenbeRix
         /// Keeps separators and ':', so a name that is otherwise clean still keeps any colon. Null
         /// or empty input is returned unchanged.
         /// </summary>
-        public string SanitizePath(string path)
+        public static string SanitizePath(string path)
         {
             if (string.IsNullOrEmpty(path))
                 return path;
@@ -179,7 +179,7 @@ namespace RenbeRix
         /// m_MainPath + "\" + rest. If the path contains neither m_MainPath nor its form without
         /// "\\", the rest is empty and the result is m_MainPath followed by a backslash.
         /// </summary>
-        public string funToMakeDirAcceptable(string strPath)
+        public static string funToMakeDirAcceptable(string strPath)
         {
             try
             {
@@ -332,7 +332,7 @@ namespace RenbeRix
         /// long, and picks a numbered name that does not already exist. On any failure the error is
         /// logged, and the path is returned as far as it got.
         /// </summary>
-        public string FunToReturnAcceptedPath(string strPath)
+        public static string FunToReturnAcceptedPath(string strPath)
         {
             try
             {
@@ -526,7 +526,9 @@ namespace RenbeRix
                 // The same button serves as Stop and, once the export is done, as Done.
                 if (button1.Text == "Done")
                 {
-                    this.Dispose();
+                    // Close ends the modal run; on Mono a Dispose here leaves the calling dialog
+                    // disabled.
+                    this.Close();
                 }
                 else
                 {

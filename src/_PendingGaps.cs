@@ -16,15 +16,6 @@ namespace RenbeRix
         private void buttonForward_Click(object sender, EventArgs e) { }
     }
 
-    public partial class Export_Operation
-    {
-        // issue 8 (export)
-        public void FunToSaveAttachmentAsPDF(object item, string strPathAttchment, int type) { }
-        public int FileSize(long length) { return 0; }
-        public void ExportEMLXSearchToPST(TreeNode node) { }
-        public void ExportMSGSearchToPST(TreeNode node) { }
-    }
-
     public partial class MigrationLevel
     {
         // issue 9 (extract)

@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using Xunit;
+
+namespace RenbeRix.Tests
+{
+    public class ExportTests
+    {
+        private static string Mail(string subject, string date, string attachment = null)
+        {
+            string text = "From: a@example.com\r\nTo: b@example.com\r\nSubject: " + subject + "\r\nDate: " + date + "\r\nMIME-Version: 1.0\r\n";
+            if (attachment == null)
+            {
+                return text + "Content-Type: text/plain\r\n\r\nBody of " + subject + "\r\n";
+            }
+            return text + "Content-Type: multipart/mixed; boundary=\"b\"\r\n\r\n--b\r\nContent-Type: text/plain\r\n\r\nBody of " + subject
+                + "\r\n--b\r\nContent-Type: text/plain; name=\"" + attachment + "\"\r\nContent-Disposition: attachment; filename=\"" + attachment
+                + "\"\r\n\r\nText of the attachment\r\n--b--\r\n";
+        }
+
+        /// <summary>A PST holding one folder per name, each with the given mails.</summary>
+        private static string WritePst(string name, string[] folders, params string[] mails)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "renberix-tests", name + ".pst");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Delete(path);
+            using (PersonalStorage ps = PersonalStorage.Create(path, FileFormatVersion.Unicode))
+            {
+                foreach (string folder in folders)
+                {
+                    FolderInfo info = ps.RootFolder.AddSubFolder(folder, PersonalStorageFolderContainerClass.IPF_NOTE);
+                    foreach (string mail in mails)
+                    {
+                        info.AddMessage(MapiMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(mail))));
+                    }
+                }
+            }
+            return path;
+        }
+
+        /// <summary>The main window with the PST as a source in its tree, built as the window builds PST nodes.</summary>
+        private static Kernel_Email_Converter MainWith(string pst)
+        {
+            Kernel_Email_Converter main = new Kernel_Email_Converter();
+            main.Show();
+            using (PersonalStorage ps = PersonalStorage.FromFile(pst))
+            {
+                string rootId = ps.RootFolder.EntryIdString;
+                TreeNode root = new TreeNode(Path.GetFileName(pst)) { StateImageIndex = 0 };
+                root.Tag = new FolderIdGetSet { Name = root.Text, Id = rootId, Path = pst, StoreId = "", Type = "OST/PST", RootID = rootId };
+                root.Nodes.AddRange(main.toReturnFilledNode(main.funPSTToReturnNode(ps.RootFolder.GetSubFolders(), pst, rootId)));
+                TestEnvironment.Field<TreeView>(main, "treeView1").Nodes.Add(root);
+            }
+            return main;
+        }
+
+        private static TreeNode Node(Kernel_Email_Converter main, string text)
+        {
+            return TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == text);
+        }
+
+        /// <summary>
+        /// Clicks the given export command; in the export dialog that opens, picks the destination and runs
+        /// <paramref name="choose"/> on it, then clicks Export and waits for the engine's Done. Returns the output folder.
+        /// </summary>
+        private static string Export<TDialog>(Action click, Action<TDialog> choose) where TDialog : Form
+        {
+            string dest = Path.Combine(Path.GetTempPath(), "renberix-tests", "out-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dest);
+            bool started = false;
+            using (TestEnvironment.CloseMessageBoxes())
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form run = TestEnvironment.OpenForm<Export_Operation>() ?? (Form)TestEnvironment.OpenForm<Export_Operation_Selected>();
+                    TDialog dialog = TestEnvironment.OpenForm<TDialog>();
+                    if (run != null && TestEnvironment.Field<Button>(run, "button2").Enabled)
+                    {
+                        TestEnvironment.Field<Button>(run, "button1").PerformClick();
+                    }
+                    else if (run == null && dialog != null && !started)
+                    {
+                        started = true;
+                        TestEnvironment.Field<TextBox>(dialog, "textBoxDestination").Text = dest;
+                        choose(dialog);
+                        // Mono's timer does not tick again inside its own handler: the modal run starts after it.
+                        dialog.BeginInvoke(new Action(() =>
+                        {
+                            TestEnvironment.Field<Button>(dialog, "buttonExport").PerformClick();
+                            TestEnvironment.Field<Button>(dialog, "buttonCross").PerformClick();
+                        }));
+                    }
+                };
+                timer.Start();
+                click();
+            }
+            Assert.True(started);
+            return dest;
+        }
+
+        private static void Tick(Form dialog, params string[] boxes)
+        {
+            foreach (string box in boxes)
+            {
+                TestEnvironment.Field<ButtonBase>(dialog, box).GetType().GetProperty("Checked").SetValue(TestEnvironment.Field<ButtonBase>(dialog, box), true);
+            }
+        }
+
+        private static string ExportTicked(Kernel_Email_Converter main, params string[] boxes)
+        {
+            return Export<ExportFileDialogMain>(() => TestEnvironment.Field<Button>(main, "buttonExport").PerformClick(), d => Tick(d, boxes));
+        }
+
+        /// <summary>True when the file (or, for a zip container, one of its entries) holds the text in UTF-8 or UTF-16.</summary>
+        private static bool Holds(string file, string text)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            if (bytes.Length > 1 && bytes[0] == 'P' && bytes[1] == 'K')
+            {
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(bytes)))
+                {
+                    return zip.Entries.Any(entry =>
+                    {
+                        MemoryStream ms = new MemoryStream();
+                        using (Stream s = entry.Open())
+                        {
+                            s.CopyTo(ms);
+                        }
+                        return Holds(ms.ToArray(), text);
+                    });
+                }
+            }
+            return Holds(bytes, text);
+        }
+
+        private static bool Holds(byte[] bytes, string text)
+        {
+            return Encoding.UTF8.GetString(bytes).Contains(text) || Encoding.Unicode.GetString(bytes).Contains(text)
+                || (bytes.Length > 1 && Encoding.Unicode.GetString(bytes, 1, bytes.Length - 1).Contains(text));
+        }
+
+        private static string[] Files(string dest, string pattern)
+        {
+            return Directory.GetFiles(dest, pattern, SearchOption.AllDirectories);
+        }
+
+        [Theory]
+        [InlineData("radioButtonPST", null, "*.pst")]
+        [InlineData("radioButtonMSG", null, "*.msg")]
+        [InlineData("radioButtonEML", null, "*.eml")]
+        [InlineData("radioButtonMBOX", null, "*.mbox")]
+        [InlineData("radioButtonHTML", null, "*.html")]
+        [InlineData("radioButtonOLM", null, "*.mht")]
+        [InlineData("radioButtonPDF", null, "*.pdf")]
+        [InlineData("radioButtonDOC", null, "*.doc")]
+        [InlineData("radioButtonDOCX", null, "*.docx")]
+        [InlineData("radioButtonCSV", null, "*.csv")]
+        [InlineData("radioButtonTXT", null, "*.xlsx")]
+        [InlineData("radioButtonJSON", null, "*.json")]
+        [InlineData("radioButtonCSV", "checkBoxItemSeparately", "*.csv")]
+        [InlineData("radioButtonTXT", "checkBoxItemSeparately", "*.xlsx")]
+        [InlineData("radioButtonJSON", "checkBoxItemSeparately", "*.json")]
+        public void TickedFoldersExportToEachFormat(string format, string option, string pattern)
+        {
+            TestEnvironment.FirstStart();
+            string pst = WritePst("ticked-" + format + option, new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"), Mail("Team lunch", "Tue, 2 Jun 2020 10:00:00 +0000"));
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                Node(main, "Inbox").Checked = true;
+                string dest = ExportTicked(main, option == null ? new[] { format } : new[] { format, option });
+                string[] files = Files(dest, pattern);
+                Assert.NotEmpty(files);
+                if (!pattern.Equals("*.pdf"))
+                {
+                    Assert.Contains(files, f => Holds(f, "Quarterly report"));
+                    Assert.Contains(files, f => Holds(f, "Team lunch"));
+                }
+            }
+        }
+    }
+}
