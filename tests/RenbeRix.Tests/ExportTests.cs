@@ -113,6 +113,18 @@ namespace RenbeRix.Tests
             }
         }
 
+        /// <summary>Lists the folder's mails in the grid as selecting its node does, selects every row and exports them from the grid's menu.</summary>
+        private static string ExportSelected(Kernel_Email_Converter main, string folder, Action<ExportFileDialogMain_Selected> choose)
+        {
+            // What the tree's AfterSelect does, without its wait window.
+            Kernel_Email_Converter.m_Treebases = new TreeViewEventArgs(Node(main, folder));
+            main.NodeDualclick();
+            DataGridView grid = TestEnvironment.Field<DataGridView>(main, "dataGridView1");
+            Assert.NotEqual(0, grid.Rows.Count);
+            grid.SelectAll();
+            return Export(() => TestEnvironment.Field<ToolStripMenuItem>(main, "ExporttoolStripMenuItem").PerformClick(), choose);
+        }
+
         private static string ExportTicked(Kernel_Email_Converter main, params string[] boxes)
         {
             return Export<ExportFileDialogMain>(() => TestEnvironment.Field<Button>(main, "buttonExport").PerformClick(), d => Tick(d, boxes));
@@ -182,6 +194,132 @@ namespace RenbeRix.Tests
                     Assert.Contains(files, f => Holds(f, "Quarterly report"));
                     Assert.Contains(files, f => Holds(f, "Team lunch"));
                 }
+            }
+        }
+
+        [Theory]
+        [InlineData("radioButtonPST", null, "*.pst")]
+        [InlineData("radioButtonMSG", null, "*.msg")]
+        [InlineData("radioButtonEML", null, "*.eml")]
+        [InlineData("radioButtonMBOX", null, "*.mbox")]
+        [InlineData("radioButtonHTML", null, "*.html")]
+        [InlineData("radioButtonOLM", null, "*.mht")]
+        [InlineData("radioButtonPDF", null, "*.pdf")]
+        [InlineData("radioButtonDOC", null, "*.doc")]
+        [InlineData("radioButtonDOCX", null, "*.docx")]
+        [InlineData("radioButtonCSV", null, "*.csv")]
+        [InlineData("radioButtonTXT", null, "*.xlsx")]
+        [InlineData("radioButtonJSON", null, "*.json")]
+        [InlineData("radioButtonCSV", "checkBoxItemSeparately", "*.csv")]
+        [InlineData("radioButtonTXT", "checkBoxItemSeparately", "*.xlsx")]
+        [InlineData("radioButtonJSON", "checkBoxItemSeparately", "*.json")]
+        public void SelectedMailsExportToEachFormatWithinTheDateRange(string format, string option, string pattern)
+        {
+            TestEnvironment.FirstStart();
+            string pst = WritePst("selected-" + format + option, new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"), Mail("Team lunch", "Tue, 2 Jun 2020 10:00:00 +0000"));
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                string dest = ExportSelected(main, "Inbox", d =>
+                {
+                    Tick(d, option == null ? new[] { format, "checkBoxFrom" } : new[] { format, option, "checkBoxFrom" });
+                    TestEnvironment.Field<DateTimePicker>(d, "dateTimePickerFrom").Value = new DateTime(2020, 6, 2);
+                });
+                string[] files = Files(dest, pattern);
+                Assert.NotEmpty(files);
+                if (!pattern.Equals("*.pdf"))
+                {
+                    Assert.Contains(files, f => Holds(f, "Team lunch"));
+                    Assert.DoesNotContain(files, f => Holds(f, "Quarterly report"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AOneGbSplitKeepsASmallExportInOnePst()
+        {
+            TestEnvironment.FirstStart();
+            string pst = WritePst("split", new[] { "Inbox", "Archive" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"));
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Checked = true;
+                string dest = ExportTicked(main, "radioButtonPST", "checkBoxSPPST");
+                Assert.Equal(1, Export_Operation.m_FileSplitAt);
+                string[] files = Files(dest, "*.pst");
+                Assert.Single(files);
+                using (PersonalStorage output = PersonalStorage.FromFile(files[0]))
+                {
+                    Assert.Equal(2, output.RootFolder.GetSubFolders().Sum(f => f.GetSubFolders().Sum(g => g.ContentCount) + f.ContentCount));
+                }
+            }
+        }
+
+        [Fact]
+        public void PdfExportWritesAttachmentsAsPdf()
+        {
+            TestEnvironment.FirstStart();
+            string pst = WritePst("attachment-pdf", new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000", "notes.txt"));
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                Node(main, "Inbox").Checked = true;
+                string dest = ExportTicked(main, "radioButtonPDF", "checkBoxAttachmentAsPDF");
+                string[] converted = Files(dest, "notes_txt.pdf");
+                Assert.Single(converted);
+                Assert.StartsWith("%PDF", File.ReadAllText(converted[0]));
+            }
+        }
+
+        [Fact]
+        public void FromAfterToIsRefusedAndOnlyTheToBoundFilters()
+        {
+            TestEnvironment.FirstStart();
+            string pst = WritePst("date-range", new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"), Mail("Team lunch", "Tue, 2 Jun 2020 10:00:00 +0000"));
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                string dest = ExportSelected(main, "Inbox", d =>
+                {
+                    Tick(d, "radioButtonEML", "checkBoxTo");
+                    TestEnvironment.Field<DateTimePicker>(d, "dateTimePickerTo").Value = new DateTime(2020, 6, 1, 23, 0, 0);
+                    Tick(d, "checkBoxFrom");
+                    TestEnvironment.Field<DateTimePicker>(d, "dateTimePickerFrom").Value = new DateTime(2020, 6, 3);
+                    Assert.False(TestEnvironment.Field<CheckBox>(d, "checkBoxFrom").Checked);
+                });
+                string[] files = Files(dest, "*.eml");
+                Assert.Contains(files, f => Holds(f, "Quarterly report"));
+                Assert.DoesNotContain(files, f => Holds(f, "Team lunch"));
+            }
+        }
+
+        [Theory]
+        [InlineData("MSG File", ".msg")]
+        [InlineData("EMLX File", ".emlx")]
+        public void MailFilesExportToPst(string type, string extension)
+        {
+            TestEnvironment.FirstStart();
+            string dir = Path.Combine(Path.GetTempPath(), "renberix-tests", "export-" + type.Replace(" ", ""));
+            Directory.CreateDirectory(dir);
+            string[] files = new[] { "Quarterly report", "Team lunch" }.Select(subject =>
+            {
+                string file = Path.Combine(dir, subject + extension);
+                byte[] eml = Encoding.UTF8.GetBytes(Mail(subject, "Mon, 1 Jun 2020 10:00:00 +0000"));
+                if (extension == ".msg")
+                {
+                    MapiMessage.Load(new MemoryStream(eml)).Save(file, Aspose.Email.SaveOptions.DefaultMsgUnicode);
+                }
+                else
+                {
+                    File.WriteAllBytes(file, Encoding.ASCII.GetBytes(eml.Length + "\n").Concat(eml).ToArray());
+                }
+                return file;
+            }).ToArray();
+            using (Kernel_Email_Converter main = new Kernel_Email_Converter())
+            {
+                main.Show();
+                TreeNode root = new TreeNode(type) { StateImageIndex = 0, Tag = new FolderIdGetSet { Name = type, Id = "", Path = dir, StoreId = "", Type = type, RootID = dir, files = files } };
+                TestEnvironment.Field<TreeView>(main, "treeView1").Nodes.Add(root);
+                root.Checked = true;
+                string[] output = Files(ExportTicked(main, "radioButtonPST"), "*.pst");
+                Assert.Single(output);
+                Assert.True(Holds(output[0], "Quarterly report") && Holds(output[0], "Team lunch"));
             }
         }
     }
