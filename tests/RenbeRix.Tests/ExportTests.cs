@@ -44,20 +44,10 @@ namespace RenbeRix.Tests
             return path;
         }
 
-        /// <summary>The main window with the PST as a source in its tree, built as the window builds PST nodes.</summary>
+        /// <summary>The main window with the PST added as a source through its Add dialog.</summary>
         private static Kernel_Email_Converter MainWith(string pst)
         {
-            Kernel_Email_Converter main = new Kernel_Email_Converter();
-            main.Show();
-            using (PersonalStorage ps = PersonalStorage.FromFile(pst))
-            {
-                string rootId = ps.RootFolder.EntryIdString;
-                TreeNode root = new TreeNode(Path.GetFileName(pst)) { StateImageIndex = 0 };
-                root.Tag = new FolderIdGetSet { Name = root.Text, Id = rootId, Path = pst, StoreId = "", Type = "OST/PST", RootID = rootId };
-                root.Nodes.AddRange(main.toReturnFilledNode(main.funPSTToReturnNode(ps.RootFolder.GetSubFolders(), pst, rootId)));
-                TestEnvironment.Field<TreeView>(main, "treeView1").Nodes.Add(root);
-            }
-            return main;
+            return MainWindowTests.StartWith(pst);
         }
 
         private static TreeNode Node(Kernel_Email_Converter main, string text)
@@ -73,7 +63,7 @@ namespace RenbeRix.Tests
         {
             string dest = Path.Combine(Path.GetTempPath(), "renberix-tests", "out-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dest);
-            bool started = false;
+            bool started = false, exported = false;
             using (TestEnvironment.CloseMessageBoxes())
             using (Timer timer = new Timer { Interval = 200 })
             {
@@ -94,8 +84,12 @@ namespace RenbeRix.Tests
                         dialog.BeginInvoke(new Action(() =>
                         {
                             TestEnvironment.Field<Button>(dialog, "buttonExport").PerformClick();
-                            TestEnvironment.Field<Button>(dialog, "buttonCross").PerformClick();
+                            exported = true;
                         }));
+                    }
+                    else if (run == null && dialog != null && exported && dialog.Enabled)
+                    {
+                        TestEnvironment.Field<Button>(dialog, "buttonCross").PerformClick();
                     }
                 };
                 timer.Start();
@@ -311,9 +305,8 @@ namespace RenbeRix.Tests
                 }
                 return file;
             }).ToArray();
-            using (Kernel_Email_Converter main = new Kernel_Email_Converter())
+            using (Kernel_Email_Converter main = MainWindowTests.StartWith())
             {
-                main.Show();
                 TreeNode root = new TreeNode(type) { StateImageIndex = 0, Tag = new FolderIdGetSet { Name = type, Id = "", Path = dir, StoreId = "", Type = type, RootID = dir, files = files } };
                 TestEnvironment.Field<TreeView>(main, "treeView1").Nodes.Add(root);
                 root.Checked = true;

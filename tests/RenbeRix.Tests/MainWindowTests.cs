@@ -43,6 +43,7 @@ namespace RenbeRix.Tests
             for (int i = 0; i < 400 && !done(); i++)
             {
                 Application.DoEvents();
+                TestEnvironment.Idle();
                 Thread.Sleep(25);
             }
         }
@@ -64,19 +65,21 @@ namespace RenbeRix.Tests
             return timer;
         }
 
-        /// <summary>Starts the main window; its Shown opens the Add dialog, which the timer fills with the files.</summary>
-        private static Kernel_Email_Converter StartWith(params string[] files)
+        /// <summary>Starts the main window; its Shown opens the Add dialog, which the timer fills with the files (or closes, given none).</summary>
+        internal static Kernel_Email_Converter StartWith(params string[] files)
         {
             Kernel_Email_Converter main = new Kernel_Email_Converter();
+            bool answered = false;
             using (OnForm<AddFileDialogMain>(dialog =>
             {
                 AddFileDialogMain.m_StrChoosedSourceFiles = files.ToList();
                 AddFileDialogMain.m_StrChoosedSourceType = "PST";
-                Click(dialog, "buttonAddFile");
+                Click(dialog, files.Length > 0 ? "buttonAddFile" : "buttonCross");
+                answered = true;
             }))
             {
                 main.Show();
-                Pump(() => Tree(main).Nodes.Count == files.Length && TestEnvironment.OpenForm<WaitForm>() == null);
+                Pump(() => answered && Tree(main).Nodes.Count == files.Length && TestEnvironment.OpenForm<WaitForm>() == null && main.Enabled);
             }
             return main;
         }

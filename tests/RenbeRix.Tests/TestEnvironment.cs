@@ -9,6 +9,14 @@ namespace RenbeRix.Tests
     /// <summary>Puts the program in its first-start state and answers the message boxes it shows.</summary>
     internal static class TestEnvironment
     {
+        private static EventHandler enable;
+
+        /// <summary>What the message loop does when idle, for tests that pump with DoEvents (Mono raises no Idle there).</summary>
+        public static void Idle()
+        {
+            enable(null, EventArgs.Empty);
+        }
+
         /// <summary>A fresh free edition: no usage recorded, as on a first start.</summary>
         public static void FirstStart()
         {
@@ -18,7 +26,7 @@ namespace RenbeRix.Tests
             CForLaunchUp.m_UsedSizeFree = 0;
             CForLaunchUp.funToReadLaunchState();
             // Main enables the windows that a disposed modal dialog leaves disabled; tests that skip Main do the same.
-            EventHandler enable = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), typeof(Kernel_Email_Converter).Assembly.GetType("RenbeRix.Program").GetMethod("funToEnableWindowsAfterModal", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic));
+            enable = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), typeof(Kernel_Email_Converter).Assembly.GetType("RenbeRix.Program").GetMethod("funToEnableWindowsAfterModal", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic));
             Application.Idle -= enable;
             Application.Idle += enable;
         }
