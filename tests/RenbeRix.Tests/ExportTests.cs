@@ -283,6 +283,49 @@ namespace RenbeRix.Tests
             }
         }
 
+        [Fact]
+        public void TheCustomFilterKeepsOnlyMatchingMailsInTheExport()
+        {
+            TestEnvironment.FirstStart();
+            string pst = WritePst("filtered", new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"), Mail("Team lunch", "Tue, 2 Jun 2020 10:00:00 +0000"));
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                Node(main, "Inbox").Checked = true;
+                string dest = Export<ExportFileDialogMain>(() => TestEnvironment.Field<Button>(main, "buttonExport").PerformClick(), d =>
+                {
+                    Tick(d, "radioButtonEML");
+                    // What CustomFilter's Apply stores for a subject rule.
+                    ClassForValueCustomFilter.MailFilter = new SerializableMailMapiFilter { b_Subject = true, strSubject = "report" };
+                    ClassForValueCustomFilter.M_FilterApplied = ClassForValueCustomFilter.M_FilterStatusEmail = true;
+                });
+                ClassForValueCustomFilter.M_FilterApplied = ClassForValueCustomFilter.M_FilterStatusEmail = false;
+                string[] files = Files(dest, "*.eml");
+                Assert.Contains(files, f => Holds(f, "Quarterly report"));
+                Assert.DoesNotContain(files, f => Holds(f, "Team lunch"));
+            }
+        }
+
+        [Fact]
+        public void ContactsExportAsVCardAndCalendarsAsIcs()
+        {
+            TestEnvironment.FirstStart();
+            string pst = Path.Combine(Path.GetTempPath(), "renberix-tests", "contact-calendar.pst");
+            File.Delete(pst);
+            using (PersonalStorage ps = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
+            {
+                ps.RootFolder.AddSubFolder("Contacts", "IPF.Contact").AddMessage(new MapiMessage { MessageClass = "IPM.Contact", Subject = "Ann Lee" });
+                ps.RootFolder.AddSubFolder("Calendar", "IPF.Appointment").AddMessage(new MapiMessage { MessageClass = "IPM.Appointment", Subject = "Budget review" });
+            }
+            using (Kernel_Email_Converter main = MainWith(pst))
+            {
+                Node(main, "Contacts").Checked = true;
+                Node(main, "Calendar").Checked = true;
+                string dest = ExportTicked(main, "radioButtonEML", "checkBoxSaveContact", "checkBoxSaveCalender");
+                Assert.Contains(Files(dest, "*.vcf"), f => Holds(f, "FN:Ann Lee"));
+                Assert.Contains(Files(dest, "*.ics"), f => Holds(f, "SUMMARY:Budget review"));
+            }
+        }
+
         [Theory]
         [InlineData("MSG File", ".msg")]
         [InlineData("EMLX File", ".emlx")]
