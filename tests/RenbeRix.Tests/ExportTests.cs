@@ -306,6 +306,30 @@ namespace RenbeRix.Tests
         }
 
         [Fact]
+        public void SkipEmptyFoldersLeavesTheEmptyFolderOut()
+        {
+            TestEnvironment.FirstStart();
+            string pst = Path.Combine(Path.GetTempPath(), "renberix-tests", "skip-empty.pst");
+            File.Delete(pst);
+            using (PersonalStorage ps = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
+            {
+                ps.RootFolder.AddSubFolder("Inbox", PersonalStorageFolderContainerClass.IPF_NOTE).AddMessage(MapiMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000")))));
+                ps.RootFolder.AddSubFolder("Archive", PersonalStorageFolderContainerClass.IPF_NOTE);
+            }
+            foreach (bool skip in new[] { false, true })
+            {
+                using (Kernel_Email_Converter main = MainWith(pst))
+                {
+                    Node(main, "Inbox").Checked = true;
+                    Node(main, "Archive").Checked = true;
+                    string dest = skip ? ExportTicked(main, "radioButtonMBOX", "checkBoxSMBOX") : ExportTicked(main, "radioButtonMBOX");
+                    Assert.Contains(Files(dest, "*"), f => Holds(f, "Quarterly report"));
+                    Assert.Equal(!skip, Directory.GetFileSystemEntries(dest, "*Archive*", SearchOption.AllDirectories).Length > 0);
+                }
+            }
+        }
+
+        [Fact]
         public void ContactsExportAsVCardAndCalendarsAsIcs()
         {
             TestEnvironment.FirstStart();
