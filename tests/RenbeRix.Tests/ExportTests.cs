@@ -157,22 +157,22 @@ namespace RenbeRix.Tests
             return Directory.GetFiles(dest, pattern, SearchOption.AllDirectories);
         }
 
+        /// <summary>Each format the export dialogs offer (radio button, option, output files), the three "separate" variants last.</summary>
+        public static readonly object[][] Formats =
+        {
+            new object[] { "radioButtonPST", null, "*.pst" }, new object[] { "radioButtonMSG", null, "*.msg" },
+            new object[] { "radioButtonEML", null, "*.eml" }, new object[] { "radioButtonMBOX", null, "*.mbox" },
+            new object[] { "radioButtonHTML", null, "*.html" }, new object[] { "radioButtonOLM", null, "*.mht" },
+            new object[] { "radioButtonPDF", null, "*.pdf" }, new object[] { "radioButtonDOC", null, "*.doc" },
+            new object[] { "radioButtonDOCX", null, "*.docx" }, new object[] { "radioButtonCSV", null, "*.csv" },
+            new object[] { "radioButtonTXT", null, "*.xlsx" }, new object[] { "radioButtonJSON", null, "*.json" },
+            new object[] { "radioButtonCSV", "checkBoxItemSeparately", "*.csv" },
+            new object[] { "radioButtonTXT", "checkBoxItemSeparately", "*.xlsx" },
+            new object[] { "radioButtonJSON", "checkBoxItemSeparately", "*.json" },
+        };
+
         [Theory]
-        [InlineData("radioButtonPST", null, "*.pst")]
-        [InlineData("radioButtonMSG", null, "*.msg")]
-        [InlineData("radioButtonEML", null, "*.eml")]
-        [InlineData("radioButtonMBOX", null, "*.mbox")]
-        [InlineData("radioButtonHTML", null, "*.html")]
-        [InlineData("radioButtonOLM", null, "*.mht")]
-        [InlineData("radioButtonPDF", null, "*.pdf")]
-        [InlineData("radioButtonDOC", null, "*.doc")]
-        [InlineData("radioButtonDOCX", null, "*.docx")]
-        [InlineData("radioButtonCSV", null, "*.csv")]
-        [InlineData("radioButtonTXT", null, "*.xlsx")]
-        [InlineData("radioButtonJSON", null, "*.json")]
-        [InlineData("radioButtonCSV", "checkBoxItemSeparately", "*.csv")]
-        [InlineData("radioButtonTXT", "checkBoxItemSeparately", "*.xlsx")]
-        [InlineData("radioButtonJSON", "checkBoxItemSeparately", "*.json")]
+        [MemberData(nameof(Formats))]
         public void TickedFoldersExportToEachFormat(string format, string option, string pattern)
         {
             TestEnvironment.FirstStart();
@@ -192,21 +192,7 @@ namespace RenbeRix.Tests
         }
 
         [Theory]
-        [InlineData("radioButtonPST", null, "*.pst")]
-        [InlineData("radioButtonMSG", null, "*.msg")]
-        [InlineData("radioButtonEML", null, "*.eml")]
-        [InlineData("radioButtonMBOX", null, "*.mbox")]
-        [InlineData("radioButtonHTML", null, "*.html")]
-        [InlineData("radioButtonOLM", null, "*.mht")]
-        [InlineData("radioButtonPDF", null, "*.pdf")]
-        [InlineData("radioButtonDOC", null, "*.doc")]
-        [InlineData("radioButtonDOCX", null, "*.docx")]
-        [InlineData("radioButtonCSV", null, "*.csv")]
-        [InlineData("radioButtonTXT", null, "*.xlsx")]
-        [InlineData("radioButtonJSON", null, "*.json")]
-        [InlineData("radioButtonCSV", "checkBoxItemSeparately", "*.csv")]
-        [InlineData("radioButtonTXT", "checkBoxItemSeparately", "*.xlsx")]
-        [InlineData("radioButtonJSON", "checkBoxItemSeparately", "*.json")]
+        [MemberData(nameof(Formats))]
         public void SelectedMailsExportToEachFormatWithinTheDateRange(string format, string option, string pattern)
         {
             TestEnvironment.FirstStart();

@@ -130,6 +130,25 @@ namespace RenbeRix.Tests
             Find("textBoxExtension").Text = extensions;
         }
 
+        /// <summary>Lists the source's Inbox mails in the grid, as the viewed folder, and selects them all.</summary>
+        private static void SelectInboxMails(Kernel_Email_Converter main)
+        {
+            FolderIdGetSet source = (FolderIdGetSet)TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Tag;
+            Kernel_Email_Converter.m_ViewType = "OST/PST";
+            Kernel_Email_Converter.m_ViewFile = source.Path;
+            Kernel_Email_Converter.m_ViewRootID = source.RootID;
+            DataGridView grid = TestEnvironment.Field<DataGridView>(main, "dataGridView1");
+            grid.Columns.Add("Subject", "Subject");
+            using (PersonalStorage ps = PersonalStorage.FromFile(source.Path))
+            {
+                foreach (MessageInfo info in ps.RootFolder.GetSubFolder("Inbox").GetContents())
+                {
+                    grid.Rows[grid.Rows.Add()].Tag = info.EntryIdString;
+                }
+            }
+            grid.SelectAll();
+        }
+
         private static string NewDestination()
         {
             string destination = Path.Combine(Path.GetTempPath(), "renberix-tests", Guid.NewGuid().ToString("N"));
@@ -179,17 +198,7 @@ namespace RenbeRix.Tests
             using (Kernel_Email_Converter main = MainWithTickedPst("selected.pst",
                 Mail("ann@example.com", "bob@example.com", "cy@example.com", "report.pdf", "notes.txt")))
             {
-                FolderIdGetSet source = (FolderIdGetSet)TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Tag;
-                Kernel_Email_Converter.m_ViewType = "OST/PST";
-                Kernel_Email_Converter.m_ViewFile = source.Path;
-                Kernel_Email_Converter.m_ViewRootID = source.RootID;
-                DataGridView grid = TestEnvironment.Field<DataGridView>(main, "dataGridView1");
-                grid.Columns.Add("Subject", "Subject");
-                using (PersonalStorage ps = PersonalStorage.FromFile(source.Path))
-                {
-                    grid.Rows[grid.Rows.Add()].Tag = ps.RootFolder.GetSubFolder("Inbox").GetContents()[0].EntryIdString;
-                }
-                grid.Rows[0].Selected = true;
+                SelectInboxMails(main);
                 Run<AttachmentExtractSelected>(main, "extractAttachmentsToolStripMenuItem_Click", dialog => FillAttachments(dialog, destination, "radioButtonExclude", ".txt"), dialog => { });
             }
             string[] written = Directory.GetFiles(destination, "*", SearchOption.AllDirectories).Select(Path.GetFileName).Where(f => f != "Log_Report.txt").ToArray();
@@ -225,20 +234,7 @@ namespace RenbeRix.Tests
                 Mail("ann@example.com", "bob@example.com", "cy@example.com"),
                 Mail("ann@example.com", "bob@example.com", "cy@example.com")))
             {
-                FolderIdGetSet source = (FolderIdGetSet)TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Tag;
-                Kernel_Email_Converter.m_ViewType = "OST/PST";
-                Kernel_Email_Converter.m_ViewFile = source.Path;
-                Kernel_Email_Converter.m_ViewRootID = source.RootID;
-                DataGridView grid = TestEnvironment.Field<DataGridView>(main, "dataGridView1");
-                grid.Columns.Add("Subject", "Subject");
-                using (PersonalStorage ps = PersonalStorage.FromFile(source.Path))
-                {
-                    foreach (MessageInfo info in ps.RootFolder.GetSubFolder("Inbox").GetContents())
-                    {
-                        grid.Rows[grid.Rows.Add()].Tag = info.EntryIdString;
-                    }
-                }
-                grid.SelectAll();
+                SelectInboxMails(main);
                 Run<EmailAddressesSelected>(main, "extractEmailAddressesToolStripMenuItem_Click",
                     dialog => TestEnvironment.Field<TextBox>(dialog, "textBoxDestination").Text = destination, dialog => { });
             }
