@@ -1473,7 +1473,7 @@ namespace RenbeRix
                 // below is shown instead.
                 if (Directory.Exists(this.textBoxDestination.Text) == true)
                 {
-                    System.Diagnostics.Process.Start(this.textBoxDestination.Text);
+                    Program.funToOpenInShell(this.textBoxDestination.Text);
                 }
                 else
                 {
@@ -1697,7 +1697,7 @@ namespace RenbeRix
                   MessageBoxIcon.Asterisk);
                 if (Directory.Exists(this.textBoxDestination.Text) == true)
                 {
-                    System.Diagnostics.Process.Start(this.textBoxDestination.Text);
+                    Program.funToOpenInShell(this.textBoxDestination.Text);
                 }
                 else
                 {

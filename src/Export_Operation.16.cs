@@ -496,7 +496,7 @@ namespace RenbeRix
                         {
                             // Opening a folder path through Process.Start hands it to the shell,
                             // which shows it in Explorer.
-                            Process.Start(m_Converted_File_Path);
+                            Program.funToOpenInShell(m_Converted_File_Path);
                         }
                         catch (Exception e1)
                         {
@@ -517,7 +517,7 @@ namespace RenbeRix
                                 m_Converted_File_Path = @"\\?\" + m_Converted_File_Path;
 
                             }
-                            Process.Start(m_Converted_File_Path);
+                            Program.funToOpenInShell(m_Converted_File_Path);
                         }
                     }
                     else

@@ -245,7 +245,7 @@ namespace RenbeRix
                         // is told there is nothing to show.
                         if (Directory.Exists(strData))
                         {
-                            System.Diagnostics.Process.Start(strData);
+                            Program.funToOpenInShell(strData);
                         }
                         else
                         {

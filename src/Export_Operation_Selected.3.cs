@@ -571,8 +571,8 @@ namespace RenbeRix
                                             WriteLogOuter(DateTime.Now.ToString() + "___" + ex.Message + "\n______________________________________\n");
                                     }
                                     _iSelectedRow++;
-                                    funToSaveCsvXlsxJson(_MainPath);
                                 }
+                                funToSaveCsvXlsxJson(_MainPath);
                                 if (_PersonalStorage != null)
                                     _PersonalStorage.Dispose();
 

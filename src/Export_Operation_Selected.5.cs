@@ -958,7 +958,7 @@ if (m_BoolLogReport)
                     {
                         try
                         {
-                            Process.Start(strPath);
+                            Program.funToOpenInShell(strPath);
                         }
                         catch(Exception df)
                         {
@@ -975,7 +975,7 @@ if (m_BoolLogReport)
                             {
                                 strPath = @"\\?\" + strPath;
                             }
-                            Process.Start(strPath);
+                            Program.funToOpenInShell(strPath);
                         }
                     }
                     else

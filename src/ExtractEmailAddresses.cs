@@ -451,7 +451,7 @@ namespace RenbeRix
                 // check uses textBoxDestination.Text as typed, not the trimmed strPath.
                 if (System.IO.Directory.Exists(textBoxDestination.Text))
                 {
-                    System.Diagnostics.Process.Start(textBoxDestination.Text);
+                    Program.funToOpenInShell(textBoxDestination.Text);
                 }
                 else
                 {
@@ -2345,7 +2345,7 @@ namespace RenbeRix
                 // save.
                 if (System.IO.Directory.Exists(textBoxDestination.Text))
                 {
-                    System.Diagnostics.Process.Start(textBoxDestination.Text);
+                    Program.funToOpenInShell(textBoxDestination.Text);
                 }
                 else
                 {

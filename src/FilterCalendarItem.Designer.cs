@@ -321,6 +321,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Filter Calendar";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FilterCalendarItem_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -324,6 +324,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Filter Tasks";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FilterTaskItem_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -393,7 +393,7 @@ namespace RenbeRix
             if (Uri.TryCreate(url, UriKind.Absolute, out uri)
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
             {
-                Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
+                Program.funToOpenInShell(uri.AbsoluteUri);
             }
         }
 

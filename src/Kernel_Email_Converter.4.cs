@@ -59,7 +59,7 @@ namespace RenbeRix
                             {
                                 if (MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                                 {
-                                    System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -69,7 +69,7 @@ namespace RenbeRix
                             Int64 m_nAvailableLimitGB = (m_nLimitsSize - CForLaunchUp.m_UsedSize) / 1024 / 1024 / 1024;
                             if (MessageBox.Show(this, "Currently your license has limit for " + (CForLaunchUp.m_nTotalFile - CForLaunchUp.m_UsedFiles.Count) + " files.\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -97,7 +97,7 @@ namespace RenbeRix
                             {
                                 if (MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                                 {
-                                    System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -111,7 +111,7 @@ namespace RenbeRix
                             Int64 m_nLimitsSizeInGB = m_nLimitsSizeInMB / 1024;
                             if (MessageBox.Show(this, "Currently your license has limit for " + (CForLaunchUp.m_nTotalFile - CForLaunchUp.m_UsedFiles.Count) + " files and [ " + m_nLimitsSizeInKB + " KB= " + m_nLimitsSizeInMB + " MB= " + m_nLimitsSizeInGB + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                             }
                             // Stops whether or not the user opens the purchase page.
                             return true;
@@ -131,7 +131,7 @@ namespace RenbeRix
                             {
                                 if (MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                                 {
-                                    System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -143,7 +143,7 @@ namespace RenbeRix
                             Int64 m_nLimitsSizeInGB = m_nLimitsSizeInMB / 1024;
                             if (MessageBox.Show(this, "Currently your license has limit to process item's of total size:\n[ " + m_nLimitsSizeInKB + " KB= " + m_nLimitsSizeInMB + " MB= " + m_nLimitsSizeInGB + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -216,7 +216,7 @@ namespace RenbeRix
                         {
                             if (MessageBox.Show(this, "This export/extract exceeds the free version’s limit of one file up to 500 MB in size.\nWould you like to upgrade to Premium to continue?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -251,7 +251,7 @@ namespace RenbeRix
                             // or 1 here.
                             if (MessageBox.Show(this, "Currently your license has limit for " + (1 - CForLaunchUp.m_UsedFilesFree.Count) + " files and [ " + m_nLimitsSizeInKB + " KB= " + m_nLimitsSizeInMB + " MB= " + m_nLimitsSizeInGB + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -263,7 +263,7 @@ namespace RenbeRix
                             {
                                 if (MessageBox.Show(this, "Free License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                                 {
-                                    System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -284,7 +284,7 @@ namespace RenbeRix
                         {
                             if (MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -300,7 +300,7 @@ namespace RenbeRix
                             Int64 m_nLimitsSizeInGB = m_nLimitsSizeInMB / 1024;
                             if (MessageBox.Show(this, "Currently your license has limit to process item's of total size:\n[ " + m_nLimitsSizeInKB + " KB= " + m_nLimitsSizeInMB + " MB= " + m_nLimitsSizeInGB + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                             {
-                                System.Diagnostics.Process.Start("https://www.store.example/pst-converter/");
+                                Program.funToOpenInShell("https://www.store.example/pst-converter/");
                                 return true;
                             }
                             else

@@ -232,7 +232,7 @@ namespace RenbeRix
 			{
 				// Any failure to launch the browser is swallowed, so a click never raises an
 				// error.
-				Process.Start("https://converter.example/pst-converter/");
+				Program.funToOpenInShell("https://converter.example/pst-converter/");
 			}
 			catch (Exception)
 			{
@@ -243,7 +243,7 @@ namespace RenbeRix
 		{
 			try
 			{
-				Process.Start("https://converter.example/pst-converter/");
+				Program.funToOpenInShell("https://converter.example/pst-converter/");
 			}
 			catch (Exception)
 			{

@@ -52,7 +52,7 @@ namespace RenbeRix
                                     DialogResult dialogResult = MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                     if (dialogResult == DialogResult.Yes)
                                     {
-                                        Process.Start("https://store.example/pst-converter/");
+                                        Program.funToOpenInShell("https://store.example/pst-converter/");
                                         return true;
                                     }
                                     else
@@ -77,7 +77,7 @@ namespace RenbeRix
                                     DialogResult dialogResult = MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                     if (dialogResult == DialogResult.Yes)
                                     {
-                                        Process.Start("https://store.example/pst-converter/");
+                                        Program.funToOpenInShell("https://store.example/pst-converter/");
                                         return true;
                                     }
                                     else
@@ -113,7 +113,7 @@ namespace RenbeRix
                                 DialogResult dialogResult = MessageBox.Show(this, "Currently your license has limit for " + (CForLaunchUp.m_nTotalFile - CForLaunchUp.m_UsedFiles.Count).ToString() + " files and [ " + k.ToString() + " KB= " + m.ToString() + " MB= " + h.ToString() + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                 if (dialogResult == DialogResult.Yes)
                                 {
-                                    Process.Start("https://store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -125,7 +125,7 @@ namespace RenbeRix
                                 DialogResult dialogResult = MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                 if (dialogResult == DialogResult.Yes)
                                 {
-                                    Process.Start("https://store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -154,7 +154,7 @@ namespace RenbeRix
                             DialogResult dialogResult = MessageBox.Show(this , "Currently your license has limit to process item's of total size:\n[ " + k.ToString() + " KB= " + m.ToString() + " MB= " + h.ToString() + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (dialogResult == DialogResult.Yes)
                             {
-                                Process.Start("https://store.example/pst-converter/");
+                                Program.funToOpenInShell("https://store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -167,7 +167,7 @@ namespace RenbeRix
                             DialogResult dialogResult = MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (dialogResult == DialogResult.Yes)
                             {
-                                Process.Start("https://store.example/pst-converter/");
+                                Program.funToOpenInShell("https://store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -203,7 +203,7 @@ namespace RenbeRix
                                         CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                     if (dialogResult == DialogResult.Yes)
                                     {
-                                        Process.Start("https://store.example/pst-converter/");
+                                        Program.funToOpenInShell("https://store.example/pst-converter/");
                                         return true;
                                     }
                                     else
@@ -228,7 +228,7 @@ namespace RenbeRix
                                         CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (dialogResult == DialogResult.Yes)
                             {
-                                Process.Start("https://store.example/pst-converter/");
+                                Program.funToOpenInShell("https://store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -252,7 +252,7 @@ namespace RenbeRix
                                     DialogResult dialogResult = MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                     if (dialogResult == DialogResult.Yes)
                                     {
-                                        Process.Start("https://store.example/pst-converter/");
+                                        Program.funToOpenInShell("https://store.example/pst-converter/");
                                         return true;
                                     }
                                     else
@@ -311,7 +311,7 @@ namespace RenbeRix
                                 DialogResult dialogResult = MessageBox.Show(this, "Currently your license has limit for " + (1 - CForLaunchUp.m_UsedFilesFree.Count).ToString() + " files and [ " + dt1.ToString() + " KB= " + dt2.ToString() + " MB= " + dt3.ToString() + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                 if (dialogResult == DialogResult.Yes)
                                 {
-                                    Process.Start("https://store.example/pst-converter/");
+                                    Program.funToOpenInShell("https://store.example/pst-converter/");
                                     return true;
                                 }
                                 else
@@ -345,7 +345,7 @@ namespace RenbeRix
                             DialogResult dialogResult = MessageBox.Show(this, "License limits exceeded. Please upgrade the license.\nDo you want to upgrade?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (dialogResult == DialogResult.Yes)
                             {
-                                Process.Start("https://store.example/pst-converter/");
+                                Program.funToOpenInShell("https://store.example/pst-converter/");
                                 return true;
                             }
                             else
@@ -362,7 +362,7 @@ namespace RenbeRix
                             DialogResult dialogResult = MessageBox.Show(this, "Currently your license has limit to process item's of total size:\n[ " + dt1.ToString() + " KB= " + dt2.ToString() + " MB= " + dt3.ToString() + " GB ].\nNeed to buy the license for additional files.\nDo you want to buy?", CForLaunchUp.m_Universal_Name, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (dialogResult == DialogResult.Yes)
                             {
-                                Process.Start("https://store.example/pst-converter/");
+                                Program.funToOpenInShell("https://store.example/pst-converter/");
                                 return true;
                             }
                             else

@@ -41,7 +41,7 @@ namespace RenbeRix
                                 strPath = funToReturnLongPathValid(strPath);
                                 if (Directory.Exists(strPath) == true)
                                 {
-                                    Process.Start(strPath);
+                                    Program.funToOpenInShell(strPath);
                                 }
                                 else
                                 {
@@ -68,7 +68,7 @@ namespace RenbeRix
                             strPath = funToReturnLongPathValid(strPath);
                             if (Directory.Exists(strPath) == true)
                             {
-                                Process.Start(strPath);
+                                Program.funToOpenInShell(strPath);
                             }
                             else
                             {
@@ -90,7 +90,7 @@ namespace RenbeRix
                             strPath = funToReturnLongPathValid(strPath);
                             if (Directory.Exists(strPath) == true)
                             {
-                                Process.Start(strPath);
+                                Program.funToOpenInShell(strPath);
                             }
                             else
                             {

@@ -862,7 +862,7 @@ namespace RenbeRix
                 {
                     try
                     {
-                        System.Diagnostics.Process.Start(path);
+                        Program.funToOpenInShell(path);
                     }
                     catch (Exception)
                     {
@@ -883,7 +883,7 @@ namespace RenbeRix
                             path = "\\\\?\\" + path;
                             
                         }
-                        System.Diagnostics.Process.Start(path);
+                        Program.funToOpenInShell(path);
                     }
                     
                 }

@@ -309,7 +309,7 @@ namespace RenbeRix
                 {
                     FolderInfo folder = m_PS.GetFolderById(id);
 
-                    string f = folderName + @"\" + folder.DisplayName.Replace(":", "");
+                    string f = (folderName + @"\" + folder.DisplayName.Replace(":", "")).TrimEnd('\\');
 
                     RecursePSTAdd(folder, f, path);
                 }

@@ -31,5 +31,17 @@ namespace RenbeRix
                 modalAbove |= form.Modal;
             }
         }
+
+        /// <summary>
+        /// Opens a folder, file or link: through the shell on Windows; on Unix, where Mono's shell
+        /// execute does not reach it, through xdg-open, with the backslashes of paths turned into '/'.
+        /// </summary>
+        internal static void funToOpenInShell(string target)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+                System.Diagnostics.Process.Start(target);
+            else
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + target.Replace('\\', '/') + "\"") { UseShellExecute = false });
+        }
     }
 }

@@ -6,6 +6,8 @@ cd "$(dirname "$0")/.."
 dotnet build tests/RenbeRix.Tests/RenbeRix.Tests.csproj -nologo -v q
 runner="$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48" -name xunit.console.exe | head -n 1)"
 export MONO_IOMAP=all
+# What the program opens (folders, links) goes to xdg-open, which opens nothing during the tests.
+export BROWSER=true
 # The tests write the usage record under HKLM: give them a registry of their own.
 export MONO_REGISTRY_PATH="$(mktemp -d)"
 display=()

@@ -12,7 +12,7 @@ namespace RenbeRix.Tests
 {
     public class ExportTests
     {
-        private static string Mail(string subject, string date, string attachment = null)
+        internal static string Mail(string subject, string date, string attachment = null)
         {
             string text = "From: a@example.com\r\nTo: b@example.com\r\nSubject: " + subject + "\r\nDate: " + date + "\r\nMIME-Version: 1.0\r\n";
             if (attachment == null)
@@ -25,7 +25,7 @@ namespace RenbeRix.Tests
         }
 
         /// <summary>A PST holding one folder per name, each with the given mails.</summary>
-        private static string WritePst(string name, string[] folders, params string[] mails)
+        internal static string WritePst(string name, string[] folders, params string[] mails)
         {
             string path = Path.Combine(Path.GetTempPath(), "renberix-tests", name + ".pst");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -125,7 +125,7 @@ namespace RenbeRix.Tests
         }
 
         /// <summary>True when the file (or, for a zip container, one of its entries) holds the text in UTF-8 or UTF-16.</summary>
-        private static bool Holds(string file, string text)
+        internal static bool Holds(string file, string text)
         {
             byte[] bytes = File.ReadAllBytes(file);
             if (bytes.Length > 1 && bytes[0] == 'P' && bytes[1] == 'K')
@@ -196,7 +196,7 @@ namespace RenbeRix.Tests
         public void SelectedMailsExportToEachFormatWithinTheDateRange(string format, string option, string pattern)
         {
             TestEnvironment.FirstStart();
-            string pst = WritePst("selected-" + format + option, new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"), Mail("Team lunch", "Tue, 2 Jun 2020 10:00:00 +0000"));
+            string pst = WritePst("selected-" + format + option, new[] { "Inbox" }, Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"), Mail("Team lunch", "Tue, 2 Jun 2020 10:00:00 +0000"), Mail("Budget review", "Wed, 3 Jun 2020 10:00:00 +0000"));
             using (Kernel_Email_Converter main = MainWith(pst))
             {
                 string dest = ExportSelected(main, "Inbox", d =>
@@ -209,6 +209,7 @@ namespace RenbeRix.Tests
                 if (!pattern.Equals("*.pdf"))
                 {
                     Assert.Contains(files, f => Holds(f, "Team lunch"));
+                    Assert.Contains(files, f => Holds(f, "Budget review"));
                     Assert.DoesNotContain(files, f => Holds(f, "Quarterly report"));
                 }
             }

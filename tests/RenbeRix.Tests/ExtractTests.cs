@@ -225,6 +225,24 @@ namespace RenbeRix.Tests
             Assert.Equal(new[] { "ann@example.com", "bob@example.com", "cy@example.com" }, lines.Skip(1).Select(l => l.Split(',')[5]).OrderBy(a => a));
         }
 
+        [Theory]
+        [InlineData("toolStripMenuItem1_Click", "Email_Addresses.xlsx")]
+        [InlineData("toolStripMenuItem2_Click", "Email_Addresses.csv")]
+        public void OmittedStructureWithTheRootTickedSavesTheAddressesOfEachFolder(string start, string file)
+        {
+            TestEnvironment.FirstStart();
+            string destination = NewDestination();
+            using (Kernel_Email_Converter main = MainWithTickedPst("omitted.pst", Mail("ann@example.com", "bob@example.com", "cy@example.com")))
+            {
+                Run<ExtractEmailAddresses>(main, "buttonEmail_Click", dialog =>
+                {
+                    TestEnvironment.Field<TextBox>(dialog, "textBoxDestination").Text = destination;
+                    TestEnvironment.Field<CheckBox>(dialog, "checkBoxOmitStructure").Checked = true;
+                }, dialog => { }, start);
+            }
+            Assert.True(ExportTests.Holds(Directory.GetFiles(destination, file, SearchOption.AllDirectories).Single(), "bob@example.com"));
+        }
+
         [Fact]
         public void AddressesOfSelectedMailsAreListedOnceEach()
         {

@@ -41,6 +41,32 @@ namespace RenbeRix.Tests
         }
 
         [Fact]
+        public void FreeEditionAnsweredYesToUpgradeOpensNoExportForASecondPstsSelectedMails()
+        {
+            TestEnvironment.FirstStart();
+            RecordExport("R-A", TestEnvironment.TempFile("first.pst", 1024));
+            string second = ExportTests.WritePst("second-selected", new[] { "Inbox" }, ExportTests.Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000"));
+            bool opened = false;
+            using (Kernel_Email_Converter main = MainWindowTests.StartWith(second))
+            using (TestEnvironment.CloseMessageBoxes("Yes"))
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = TestEnvironment.OpenForm<ExportFileDialogMain_Selected>();
+                    opened |= dialog != null;
+                    dialog?.Close();
+                };
+                timer.Start();
+                Kernel_Email_Converter.m_Treebases = new TreeViewEventArgs(TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Nodes[0]);
+                main.NodeDualclick();
+                TestEnvironment.Field<DataGridView>(main, "dataGridView1").SelectAll();
+                TestEnvironment.Field<ToolStripMenuItem>(main, "ExporttoolStripMenuItem").PerformClick();
+            }
+            Assert.False(opened);
+        }
+
+        [Fact]
         public void FreeEditionTakesAFileOfExactly500MbButNoLarger()
         {
             TestEnvironment.FirstStart();

@@ -261,7 +261,7 @@ namespace Aspose.Email.Mapi
         public DateTime StartDate => P(0x8104) as DateTime? ?? DateTime.MinValue;
         public DateTime DueDate => P(0x8105) as DateTime? ?? DateTime.MinValue;
         public DateTime DateCompleted => P(0x810F) as DateTime? ?? DateTime.MinValue;
-        public double PercentComplete => P(0x8102) as double? ?? 0;
+        public double PercentComplete => (P(0x8102) as double? ?? 0) * 100;
         public int ActualEffort => P(0x8110) as int? ?? 0;
         public int EstimatedEffort => P(0x8111) as int? ?? 0;
         public MapiTaskStatus Status => (MapiTaskStatus)(P(0x8101) as int? ?? 0);
@@ -470,7 +470,7 @@ namespace Aspose.Email.Mapi
                     break;
                 case MapiTask k:
                     F("Start Date", Day(k.StartDate)); F("Due Date", Day(k.DueDate)); F("Status", k.Status.ToString());
-                    F("% Complete", (k.PercentComplete * 100).ToString("0", Inv) + "%"); F("Date Completed", Day(k.DateCompleted));
+                    F("% Complete", k.PercentComplete.ToString("0", Inv) + "%"); F("Date Completed", Day(k.DateCompleted));
                     F("Owner", k.Users.Owner); F("Total Work", k.EstimatedEffort > 0 ? k.EstimatedEffort + " minutes" : null); F("Actual Work", k.ActualEffort > 0 ? k.ActualEffort + " minutes" : null);
                     F("Assigned To", Who(k.Recipients));
                     break;

@@ -23,6 +23,7 @@ namespace Aspose.Words
         public Document(Stream stream, LoadOptions loadOptions)
         {
             var ms = new MemoryStream();
+            if (stream.CanSeek) stream.Position = 0;
             stream.CopyTo(ms);
             Load(ms.ToArray(), loadOptions, null, null);
         }
