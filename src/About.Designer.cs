@@ -137,7 +137,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Activated += new System.EventHandler(this.About_Activated);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.About_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Program.funToReleaseOwner);
             this.Load += new System.EventHandler(this.About_Load);
             this.panelHeader.ResumeLayout(false);
             this.ResumeLayout(false);

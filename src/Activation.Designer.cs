@@ -186,7 +186,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Activated += new System.EventHandler(this.Activation_Activated);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Activation_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Program.funToReleaseOwner);
             this.panelHeader.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

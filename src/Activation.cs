@@ -51,15 +51,6 @@ namespace RenbeRix
             }
         }
 
-        /// <summary>
-        /// Releases the owner on closing: under Mono a dialog finalized later would otherwise
-        /// lay out its owner from the finalizer thread.
-        /// </summary>
-        private void Activation_FormClosed(object sender, FormClosedEventArgs e)
-        {
-            this.Owner = null;
-        }
-
         private void buttonCross_Click(object sender, EventArgs e)
         {
             this.Close();

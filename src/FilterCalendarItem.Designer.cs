@@ -321,7 +321,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Filter Calendar";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FilterCalendarItem_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Program.funToReleaseOwner);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -254,7 +254,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Filter Contacts";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FilterContactItem_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Program.funToReleaseOwner);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -84,15 +84,6 @@ namespace RenbeRix
             Close();
         }
 
-        /// <summary>
-        /// Releases the owner on closing: under Mono a dialog finalized later would otherwise
-        /// lay out its owner from the finalizer thread.
-        /// </summary>
-        private void FilterContactItem_FormClosed(object sender, FormClosedEventArgs e)
-        {
-            this.Owner = null;
-        }
-
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             Close();

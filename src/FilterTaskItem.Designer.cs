@@ -324,7 +324,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Filter Tasks";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FilterTaskItem_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Program.funToReleaseOwner);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

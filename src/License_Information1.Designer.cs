@@ -271,7 +271,7 @@ namespace RenbeRix
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Activated += new System.EventHandler(this.License_Information1_Activated);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.License_Information1_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Program.funToReleaseOwner);
             this.Load += new System.EventHandler(this.License_Information1_Load);
             this.panelHeader.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -69,15 +69,6 @@ namespace RenbeRix
             return lBytes < 1024 ? lBytes + " bytes" : dSize.ToString("0.00") + " " + strUnit + " (" + lBytes + " bytes)";
         }
 
-        /// <summary>
-        /// Releases the owner on closing: under Mono a dialog finalized later would otherwise
-        /// lay out its owner from the finalizer thread.
-        /// </summary>
-        private void License_Information1_FormClosed(object sender, FormClosedEventArgs e)
-        {
-            this.Owner = null;
-        }
-
         private void buttonCross_Click(object sender, EventArgs e)
         {
             this.Close();

@@ -33,6 +33,15 @@ namespace RenbeRix
         }
 
         /// <summary>
+        /// FormClosed handler of the dialogs: releases the owner, as under Mono a dialog finalized later
+        /// would otherwise lay out its owner from the finalizer thread.
+        /// </summary>
+        internal static void funToReleaseOwner(object sender, FormClosedEventArgs e)
+        {
+            ((Form)sender).Owner = null;
+        }
+
+        /// <summary>
         /// Opens a folder, file or link: through the shell on Windows; on Unix, where Mono's shell
         /// execute does not reach it, through xdg-open, with the backslashes of paths turned into '/'.
         /// </summary>

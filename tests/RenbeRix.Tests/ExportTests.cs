@@ -107,8 +107,8 @@ namespace RenbeRix.Tests
             }
         }
 
-        /// <summary>Lists the folder's mails in the grid as selecting its node does, selects every row and exports them from the grid's menu.</summary>
-        private static string ExportSelected(Kernel_Email_Converter main, string folder, Action<ExportFileDialogMain_Selected> choose)
+        /// <summary>Lists the folder's mails in the grid as selecting its node does, and selects every row.</summary>
+        internal static void SelectMails(Kernel_Email_Converter main, string folder)
         {
             // What the tree's AfterSelect does, without its wait window.
             Kernel_Email_Converter.m_Treebases = new TreeViewEventArgs(Node(main, folder));
@@ -116,6 +116,12 @@ namespace RenbeRix.Tests
             DataGridView grid = TestEnvironment.Field<DataGridView>(main, "dataGridView1");
             Assert.NotEqual(0, grid.Rows.Count);
             grid.SelectAll();
+        }
+
+        /// <summary>Selects the folder's mails and exports them from the grid's menu.</summary>
+        private static string ExportSelected(Kernel_Email_Converter main, string folder, Action<ExportFileDialogMain_Selected> choose)
+        {
+            SelectMails(main, folder);
             return Export(() => TestEnvironment.Field<ToolStripMenuItem>(main, "ExporttoolStripMenuItem").PerformClick(), choose);
         }
 

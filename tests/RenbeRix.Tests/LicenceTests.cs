@@ -58,9 +58,7 @@ namespace RenbeRix.Tests
                     dialog?.Close();
                 };
                 timer.Start();
-                Kernel_Email_Converter.m_Treebases = new TreeViewEventArgs(TestEnvironment.Field<TreeView>(main, "treeView1").Nodes[0].Nodes[0]);
-                main.NodeDualclick();
-                TestEnvironment.Field<DataGridView>(main, "dataGridView1").SelectAll();
+                ExportTests.SelectMails(main, "Inbox");
                 TestEnvironment.Field<ToolStripMenuItem>(main, "ExporttoolStripMenuItem").PerformClick();
             }
             Assert.False(opened);
