@@ -33,11 +33,14 @@ namespace RenbeRix
         }
 
         /// <summary>
-        /// FormClosed handler of the dialogs: releases the owner, as under Mono a dialog finalized later
-        /// would otherwise lay out its owner from the finalizer thread.
+        /// FormClosed handler of the dialogs: releases the owner, and that of the message windows the
+        /// dialog owns, as under Mono a form finalized later would otherwise lay out its owner from the
+        /// finalizer thread.
         /// </summary>
         internal static void funToReleaseOwner(object sender, FormClosedEventArgs e)
         {
+            foreach (Form owned in ((Form)sender).OwnedForms)
+                owned.Owner = null;
             ((Form)sender).Owner = null;
         }
 

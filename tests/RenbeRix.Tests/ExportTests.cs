@@ -303,6 +303,7 @@ namespace RenbeRix.Tests
         {
             TestEnvironment.FirstStart();
             string pst = Path.Combine(Path.GetTempPath(), "renberix-tests", "skip-empty.pst");
+            Directory.CreateDirectory(Path.GetDirectoryName(pst));
             File.Delete(pst);
             using (PersonalStorage ps = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
             {
@@ -327,6 +328,7 @@ namespace RenbeRix.Tests
         {
             TestEnvironment.FirstStart();
             string pst = Path.Combine(Path.GetTempPath(), "renberix-tests", "contact-calendar.pst");
+            Directory.CreateDirectory(Path.GetDirectoryName(pst));
             File.Delete(pst);
             using (PersonalStorage ps = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
             {
