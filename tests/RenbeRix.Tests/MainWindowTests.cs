@@ -158,6 +158,8 @@ namespace RenbeRix.Tests
                 Assert.Equal("1 to 1000 items of 1000", CountLabel(main));
                 Assert.False(forward.Enabled);
 
+                // The selection's worker lets go of the tree just after its wait window closes; a selection before that is ignored.
+                Pump(() => !TestEnvironment.Field<bool>(main, "m_instanceBool"));
                 Tree(main).SelectedNode = Tree(main).Nodes[0].Nodes[1];
                 Assert.Equal("1 to 1000 items of 1001", CountLabel(main));
                 Assert.True(forward.Enabled);
