@@ -302,9 +302,7 @@ namespace RenbeRix.Tests
         public void SkipEmptyFoldersLeavesTheEmptyFolderOut()
         {
             TestEnvironment.FirstStart();
-            string pst = Path.Combine(Path.GetTempPath(), "renberix-tests", "skip-empty.pst");
-            Directory.CreateDirectory(Path.GetDirectoryName(pst));
-            File.Delete(pst);
+            string pst = TestEnvironment.TempFile("skip-empty.pst", 0);
             using (PersonalStorage ps = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
             {
                 ps.RootFolder.AddSubFolder("Inbox", PersonalStorageFolderContainerClass.IPF_NOTE).AddMessage(MapiMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(Mail("Quarterly report", "Mon, 1 Jun 2020 10:00:00 +0000")))));
@@ -327,9 +325,7 @@ namespace RenbeRix.Tests
         public void ContactsExportAsVCardAndCalendarsAsIcs()
         {
             TestEnvironment.FirstStart();
-            string pst = Path.Combine(Path.GetTempPath(), "renberix-tests", "contact-calendar.pst");
-            Directory.CreateDirectory(Path.GetDirectoryName(pst));
-            File.Delete(pst);
+            string pst = TestEnvironment.TempFile("contact-calendar.pst", 0);
             using (PersonalStorage ps = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
             {
                 ps.RootFolder.AddSubFolder("Contacts", "IPF.Contact").AddMessage(new MapiMessage { MessageClass = "IPM.Contact", Subject = "Ann Lee" });
