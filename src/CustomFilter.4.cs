@@ -731,9 +731,10 @@ namespace RenbeRix
                         }
                         else
                         {
-                            // Selection is not cancelled through e; instead the index moves to the
+                            // Selection is cancelled through e, and the index moves to the
                             // first processed type in this branch's order: contact, calendar,
                             // task. If no type is processed, nothing redirects.
+                            e.Cancel = true;
                             MessageBox.Show(this, "This item is not editable.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             if(ExportFileDialogMain.m_boolProcessContact == true)
                             {
@@ -760,6 +761,7 @@ namespace RenbeRix
                         else
                         {
                             MessageBox.Show(this, "This item is not editable.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            e.Cancel = true;
                             // Fallback order here is email, calendar, task.
                             if (ExportFileDialogMain.m_boolProcessMail == true)
                             {
@@ -784,6 +786,7 @@ namespace RenbeRix
                         else
                         {
                             MessageBox.Show(this, "This item is not editable.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            e.Cancel = true;
                             // Fallback order here is contact, email, task.
                             if(ExportFileDialogMain.m_boolProcessContact == true)
                             {
@@ -808,6 +811,7 @@ namespace RenbeRix
                         else
                         {
                             MessageBox.Show(this, "This item is not editable.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            e.Cancel = true;
                             // Fallback order here is contact, calendar, email.
                             if (ExportFileDialogMain.m_boolProcessContact == true)
                             {
