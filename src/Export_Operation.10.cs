@@ -18,6 +18,7 @@ namespace RenbeRix
             // "C:\Out\ Inbox " becomes "C:\Out\Inbox".
             string[] arrFullPath = strfull.Split('\\');
             string strPath = "";
+            Aspose.Email.Storage.Mbox.MboxrdStorageWriter w = null;
             try
             {
                 foreach (string strFPath in arrFullPath)
@@ -76,7 +77,7 @@ namespace RenbeRix
                 sName = funToMakeDirAcceptable(sName);
                 // The writer is created and disposed for every folder, even one with no messages,
                 // so an empty mbox file can result.
-                Aspose.Email.Storage.Mbox.MboxrdStorageWriter w = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(sName, false);
+                w = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(sName, false);
                 progressBar1.Invoke(new Action(() => { progressBar1.Maximum = iTotal; }));
                 // Messages are walked in blocks of 1000. For example, iTotal = 2500 gives iCnt 2
                 // and iRemainder 500, so there are 3 passes: 0–999, 1000–1999 and 2000–2499.
@@ -146,8 +147,8 @@ namespace RenbeRix
                             Aspose.Email.Storage.Olm.OlmMessageInfo item = lstMsgInfo[i];
 
                             // Extraction and conversion happen outside the inner try. A failure
-                            // there ends this folder through the outer catch, and the writer is
-                            // not disposed on that route.
+                            // there ends this folder through the outer catch, which disposes the
+                            // writer.
                             MapiMessage messageX = m_OLM.ExtractMapiMessage(item);
 
                             var cOpt = new MailConversionOptions { KeepOriginalEmailAddresses = true, PreserveEmbeddedMessageFormat = true, PreserveRtfContent = true };
@@ -176,6 +177,8 @@ namespace RenbeRix
             }
             catch (Exception exe)
             {
+                if (w != null)
+                    w.Dispose();
                 WriteLog(DateTime.Now.ToString() + "___" + exe.Message + "\n" + exe.StackTrace + "\n______________________________________\n\n\n");
                 if (m_BoolLogReport == true)
                 {
@@ -409,6 +412,7 @@ namespace RenbeRix
                                         // the mbox writer receives the reloaded MailMessage.
                                         var msgStream = new MemoryStream();
                                         MAPIMsg.Save(msgStream, option1);
+                                        msgStream.Position = 0;
                                         var MailMsg = MailMessage.Load(msgStream);
 
                                         // funToReturnFurtherProcess decides on the MAPI form
@@ -457,6 +461,7 @@ namespace RenbeRix
                             // Message ids found here are extracted one at a time. Each failure is
                             // logged, and the loop goes on.
                             IList<string> strLst = m_PS.FindMessages(fi.EntryIdString);
+                            fI = fi;
 
                             int iTotal = 0;
                             if (strLst == null || strLst.Count == 0)
@@ -530,6 +535,7 @@ namespace RenbeRix
 
                                             var msgStream = new MemoryStream();
                                             MAPIMsg.Save(msgStream, option1);
+                                            msgStream.Position = 0;
                                             var MailMsg = MailMessage.Load(msgStream);
 
                                             if (funToReturnFurtherProcess(MAPIMsg))
