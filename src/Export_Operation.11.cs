@@ -787,11 +787,10 @@ namespace RenbeRix
                 {
                     Directory.CreateDirectory(tmp_Path);
                 }
-                // This sanitised name is not used. PersonalStorage.Create receives the raw
-                // tr.Text.
+                // PersonalStorage.Create receives this sanitised name.
                 string tmp_Folder = funToMakeDirAcceptable(tmp_Path + "\\" + tr.Text + ".pst");
 
-                PersonalStorage personalStorage = PersonalStorage.Create(tmp_Path + "\\" + tr.Text + ".pst", FileFormatVersion.Unicode);
+                PersonalStorage personalStorage = PersonalStorage.Create(tmp_Folder, FileFormatVersion.Unicode);
                 FolderInfo newfolder = personalStorage.RootFolder;
                 // m_OLM is a field so that the catch block can dispose the archive after a failure
                 // partway through.
