@@ -288,7 +288,7 @@ namespace RenbeRix
                 }
                 else if (strExt.ToUpper() == ".XLS")
                 { 
-                    Aspose.Cells.LoadOptions opts = new Aspose.Cells.LoadOptions(Aspose.Cells.LoadFormat.Xlsx);
+                    Aspose.Cells.LoadOptions opts = new Aspose.Cells.LoadOptions(Aspose.Cells.LoadFormat.Excel97To2003);
                     doc = new Aspose.Cells.Workbook(strSource, opts);
                 }
                 else
@@ -860,7 +860,7 @@ namespace RenbeRix
             }
             catch
             {
-
+                returnValue = false;
             }
 
             return returnValue;
