@@ -604,10 +604,14 @@ namespace RenbeRix
                     }
                     else
                     {
-                        // In the no-recipients case, none of these checks returns false.
+                        // In the no-recipients case, a non-empty recipient or attendee list returns false.
                         if (item.Recipients.Count <= 0)
                         {
                             flag = true;
+                        }
+                        else
+                        {
+                            return false;
                         }
 
                         if (item.Users != null)
@@ -617,6 +621,10 @@ namespace RenbeRix
                                 if (item.Users.Attendees.Count <= 0)
                                 {
                                     flag = true;
+                                }
+                                else
+                                {
+                                    return false;
                                 }
                             }
                         }
