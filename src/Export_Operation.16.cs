@@ -83,8 +83,7 @@ namespace RenbeRix
         /// <summary>
         /// Applies each enabled filter in turn; the first filter that fails returns false. A
         /// message passes only when it satisfies every enabled filter. With no filter enabled the
-        /// result stays false, and any exception also yields whatever isEligible held at that
-        /// point.
+        /// result stays false, and any exception yields false.
         /// </summary>
         private bool funToFilterMapiMessage(MapiMessage item)
         {
@@ -258,8 +257,7 @@ namespace RenbeRix
                                 {
 
                                     // EmailAddress and DisplayName are used without a null check.
-                                    // An exception here ends filtering and returns the current
-                                    // isEligible value.
+                                    // An exception here ends filtering and returns false.
                                     string toReceipientEmail = receipients.EmailAddress;
                                     string toReceipientName = receipients.DisplayName;
                                     if (toReceipientEmail.IndexOf(ClassForValueCustomFilter.MailFilter.strTo, 0, StringComparison.OrdinalIgnoreCase) != -1
@@ -440,10 +438,9 @@ namespace RenbeRix
                 {
                     if (ClassForValueCustomFilter.MailFilter.b_DateTo && ClassForValueCustomFilter.MailFilter.b_DateFrom)
                     {
-                        // Both bounds are exclusive and compare local calendar days only; with
-                        // From = 1st and To = 5th, mail delivered on the 2nd to the 4th passes,
-                        // while mail on the 1st or the 5th is rejected.
-                        if (item.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.MailFilter.strDateTo.Date && item.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.MailFilter.strDateFrom.Date)
+                        // Both bounds are inclusive and compare local calendar days only; with
+                        // From = 1st and To = 5th, mail delivered on the 1st to the 5th passes.
+                        if (item.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.MailFilter.strDateTo.Date && item.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.MailFilter.strDateFrom.Date)
                         {
                             isEligible = true;
                         }
@@ -472,7 +469,7 @@ namespace RenbeRix
             }
             catch (Exception)
             {
-
+                return false;
             }
 
             return isEligible;
