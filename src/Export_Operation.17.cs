@@ -212,6 +212,7 @@ namespace RenbeRix
                         MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiContact.Save(memoryStream, ContactSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
 
                     }
@@ -221,6 +222,7 @@ namespace RenbeRix
                         MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiCalendar.Save(memoryStream, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
                     }
                     else if (mapiMessage.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -229,6 +231,7 @@ namespace RenbeRix
                         MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiTask.Save(memoryStream, TaskSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
                     }
                     else
@@ -452,6 +455,7 @@ namespace RenbeRix
                         MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiContact.Save(memoryStream, ContactSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
 
                     }
@@ -461,6 +465,7 @@ namespace RenbeRix
                         MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiCalendar.Save(memoryStream, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
                     }
                     else if (mapiMessage.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -469,6 +474,7 @@ namespace RenbeRix
                         MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiTask.Save(memoryStream, TaskSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
                     }
                     else
@@ -535,6 +541,7 @@ namespace RenbeRix
 
                     mailMessage.Save(ms, mhtSaveOptions);
 
+                    ms.Position = 0;
                     Document doc = funToReturnWordDocument(ms, 60000, "").Result; ;
 
                     doc.Save(myFile, SaveFormat.Docx);
@@ -558,6 +565,7 @@ namespace RenbeRix
                         MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiContact.Save(memoryStream, ContactSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
 
                     }
@@ -567,6 +575,7 @@ namespace RenbeRix
                         MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiCalendar.Save(memoryStream, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
                     }
                     else if (mapiMessage.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -575,6 +584,7 @@ namespace RenbeRix
                         MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
                         MemoryStream memoryStream = new MemoryStream();
                         mapiTask.Save(memoryStream, TaskSaveFormat.Msg);
+                        memoryStream.Position = 0;
                         mapiMessageItem = MapiMessage.Load(memoryStream);
                     }
                     else
