@@ -65,6 +65,7 @@ namespace RenbeRix
                         // MapiMessage. The MHT save below then runs on a MapiMessage, with the
                         // vCard rendering flag telling it to show contact fields.
                         mapiContact.Save(temp, ContactSaveFormat.Msg);
+                        temp.Position = 0;
                         msgFilenew = MapiMessage.Load(temp);
                     }
                     else if (MsgFile.MessageClass.ToUpper().Contains("IPM.Appointment".ToUpper()))
@@ -75,6 +76,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiCalendar mapiContact = (Aspose.Email.Mapi.MapiCalendar)(MsgFile.ToMapiMessageItem());
                         MemoryStream temp = new MemoryStream();
                         mapiContact.Save(temp, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        temp.Position = 0;
                         msgFilenew = MapiMessage.Load(temp);
                     }
                     else if (MsgFile.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -85,6 +87,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiTask mapiContact = (Aspose.Email.Mapi.MapiTask)(MsgFile.ToMapiMessageItem());
                         MemoryStream temp = new MemoryStream();
                         mapiContact.Save(temp, TaskSaveFormat.Msg);
+                        temp.Position = 0;
                         msgFilenew = MapiMessage.Load(temp);
                     }
                     else
@@ -149,6 +152,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiContact mapiContact = (Aspose.Email.Mapi.MapiContact)(MsgFile.ToMapiMessageItem());
                         MemoryStream temp = new MemoryStream();
                         mapiContact.Save(temp, ContactSaveFormat.Msg);
+                        temp.Position = 0;
                         msgFilenew = MapiMessage.Load(temp);
 
                         saveOptions = new Aspose.Email.HtmlSaveOptions();
@@ -162,11 +166,12 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiCalendar mapiContact = (Aspose.Email.Mapi.MapiCalendar)(MsgFile.ToMapiMessageItem());
                         MemoryStream temp = new MemoryStream();
                         mapiContact.Save(temp, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        temp.Position = 0;
                         msgFilenew = MapiMessage.Load(temp);
 
                         saveOptions = new Aspose.Email.HtmlSaveOptions();
                         saveOptions.MailMessageSaveType = MailMessageSaveType.HtmlFormat;
-                        saveOptions.HtmlFormatOptions = HtmlFormatOptions.RenderTaskFields | HtmlFormatOptions.WriteHeader;
+                        saveOptions.HtmlFormatOptions = HtmlFormatOptions.RenderCalendarEvent | HtmlFormatOptions.WriteHeader;
                         saveOptions.ResourceRenderingMode = ResourceRenderingMode.SaveToFile;
                         msgFilenew.Save(myFile, saveOptions);
                     }
@@ -175,6 +180,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiTask mapiContact = (Aspose.Email.Mapi.MapiTask)(MsgFile.ToMapiMessageItem());
                         MemoryStream temp = new MemoryStream();
                         mapiContact.Save(temp, TaskSaveFormat.Msg);
+                        temp.Position = 0;
                         msgFilenew = MapiMessage.Load(temp);
 
                         saveOptions = new Aspose.Email.HtmlSaveOptions();
