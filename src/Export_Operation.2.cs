@@ -100,6 +100,11 @@ namespace RenbeRix
                             }
                         }
 
+                        if (Kernel_Email_Converter.m_MainPath.StartsWith(@"\\"))
+                        {
+                            strMainData = @"\\" + strMainData;
+                        }
+
                         // Cleaned before the existence check, so the check tests the same name
                         // that gets created.
                         strMainData = funToMakeDirAcceptable(strMainData);
@@ -213,6 +218,7 @@ namespace RenbeRix
                                     this.ExportMBOXFolderToPST(SubFolderIDGetSet.Path, childpath.FullPath, rootfolderinfoDes, strFinalPath);
                                 }
                             }
+                            m_PSDes.Dispose();
                         }
                         else if (RootFolderIDGetSet.Type.Equals("MBOX Root Folder File"))
                         {
@@ -266,6 +272,7 @@ namespace RenbeRix
                                     this.ExportMboxToPSTNew(rootfolderinfoDes, childpath, SubFolderIDGetSetMBOX.Path);
                                 }
                             }
+                            m_PSDes.Dispose();
                         }
                         else
                         {
