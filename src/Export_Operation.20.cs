@@ -582,12 +582,19 @@ namespace RenbeRix
                         cell.PutValue(Sub);
                     }
                 }
-                // Any failure while trimming or saving is swallowed here. The caller still
-                // disposes the workbook and clears its created flag, so that workbook's rows are
-                // lost without a log entry.
+                // Any failure while trimming or saving is logged here and not rethrown. The caller
+                // still disposes the workbook and clears its created flag, so that workbook's rows
+                // are lost.
                 wrbk.Save(strPath, SaveFormat.Xlsx);
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                if (m_BoolLogReport)
+                {
+                    WriteLogOuter(DateTime.Now.ToString() + "___" + ex.Message + "\n______________________________________\n");
+                }
+            }
         }
 
         /// <summary>
