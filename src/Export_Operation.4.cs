@@ -397,6 +397,10 @@ namespace RenbeRix
                         // belongs to the disposed storage. If the lookup fails, foundfolder is
                         // null, and the resulting exception goes to the outer handler.
                         m_PS.TryToGetFolderById(fI.EntryIdString, out foundfolder);
+                        if (foundfolder != null)
+                        {
+                            fI = foundfolder;
+                        }
 
                         IList<string> list = m_PS.FindMessages(foundfolder.EntryIdString);
                         int iTotal = 0;
@@ -668,8 +672,8 @@ namespace RenbeRix
             }
 
 
-            // Subfolders are exported even when this folder failed. If m_PS was reopened, the
-            // subfolders are still listed through fI, the folder from the earlier storage object.
+            // Subfolders are exported even when this folder failed. If m_PS was reopened, fI now
+            // refers to the folder found in the reopened storage object.
             if (fI.HasSubFolders)
             {
                 foreach (FolderInfo FIsub in fI.GetSubFolders())
