@@ -842,14 +842,14 @@ namespace RenbeRix
 			{
                 string strNewServerIDNew = Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
                 string[] strPrefixNew = strNewServerIDNew.Split('\\');
-                string dirN1 = "";
+                string dirN1 = null;
                 // Each segment is trimmed, so " Inbox " becomes "Inbox". Trailing or leading
                 // spaces in a folder name are not carried into the output.
                 foreach (string val in strPrefixNew)
                 {
-                    // The first segment is taken without a leading separator, so the rebuilt path
-                    // does not start with a backslash.
-                    if (dirN1.Equals(""))
+                    // The first segment is taken without a leading separator. Empty leading
+                    // segments of a share path are kept, so its leading separators survive.
+                    if (dirN1 == null)
                         dirN1 = val.Trim();
                     else
                         dirN1 = dirN1 + "\\" + val.Trim();
