@@ -38,8 +38,8 @@ namespace RenbeRix
                 // Drive colons are stripped so a source such as "C:\Mail" becomes a plain
                 // subfolder name under the output root rather than a second drive letter. For
                 // example, "D:\Out" with the path "C:\Mail" gives "D:\Out\C\Mail".
-                string strDestinationPath = Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath;
-                strDestinationPath = strDestinationPath.Replace(":", "");
+                string strDestinationPath = tr.FullPath.Replace(":", "");
+                strDestinationPath = Kernel_Email_Converter.m_MainPath + "\\" + strDestinationPath;
                 // Splitting and rejoining trims spaces around every segment, so " Inbox \ Sent "
                 // becomes "Inbox\Sent". Split also keeps empty segments, so a doubled backslash
                 // survives as "\\".
