@@ -856,7 +856,7 @@ namespace RenbeRix
                     strMboxExt = ".mbox";
                 }
 
-                String strMboxPath = strInitial + @"\" + fI.DisplayName + strMboxExt;
+                String strMboxPath = fI.DisplayName + strMboxExt;
 
                 if (strMboxPath.Contains(":") || strMboxPath.Contains("/")
                     || strMboxPath.Contains("?") || strMboxPath.Contains("*") || strMboxPath.Contains("<")
@@ -870,6 +870,8 @@ namespace RenbeRix
                     strMboxPath = strMboxPath.Replace("|", String.Empty);
                     strMboxPath = strMboxPath.Replace(":", String.Empty);
                 }
+
+                strMboxPath = strInitial + @"\" + strMboxPath;
 
                 Aspose.Email.Storage.Mbox.MboxrdStorageWriter w = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(strMboxPath, false);
 
@@ -904,6 +906,8 @@ namespace RenbeRix
                         {
                         }
 
+                        try
+                        {
                         Aspose.Email.Storage.Pst.MessageInfo pstMsgInf = messageCollection[ifor];
 
                         Aspose.Email.Mapi.MapiMessage mapiMsg = m_PS.ExtractMessage(pstMsgInf);
@@ -915,8 +919,6 @@ namespace RenbeRix
 
                         Aspose.Email.MailMessage mailMsg = mapiMsg.ToMailMessage(Options);
 
-                        try
-                        {
                             w.WriteMessage(mailMsg);
                         }
                         catch (Exception ex)
