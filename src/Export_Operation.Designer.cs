@@ -315,7 +315,7 @@ public partial class Export_Operation : Form
 			}
 			if (node.Nodes.Count > 0)
 			{
-				FindCheckedNodes(checked_nodes, node.Nodes);
+				FindCheckedNodesMBOX(checked_nodes, node.Nodes);
 			}
 		}
 	}
