@@ -424,7 +424,7 @@ namespace RenbeRix
                         eSO.PreserveEmbeddedMessageFormat = true;
                         eSO.PreserveSignedContent = true;
                         eSO.FileCompatibilityMode = FileCompatibilityMode.PreserveTnefAttachments;
-                        mailmessage.Save(myFile, SaveOptions.DefaultEml);
+                        mailmessage.Save(myFile, eSO);
                     }
                 }
                 else if (Type == "MSG")
