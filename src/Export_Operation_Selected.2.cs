@@ -225,6 +225,13 @@ namespace RenbeRix
                                         strDownload = strDownload.Replace(item, '_');
                                     }
                                 }
+                                int iLeaf = strDownload.LastIndexOf('\\') + 1;
+                                string strLeaf = strDownload.Substring(iLeaf);
+                                foreach (var item in Path.GetInvalidFileNameChars())
+                                {
+                                    strLeaf = strLeaf.Replace(item, '_');
+                                }
+                                strDownload = strDownload.Substring(0, iLeaf) + strLeaf;
                                 // Checked again because the cleaned name may now match an existing
                                 // folder.
                                 if (!Directory.Exists(strDownload))
