@@ -22,7 +22,7 @@ namespace RenbeRix
         {
             // These storage and message locals are only assigned in the OST/PST region. The other
             // regions declare their own locals inside their branches.
-            Aspose.Email.Storage.Pst.PersonalStorage _PersonalStorage;
+            Aspose.Email.Storage.Pst.PersonalStorage _PersonalStorage = null;
             Aspose.Email.Storage.Pst.FolderInfo _RootFolder;
             Aspose.Email.Storage.Pst.FolderInfo _parentFolder;
             Aspose.Email.Storage.Pst.FolderInfo _newFolder;
@@ -226,6 +226,7 @@ namespace RenbeRix
                             // an abort as well, because abort only breaks out of the loop.
                             if (m_PSDes != null)
                                 m_PSDes.Dispose();
+                            _PersonalStorage.Dispose();
                         }
                         else
                         {
@@ -310,6 +311,7 @@ namespace RenbeRix
                                 // The writer is disposed after the loop ends, whether it ended
                                 // normally or through an abort break.
                                 writer.Dispose();
+                                _PersonalStorage.Dispose();
                             }
                             else
                             {
@@ -584,6 +586,8 @@ namespace RenbeRix
                         // Logs failures outside the row loop, such as opening the source storage
                         // or creating the target. The storage reference is then cleared.
                         WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                        if (_PersonalStorage != null)
+                            _PersonalStorage.Dispose();
                         _PersonalStorage = null;
                         if (m_BoolLogReport)
                             WriteLogOuter(DateTime.Now.ToString() + "___" + ex.Message + "\n______________________________________\n");
@@ -2488,7 +2492,7 @@ namespace RenbeRix
                     }
                     else
                     {
-                        // Per-message file formats for EMLX sources.
+                        // Per-message file and tabular formats for EMLX sources.
                         string tempFolderName = "";
                         // Clears the state left from an earlier run before the loop.
                         m_bContactCreated = false;
@@ -2670,6 +2674,32 @@ namespace RenbeRix
 
                                         string docxfilename = FunToReturnAcceptedPath(Kernel_Email_Converter.m_MainPath + @"\" + tempFolderName + ".docx");
                                         funToExportInDOCX(fileNm, "MSG", docxfilename);
+                                    }
+                                    if ((Kernel_Email_Converter.m_Choosed.Equals("CSV_SEP")) || (Kernel_Email_Converter.m_Choosed.Equals("JSON_SEP")) || (Kernel_Email_Converter.m_Choosed.Equals("XLSX_SEP")))
+                                    {
+                                        List<string> attachmentsToCsv = null;
+                                        if (m_BoolSaveAttachment)
+                                            attachmentsToCsv = FunToSaveAttachmentForCSV(fileNm, _Path_EMl, 1);
+
+                                        string _Path_Attach = _Path_EMl + @"\Attachments_Stored";
+
+                                        tempFolderName = FunToReturnNameType(fileNm, m_FileNamingIndex, 1);
+                                        tempFolderName = string.Concat(tempFolderName.Split(Path.GetInvalidFileNameChars()));
+                                        tempFolderName = tempFolderName.Trim();
+                                        if (tempFolderName == "con" || tempFolderName == "")
+                                            tempFolderName = "Empty";
+
+                                        string fname = FunToReturnAcceptedPath(Kernel_Email_Converter.m_MainPath + @"\" + tempFolderName + ".eml");
+                                        funToExportInCsvSep(fileNm, "MSG", fname, attachmentsToCsv, _Path_Attach);
+                                    }
+                                    if ((Kernel_Email_Converter.m_Choosed.Equals("CSV")) || (Kernel_Email_Converter.m_Choosed.Equals("JSON")) || (Kernel_Email_Converter.m_Choosed.Equals("XLSX")))
+                                    {
+                                        List<string> attachmentsToCsv = null;
+                                        if (m_BoolSaveAttachment)
+                                            attachmentsToCsv = FunToSaveAttachmentForCSV(fileNm, _Path_EMl, 1);
+                                        string _Path_Attach = _Path_EMl + @"\Attachments_Stored";
+
+                                        funToExportInCsv(fileNm, "MSG", attachmentsToCsv, _Path_Attach);
                                     }
                                 }
                             }
