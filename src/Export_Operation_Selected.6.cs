@@ -116,12 +116,13 @@ namespace RenbeRix
                                 // The search text must match the label added in the table loop
                                 // exactly, leading space included, or no annotation is placed.
                                 TextFragmentAbsorber absorber = new TextFragmentAbsorber(" Double Click To Open");
-                                emblist.Accept(absorber);
+                                pdf.Pages.Accept(absorber);
                                 if (absorber.TextFragments.Count > 0)
                                 {
                                     // Aspose.Pdf collections are 1-based, so fragment j pairs with
                                     // embedded file j, matching the row order of the table built
                                     // above.
+                                    Aspose.Pdf.Page labelPage = absorber.TextFragments[j].Page;
                                     Aspose.Pdf.Rectangle rectangle = absorber.TextFragments[j].Rectangle;
                                     // Widening each side by 10 points gives a click target larger
                                     // than the 6-point label. For a label spanning 100..160 by
@@ -131,7 +132,7 @@ namespace RenbeRix
                                     rectangle.URX += 10;
                                     rectangle.URY += 10;
                                     FileAttachmentAnnotation fileAttachmentAnnotation =
-                                   new FileAttachmentAnnotation(emblist, rectangle, pdf.EmbeddedFiles[j]);
+                                   new FileAttachmentAnnotation(labelPage, rectangle, pdf.EmbeddedFiles[j]);
                                     // The annotation is made invisible and borderless so that the
                                     // icon image and label in the table show through while the
                                     // area still opens the attached file.
@@ -141,7 +142,7 @@ namespace RenbeRix
                                         Width = 0
                                     };
 
-                                    emblist.Annotations.Add(fileAttachmentAnnotation);
+                                    labelPage.Annotations.Add(fileAttachmentAnnotation);
                                 }
                             }
                         }
@@ -177,6 +178,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiContact)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, ContactSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else if (mapimsg.MessageClass.ToUpper().Contains("IPM.Appointment".ToUpper()))
@@ -185,6 +187,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiCalendar)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else if (mapimsg.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -193,6 +196,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiTask)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else
@@ -409,6 +413,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiContact)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, ContactSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else if (mapimsg.MessageClass.ToUpper().Contains("IPM.Appointment".ToUpper()))
@@ -417,6 +422,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiCalendar)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else if (mapimsg.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -425,6 +431,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiTask)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else
@@ -479,6 +486,7 @@ namespace RenbeRix
                     myMhtSaveOptions.MailMessageSaveType = MailMessageSaveType.MHtmlFormat;
                     myMhtSaveOptions.MhtFormatOptions = MhtFormatOptions.WriteHeader;
                     mailMsg.Save(MyStream2, myMhtSaveOptions);
+                    MyStream2.Position = 0;
                     Aspose.Words.Document doc = funToReturnWordDocument(MyStream2, 60000, "").Result;
                     doc.Save(myFile, SaveFormat.Docx);
                     MyStream2.Dispose();
@@ -499,6 +507,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiContact)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, ContactSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else if (mapimsg.MessageClass.ToUpper().Contains("IPM.Appointment".ToUpper()))
@@ -507,6 +516,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiCalendar)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else if (mapimsg.MessageClass.ToUpper().Contains("IPM.Task".ToUpper()))
@@ -515,6 +525,7 @@ namespace RenbeRix
                         var contact = (Aspose.Email.Mapi.MapiTask)mapimsg.ToMapiMessageItem();
                         MemoryStream MyStream3 = new MemoryStream();
                         contact.Save(MyStream3, Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                        MyStream3.Position = 0;
                         mapiItem = Aspose.Email.Mapi.MapiMessage.Load(MyStream3);
                     }
                     else

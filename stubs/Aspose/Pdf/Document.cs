@@ -158,7 +158,7 @@ namespace Aspose.Pdf
         {
             foreach (var (text, r) in Placed)
                 if (text.Contains(visitor.Phrase))
-                    visitor.TextFragments.List.Add(new Text.TextFragment(visitor.Phrase) { Rect = new Rectangle { LLX = r.LLX, LLY = r.LLY, URX = r.URX, URY = r.URY } });
+                    visitor.TextFragments.List.Add(new Text.TextFragment(visitor.Phrase) { Rect = new Rectangle { LLX = r.LLX, LLY = r.LLY, URX = r.URX, URY = r.URY }, Page = this });
         }
 
         public Annotations.AnnotationCollection Annotations { get; }
@@ -178,6 +178,8 @@ namespace Aspose.Pdf
         }
 
         public int Count => doc.Pdf.PageCount;
+        // Finds the phrase on every page in page order.
+        public void Accept(Text.TextFragmentAbsorber visitor) { for (int i = 1; i <= Count; i++) this[i].Accept(visitor); }
         public int IndexOf(Page page) { for (int i = 0; i < Count; i++) if (doc.Pdf.Pages[i] == page.PdfPage) return i + 1; return 0; }
         public Page this[int index] => doc.Wrap(doc.Pdf.Pages[index - 1]);   // 1-based
     }
@@ -334,6 +336,7 @@ namespace Aspose.Pdf.Text
         public TextFragment(string text) { this.text = text ?? ""; }
 
         public Rectangle Rectangle => Rect ?? new Rectangle();
+        public Page Page { get; internal set; }
         public TextFragmentState TextState { get; } = new TextFragmentState();
 
         // Where it lands is noted on its page, in PDF units from the bottom left, for TextFragmentAbsorber.
