@@ -250,10 +250,11 @@ namespace RenbeRix
                         // Convert The Task To MHT With Its Task Fields
                         MhtSaveOptions MhtSave = new MhtSaveOptions();
                         MhtSave.MhtFormatOptions = MhtFormatOptions.WriteHeader | MhtFormatOptions.RenderTaskFields;
-                        // The stream is not rewound after this Save and before the Word Document
-                        // reads it, unlike the MHT export, which rewinds it. Any edit here must
+                        // The stream is rewound after this Save and before the Word Document
+                        // reads it, as in the MHT export. Any edit here must
                         // keep the position in mind.
                         MapiMessageItem.Save(SaveStreamPath, MhtSave);
+                        SaveStreamPath.Position = 0;
 
                         // Save The MHT Stream As HTML Through A Word Document
                         new Aspose.Words.Document(SaveStreamPath).Save(myFile, Aspose.Words.SaveFormat.Html);
