@@ -560,9 +560,13 @@ namespace RenbeRix
                 }
                 wrbk.Save(strPath, SaveFormat.Xlsx);
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-
+                WriteLog(DateTime.Now.ToString() + "___" + ex.Message + "\n" + ex.StackTrace + "\n______________________________________\n\n\n");
+                if (m_BoolLogReport)
+                {
+                    WriteLogOuter(DateTime.Now.ToString() + "___" + ex.Message + "\n______________________________________\n");
+                }
             }
         }
 
