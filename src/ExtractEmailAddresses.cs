@@ -240,13 +240,13 @@ namespace RenbeRix
             try
             {
                 // The path is rebuilt with spaces trimmed around each segment, so "C:\ Data \Out"
-                // becomes "C:\Data\Out". While strPath is still empty, empty segments leave it
-                // empty.
+                // becomes "C:\Data\Out". Empty segments are kept, so the leading backslashes of a
+                // network path stay in place.
                 string[] strSplit = strfull.Split('\\');
-                string strPath = "";
+                string strPath = null;
                 foreach (string split in strSplit)
                 {
-                    if (strPath.Equals(""))
+                    if (strPath == null)
                     {
                         strPath = split.Trim();
                     }
@@ -1904,10 +1904,10 @@ namespace RenbeRix
                 // The same segment trimming as save_email_addresses, so both save paths treat
                 // strfull the same way.
                 string[] strSplit = strfull.Split('\\');
-                string strPath = "";
+                string strPath = null;
                 foreach (string split in strSplit)
                 {
-                    if (strPath.Equals(""))
+                    if (strPath == null)
                     {
                         strPath = split.Trim();
                     }
