@@ -298,6 +298,21 @@ namespace RenbeRix
                     MessageBox.Show(this, "Please select at least one filter to apply.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
+                if ((checkBoxFrom.Checked && string.IsNullOrEmpty(textBoxFrom.Text)) || (checkBoxTo.Checked && string.IsNullOrEmpty(textBoxTo.Text)) || (checkBoxCC.Checked && string.IsNullOrEmpty(textBoxCC.Text)) || (checkBoxBCC.Checked && string.IsNullOrEmpty(textBoxBCC.Text)) || (checkBoxSubject.Checked && string.IsNullOrEmpty(textBoxSubject.Text)) || (checkBoxBody.Checked && string.IsNullOrEmpty(textBoxBody.Text)))
+                {
+                    MessageBox.Show(this, "Please enter a value to filter.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+                if (checkBoxDate.Checked && checkBoxDTo.Checked == false && checkBoxDFrom.Checked == false)
+                {
+                    MessageBox.Show(this, "Please check at least one date filter.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+                if (checkBoxDate.Checked && checkBoxDFrom.Checked && checkBoxDTo.Checked && dateTimePickerFrom.Value.Date > dateTimePickerTo.Value.Date)
+                {
+                    MessageBox.Show(this, "Please select a valid date range. ‘From’ date should be less than ‘To’ date.", CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
                 // Clearing the store first means only the criteria still ticked now end up set.
                 // Without it, a criterion unticked since the last apply would keep its old flag
                 // and text.
