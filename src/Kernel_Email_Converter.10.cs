@@ -427,11 +427,11 @@ namespace RenbeRix
 
                         try
                         {
-                            // The paths in this branch are relative and resolve against the
-                            // process's current directory, not m_TempDirectory.
-                            if (File.Exists("Preview.html"))
+                            // The paths in this branch resolve under m_TempDirectory, where the
+                            // browser reads the preview.
+                            if (File.Exists(Path.Combine(m_TempDirectory, "Preview.html")))
                             {
-                                File.Delete("Preview.html");
+                                File.Delete(Path.Combine(m_TempDirectory, "Preview.html"));
                             }
                             m_OLM = OlmStorage.FromFile(m_ViewFile);
                             // For OLM rows the Tag holds the OlmMessageInfo that
@@ -444,7 +444,7 @@ namespace RenbeRix
                                 // returns a type other than MapiContact. The catch below reports
                                 // that error.
                                 MapiContact contact = (MapiContact)message.ToMapiMessageItem();
-                                string strOuputPath1 = "Preview.html";
+                                string strOuputPath1 = Path.Combine(m_TempDirectory, "Preview.html");
                                 // The contact page is written only when no Preview.html exists.
                                 // The delete above normally ensures that.
                                 if (!File.Exists(strOuputPath1))
@@ -577,7 +577,7 @@ namespace RenbeRix
                                     HtmlFormatOptions = HtmlFormatOptions.WriteHeader,
                                     ResourceRenderingMode = ResourceRenderingMode.SaveToFile
                                 };
-                                message.Save("Preview.html", opt);
+                                message.Save(m_TempDirectory + "\\Preview.html", opt);
                             }
                             var myFile = Path.Combine(m_TempDirectory, "Preview.html");
                             isInternalNavigation = true;
