@@ -1973,7 +1973,7 @@ namespace RenbeRix
                                 return;
                             }
                         }
-                        else if (m_ViewType.Equals("MBOX Folder") || m_ViewType.Equals("MBOX Root Folder"))
+                        else if (m_ViewType.Equals("MBOX Folder") || m_ViewType.Equals("MBOX Root Folder") || m_ViewType.Equals("MBOX Root Folder File"))
                         {
                             try
                             {
