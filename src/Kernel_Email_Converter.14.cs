@@ -245,6 +245,7 @@ namespace RenbeRix
                 // HTML save options used here apply to MapiMessage.
                 MemoryStream memoryStream = new MemoryStream();
                 cCalendar.Save(memoryStream, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                memoryStream.Position = 0;
                 MapiMessage msgNow = MapiMessage.Load(memoryStream);
                 string seconds = m_TempDirectory + "\\Preview.html";
                 HtmlSaveOptions saveOptions = new HtmlSaveOptions();
@@ -297,6 +298,7 @@ namespace RenbeRix
                 MapiTask cTask = (MapiTask)((dynamic)msg).ToMapiMessageItem();
                 MemoryStream memoryStream = new MemoryStream();
                 cTask.Save(memoryStream, TaskSaveFormat.Msg);
+                memoryStream.Position = 0;
                 MapiMessage mapiMess1 = MapiMessage.Load(memoryStream);
                 // A fresh stream is used for the MHT output so it does not mix with the MSG bytes
                 // above.
@@ -309,6 +311,7 @@ namespace RenbeRix
                     MhtFormatOptions.RenderTaskFields;
                 mhtSaveOptions.PreserveOriginalBoundaries = true;
                 mapiMess1.Save(memoryStream, mhtSaveOptions);
+                memoryStream.Position = 0;
                 Aspose.Words.Document doc = new Aspose.Words.Document(memoryStream);
                 doc.Save(seconds, Aspose.Words.SaveFormat.Html);
             }
@@ -331,6 +334,7 @@ namespace RenbeRix
                 MapiContact cContact = (MapiContact)((dynamic)msg).ToMapiMessageItem();
                 MemoryStream memoryStream = new MemoryStream();
                 cContact.Save(memoryStream, ContactSaveFormat.Msg);
+                memoryStream.Position = 0;
                 MapiMessage message = MapiMessage.Load(memoryStream);
                 string seconds = m_TempDirectory + "\\Preview.html";
                 HtmlSaveOptions saveOptions = new HtmlSaveOptions();
