@@ -937,7 +937,7 @@ namespace RenbeRix
                                             fget.Path = lobject.Path;
                                             fget.StoreId = "";
                                             fget.Type = "OLM";
-                                            fget.RootID = lobject.RootID;
+                                            fget.RootID = lobject.RootID + lf.Name + "\\";
 
                                             tn.Tag = fget;
                                             trNode[count] = tn;
