@@ -273,10 +273,13 @@ namespace RenbeRix
                         tn.Tag = cdr;
 
                         // Recurses into each subfolder with the same strRoot, so every nested node
-                        // shares the top-level root. A null result from a failed child makes
-                        // AddRange throw, which this catch logs.
+                        // shares the top-level root. A null result from a failed child leaves the
+                        // node without children, and null slots are skipped.
                         TreeNode[] trGroup1 = funToReturnFolderNodeMBOX(ft, strRoot);
-                        tn.Nodes.AddRange(trGroup1);
+                        if (trGroup1 != null)
+                        {
+                            tn.Nodes.AddRange(trGroup1.Where(n => n != null).ToArray());
+                        }
 
                         trGroup[count] = tn;
                         count++;
@@ -473,13 +476,13 @@ namespace RenbeRix
                                     // Create a new FolderIdGetSet object and set its properties
                                     FolderIdGetSet cd = new FolderIdGetSet();
                                     cd.Name = folder.Name;
-                                    // Each child inherits the parent's RootID, not a path extended
-                                    // by its own name.
+                                    // Each child keeps its own folder Path as RootID, as the
+                                    // top-level nodes do.
                                     cd.Id = folder.Name;
                                     cd.Path = irt.Path;
                                     cd.StoreId = "";
                                     cd.Type = "OLM";
-                                    cd.RootID = irt.RootID;
+                                    cd.RootID = folder.Path;
 
                                     nd.Tag = cd;
 
@@ -563,6 +566,7 @@ namespace RenbeRix
         /// </summary>
         public void funToRegisterDependency()
         {
+            WaitForm wfm = null;
             try
             {
                 string strPath = Application.StartupPath;
@@ -572,7 +576,7 @@ namespace RenbeRix
                     {
                         // The wait form stays up while each registration runs in turn, and is
                         // closed after the last one.
-                        WaitForm wfm = new WaitForm(12);
+                        wfm = new WaitForm(12);
                         wfm.Show();
                         if (Directory.Exists(strPath + "\\x86Dependency"))
                         {
@@ -588,7 +592,7 @@ namespace RenbeRix
 
                                 // The "runas" verb takes effect only when UseShellExecute is true;
                                 // it asks for elevation, and declining it throws, which skips the
-                                // remaining files and the Dispose of the wait form.
+                                // remaining files; the catch below then closes the wait form.
                                 processStartInfo.UseShellExecute = true;
                                 // cmd /c runs regsvr32 with /s so no result dialog appears; the
                                 // quotes keep paths with spaces intact.
@@ -626,14 +630,18 @@ namespace RenbeRix
                                 process.Dispose();
                             }
                         }
-                        // Reached only when no registration threw; the catch below shows the error
-                        // but does not close the wait form.
+                        // Reached only when no registration threw; the catch below closes the wait
+                        // form and shows the error.
                         wfm.Dispose();
                     }
                 }
             }
             catch (Exception e1)
             {
+                if (wfm != null)
+                {
+                    wfm.Dispose();
+                }
                 MessageBox.Show(this, e1.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
