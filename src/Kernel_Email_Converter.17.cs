@@ -838,8 +838,8 @@ namespace RenbeRix
         /// <summary>
         /// Copies the view filter from ClassForValueStore into a SerializableMailMapiFilter and
         /// writes it as JSON to Outlook\Outlook_Flter.tmp under the application folder. The file is
-        /// overwritten each time. Any failure is swallowed, including a null filter string, a
-        /// missing Outlook folder or a denied write, and in that case the file may be missing or
+        /// overwritten each time. Any failure, such as a null filter string, a missing Outlook
+        /// folder or a denied write, is shown in a message, and the file may then be missing or
         /// keep its old contents.
         /// </summary>
         private void funToTransferMailFilter()
@@ -891,9 +891,7 @@ namespace RenbeRix
                     JsonSerializer.Serialize(fs, m_MailMapiFilter, options);
                 }
             }
-            catch (Exception)
-            {
-            }
+            catch (Exception ex) { MessageBox.Show(this, ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
 
 

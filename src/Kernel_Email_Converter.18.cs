@@ -17,7 +17,7 @@ namespace RenbeRix
         /// <summary>
         /// Copies the shared filter store into a contact filter and writes it as indented JSON to
         /// Outlook\Outlook_Flter.tmp under the application folder. Any exception ends the method
-        /// silently, so callers get no sign of whether the file was written.
+        /// after showing its message, so callers get no sign of whether the file was written.
         /// </summary>
         private void funToTransferContactFilter()
         {
@@ -65,7 +65,7 @@ namespace RenbeRix
 
                 // BaseDirectory normally ends with a backslash, so this gives a doubled separator,
                 // which Windows paths accept. The Outlook folder must already exist, or the
-                // FileStream throws and the catch drops the error.
+                // FileStream throws and the catch reports the error.
                 string outlookMapiFileFolder = AppDomain.CurrentDomain.BaseDirectory + "\\Outlook";
                 // All three filter methods write this same file, so whichever runs last decides
                 // what the export step reads.
@@ -86,7 +86,7 @@ namespace RenbeRix
                 }
 
             }
-            catch (Exception) { }
+            catch (Exception ex) { MessageBox.Show(this, ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace RenbeRix
                 }
 
             }
-            catch (Exception) { }
+            catch (Exception ex) { MessageBox.Show(this, ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace RenbeRix
                 }
 
             }
-            catch (Exception) { }
+            catch (Exception ex) { MessageBox.Show(this, ex.Message, CForLaunchUp.m_Universal_Name, MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
     }
 }
