@@ -547,7 +547,7 @@ namespace RenbeRix
                 {
 
                     FolderIdGetSet folderProp = new FolderIdGetSet();
-                    folderProp.Name = this.Name;
+                    folderProp.Name = Path.GetFileName(currentPath);
                     folderProp.Id = "";
                     folderProp.Path = currentPath;
                     folderProp.StoreId = "";
