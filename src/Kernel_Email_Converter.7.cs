@@ -570,12 +570,12 @@ namespace RenbeRix
 					}
 					if (ClassForValueStore.boolviewFilterDate)
 					{
-						// Both date bounds are exclusive and compare only the local calendar date
+						// Both date bounds are inclusive and compare only the local calendar date
 						// of the delivery time. For example, From 1st and To 5th keeps items
-						// delivered on the 2nd to the 4th only.
+						// delivered on the 1st to the 5th.
 						if (ClassForValueStore.boolviewFilterDateTo && ClassForValueStore.boolviewFilterDateFrom)
 						{
-							if (mapiMessage.DeliveryTime.ToLocalTime().Date > ClassForValueStore.dtViewFilterFrom.Date && mapiMessage.DeliveryTime.ToLocalTime().Date < ClassForValueStore.dtViewFilterTo.Date)
+							if (mapiMessage.DeliveryTime.ToLocalTime().Date >= ClassForValueStore.dtViewFilterFrom.Date && mapiMessage.DeliveryTime.ToLocalTime().Date <= ClassForValueStore.dtViewFilterTo.Date)
 							{
 								flag = true;
 							}
@@ -586,7 +586,7 @@ namespace RenbeRix
 						}
 						else if (ClassForValueStore.boolviewFilterDateTo)
 						{
-							if (mapiMessage.DeliveryTime.ToLocalTime().Date < ClassForValueStore.dtViewFilterTo.Date)
+							if (mapiMessage.DeliveryTime.ToLocalTime().Date <= ClassForValueStore.dtViewFilterTo.Date)
 							{
 								flag = true;
 							}
@@ -595,7 +595,7 @@ namespace RenbeRix
 								return false;
 							}
 						}
-						else if (mapiMessage.DeliveryTime.ToLocalTime().Date > ClassForValueStore.dtViewFilterFrom.Date)
+						else if (mapiMessage.DeliveryTime.ToLocalTime().Date >= ClassForValueStore.dtViewFilterFrom.Date)
 						{
 							flag = true;
 						}
