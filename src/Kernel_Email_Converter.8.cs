@@ -96,9 +96,8 @@ namespace RenbeRix
                         }
                     }
                     
-                    // The "CC" filter is applied to the three e-mail address slots. Email1, Email2
-                    // and Email3 are read without a null check, so a null slot throws an
-                    // exception, and the catch block logs it and rejects the item.
+                    // The "CC" filter is applied to the three e-mail address slots. A null slot or
+                    // address is treated as empty.
                     if (ClassForValueStore.boolviewFilterCC)
                     {
                         // The inner test repeats this same condition, so its else branch cannot be
@@ -107,9 +106,9 @@ namespace RenbeRix
                         {
                             if (mapiContact.ElectronicAddresses != null)
                             {
-                                string email1 = mapiContact.ElectronicAddresses.Email1.EmailAddress ?? "";
-                                string email2 = mapiContact.ElectronicAddresses.Email2.EmailAddress ?? "";
-                                string email3 = mapiContact.ElectronicAddresses.Email3.EmailAddress ?? "";
+                                string email1 = mapiContact.ElectronicAddresses.Email1 != null ? mapiContact.ElectronicAddresses.Email1.EmailAddress ?? "" : "";
+                                string email2 = mapiContact.ElectronicAddresses.Email2 != null ? mapiContact.ElectronicAddresses.Email2.EmailAddress ?? "" : "";
+                                string email3 = mapiContact.ElectronicAddresses.Email3 != null ? mapiContact.ElectronicAddresses.Email3.EmailAddress ?? "" : "";
                                 if (email1.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || email2.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1 || email3.IndexOf(ClassForValueStore.strviewFilterCC, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                 {
                                     flag = true;
@@ -164,9 +163,8 @@ namespace RenbeRix
                         }
                     }
                     
-                    // The "Subject" filter is applied to the job title. Unlike the company filter
-                    // below, a null title leaves flag unchanged and does not reject the item. Only
-                    // a missing ProfessionalInfo rejects it here.
+                    // The "Subject" filter is applied to the job title. As with the company filter
+                    // below, a null title or a missing ProfessionalInfo rejects the item.
                     if (ClassForValueStore.boolviewFilterSubject)
                     {
                         MapiContactProfessionalPropertySet professionalInfo = mapiContact.ProfessionalInfo;
@@ -182,6 +180,10 @@ namespace RenbeRix
                                 {
                                     return false;
                                 }
+                            }
+                            else
+                            {
+                                return false;
                             }
                         }
                         else
