@@ -34,12 +34,13 @@ namespace RenbeRix
                 string TreeNodePath = "";
                 foreach (var eachDirectory in TreeNodePathSend)
                 {
-                    // Any empty segment throws away everything gathered so far and restarts from a
-                    // single backslash. For example, the segments "D:", "Out", "", "Inbox" give
-                    // "\\Inbox", not "D:\\Out\\Inbox".
+                    // An empty segment at the start gives a single backslash. An empty segment
+                    // later is skipped. For example, the segments "D:", "Out", "", "Inbox" give
+                    // "D:\\Out\\Inbox".
                     if (eachDirectory == "")
                     {
-                        TreeNodePath = "\\";
+                        if (TreeNodePath == "")
+                            TreeNodePath = "\\";
                     }
                     else
                     {
@@ -540,11 +541,12 @@ namespace RenbeRix
                 string TreeNodePath = "";
                 foreach (var eachDirectory in TreeNodePathSend)
                 {
-                    // An empty segment restarts the path from a single backslash. "D:", "Out", "",
-                    // "Inbox" gives "\\Inbox".
+                    // An empty segment at the start gives a single backslash; later ones are
+                    // skipped. "D:", "Out", "", "Inbox" gives "D:\\Out\\Inbox".
                     if (eachDirectory == "")
                     {
-                        TreeNodePath = "\\";
+                        if (TreeNodePath == "")
+                            TreeNodePath = "\\";
                     }
                     else
                     {
