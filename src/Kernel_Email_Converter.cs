@@ -126,13 +126,13 @@ namespace RenbeRix
 
             try
             {
-                // Relative path, so this resolves against the current working directory, not the
-                // program folder the dated folder goes in.
-                if (System.IO.Directory.Exists("Temp"))
+                // Resolved against the program folder, the same folder the dated folder goes in.
+                string sOldTemp = Path.Combine(AppContext.BaseDirectory, "Temp");
+                if (System.IO.Directory.Exists(sOldTemp))
                 {
                     // Recursive delete; a locked file throws and the catch below lets startup go
                     // on without clearing it.
-                    System.IO.Directory.Delete("Temp", true);
+                    System.IO.Directory.Delete(sOldTemp, true);
                 }
             }
             catch (Exception)
