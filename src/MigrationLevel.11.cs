@@ -741,15 +741,18 @@ namespace RenbeRix
             try
             {
                 // The path is rebuilt part by part with each part trimmed, so " C:\ a " becomes
-                // "C:\a". An empty part, as from a leading "\\", resets the result to "\". For
-                // example "\\srv\share" gives "\\srv\share" again.
+                // "C:\a". A leading empty part, as from a leading "\\", sets the result to "\";
+                // later empty parts are skipped. For example "\\srv\share" gives "\\srv\share" again.
                 string[] F_StrArray = strfull.Split('\\');
                 string strNewPath = "";
                 foreach (string str in F_StrArray)
                 {
                     if (str == "")
                     {
-                        strNewPath = @"\";
+                        if (strNewPath == "")
+                        {
+                            strNewPath = @"\";
+                        }
                     }
                     else
                     {
