@@ -195,12 +195,11 @@ namespace RenbeRix
                                     MapiProperty mp10 = MsgMH.Properties[MapiPropertyTag.PR_DISPLAY_BCC_W];
                                     if (mp10 != null)
                                     {
-                                        // The _W property holds UTF-16 text. Decoding its bytes
-                                        // with Encoding.Default turns each ASCII character into
-                                        // that character followed by a NUL, and Replace drops the
-                                        // NULs. For example, bytes 61 00 62 00 decode to "a\0b\0"
+                                        // The _W property holds UTF-16 text. Its bytes are decoded
+                                        // with Encoding.Unicode, and Replace drops any NUL
+                                        // terminator. For example, bytes 61 00 62 00 decode to "ab"
                                         // and are passed on as "ab".
-                                        string esource5 = Encoding.Default.GetString(mp10.Data, 0, mp10.Data.Length).Replace("\0", "");
+                                        string esource5 = Encoding.Unicode.GetString(mp10.Data, 0, mp10.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource5, "Bcc");
                                     }
                                 }
