@@ -35,10 +35,10 @@ namespace RenbeRix
                 string path = "";
                 foreach (string tre in strArray)
                 {
-                    // An empty segment comes from a leading or doubled backslash. It resets the
-                    // path to "\\", which discards every segment collected before it.
+                    // An empty segment comes from a leading or doubled backslash. A leading one
+                    // starts the path with "\\"; later ones are skipped.
                     if (tre == "")
-                        path = "\\";
+                        path = path == "" ? "\\" : path;
                     else if (path == "")
                         path = tre.Trim();
                     else
@@ -316,7 +316,7 @@ namespace RenbeRix
                 foreach (string tre in strArray)
                 {
                     if (tre == "")
-                        path = "\\";
+                        path = path == "" ? "\\" : path;
                     else if (path == "")
                         path = tre.Trim();
                     else
@@ -543,9 +543,9 @@ namespace RenbeRix
                 string path2 = "";
                 foreach (string tre in strArray)
                 {
-                    // As above, an empty segment resets the accumulated path to "\\".
+                    // As above, only a leading empty segment starts the path with "\\".
                     if (tre == "")
-                        path2 = "\\";
+                        path2 = path2 == "" ? "\\" : path2;
                     else if (path2 == "")
                         path2 = tre.Trim();
                     else
