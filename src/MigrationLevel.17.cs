@@ -502,15 +502,18 @@ namespace RenbeRix
             try
             {
                 // Builds the output path for an EML tree node from the main path plus the node's
-                // full path, with colons removed. An empty segment resets the path to a single
-                // backslash, so a leading separator keeps the path rooted.
+                // full path, with colons removed. A leading empty segment sets the path to a single
+                // backslash, so a leading separator keeps the path rooted; later empty segments are skipped.
                 string[] dblist = (Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split(new char[] { '\\' });
                 string strPath = "";
                 foreach (var val in dblist)
                 {
                     if (val == "")
                     {
-                        strPath = "\\";
+                        if (strPath.Equals(""))
+                        {
+                            strPath = "\\";
+                        }
                         continue;
                     }
                     if (strPath.Equals(""))
@@ -544,15 +547,18 @@ namespace RenbeRix
             try
             {
                 // Builds the EMLX node's output path the same way as the EML one: main path plus
-                // node path, colons removed, segments trimmed, and an empty segment resetting to a
-                // single backslash.
+                // node path, colons removed, segments trimmed, a leading empty segment setting a
+                // single backslash and later empty segments skipped.
                 string[] dblist = (Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "")).Split(new char[] { '\\' });
                 string strPath = "";
                 foreach (var val in dblist)
                 {
                     if (val == "")
                     {
-                        strPath = "\\";
+                        if (strPath.Equals(""))
+                        {
+                            strPath = "\\";
+                        }
                         continue;
                     }
                     if (strPath.Equals(""))
