@@ -478,11 +478,13 @@ namespace RenbeRix
                 string sOutPath = "";
                 foreach (string item in array)
                 {
-                    // An empty segment restarts the result at "\". A leading "\\" therefore yields
+                    // An empty segment at the start sets the result to "\"; later empty segments
+                    // are skipped. A leading "\\" therefore yields
                     // a path starting with a single "\" followed by the next segment.
                     if (item == "")
                     {
-                        sOutPath = "\\";
+                        if (sOutPath == "")
+                            sOutPath = "\\";
                     }
                     else if (sOutPath == "")
                     {
