@@ -337,8 +337,21 @@ namespace RenbeRix
 
                             // The message is extracted before its attachments are read. The
                             // returned message is not used here.
-                            m_PS.ExtractMessage(msg);
-                            MapiAttachmentCollection MapiAttachments = m_PS.ExtractAttachments(mi);
+                            MapiAttachmentCollection MapiAttachments = null;
+                            try
+                            {
+                                m_PS.ExtractMessage(msg);
+                                MapiAttachments = m_PS.ExtractAttachments(mi);
+                            }
+                            catch (Exception exMsg) when (!exMsg.Message.Equals("Could not read messages in folder"))
+                            {
+                                WriteLog(DateTime.Now.ToString() + "___" + exMsg.Message + "\n" + exMsg.StackTrace + "\n______________________________________\n\n\n");
+                                if (m_BoolLogReport)
+                                {
+                                    WriteLogOuter(DateTime.Now.ToString() + "___" + exMsg.Message + "\n______________________________________\n");
+                                }
+                                continue;
+                            }
                             if (MapiAttachments.Count != 0)
                             {
 
@@ -528,6 +541,7 @@ namespace RenbeRix
                         // fik null, and the next line throws; the outer catch then logs it and
                         // skips the subtree.
                         m_PS.TryToGetFolderById(fI.EntryIdString, out fik);
+                        fI = fik;
 
 
 
