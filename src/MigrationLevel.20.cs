@@ -44,11 +44,14 @@ namespace RenbeRix
                 string path = "";
                 foreach (string st2 in st1)
                 {
-                    // An empty segment comes from a leading or doubled backslash. It resets the
-                    // built path to "\", which drops every segment gathered before it.
+                    // An empty segment comes from a leading or doubled backslash. A leading one
+                    // starts the built path with "\", and a later one is skipped.
                     if (st2 == "")
                     {
-                        path = "\\";
+                        if (path == "")
+                        {
+                            path = "\\";
+                        }
                     }
                     else if (path == "")
                     {
