@@ -473,14 +473,17 @@ namespace RenbeRix
                 var folderPath = Kernel_Email_Converter.m_MainPath + "\\" + tr.FullPath.Replace(":", "");
                 string[] pathParts = folderPath.Split('\\');
                 var dirNewPath = "";
-                // Each segment is trimmed of spaces. An empty segment resets the result to a
-                // single backslash, which is how a UNC root survives: "\\srv\share\Inbox" is
-                // rebuilt as "\\srv\share\Inbox".
+                // Each segment is trimmed of spaces. An empty segment at the start sets the result
+                // to a single backslash, which is how a UNC root survives: "\\srv\share\Inbox" is
+                // rebuilt as "\\srv\share\Inbox". Later empty segments are skipped.
                 foreach (var s in pathParts)
                 {
                     if(s == "")
                     {
-                        dirNewPath = "\\";
+                        if (dirNewPath == "")
+                        {
+                            dirNewPath = "\\";
+                        }
                     }
                     else if (dirNewPath == "")
                     {
