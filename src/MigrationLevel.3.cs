@@ -407,6 +407,8 @@ namespace RenbeRix
                             }
                             catch (Exception) { }
 
+                            try
+                            {
                             var mi1 = mi[i];
                             var messageClass = mi1.MessageClass;
                             // The class names are compared with exact, case-sensitive equality.
@@ -495,7 +497,7 @@ namespace RenbeRix
                                     // The item is converted to its typed form and cast to a
                                     // distribution list. The cast sits outside the try, so a
                                     // failure there leaves this item's handling and is caught by
-                                    // the folder-level catch.
+                                    // the catch around this item.
                                     MapiDistributionList mcontact = (MapiDistributionList)(m_PS.ExtractMessage(mi1).ToMapiMessageItem());
                                     try
                                     {
@@ -682,6 +684,19 @@ namespace RenbeRix
                                 MapiMessage mapi = m_PS.ExtractMessage(mi1);
                                 GetEmailFromMapimessage(mapi);
                             }
+                            }
+                            catch (Exception exItem)
+                            {
+                                if (exItem.Message.Equals("Could not read messages in folder"))
+                                {
+                                    throw;
+                                }
+                                WriteLog(DateTime.Now + "___" + exItem.Message + "\n" + exItem.StackTrace + "\n______________________________________\n\n\n");
+                                if (m_BoolLogReport)
+                                {
+                                    WriteLogOuter(DateTime.Now + "___" + exItem.Message + "\n______________________________________\n");
+                                }
+                            }
                         }
                         // The folder's addresses are saved only when folder structure is kept. The
                         // save sits inside the item-count check, so folders with no items never
@@ -735,6 +750,7 @@ namespace RenbeRix
                         // FindMessages returns message entry ids rather than MessageInfo objects.
                         // Each id is extracted individually in the loop below.
                         System.Collections.Generic.IList<String> mi = m_PS.FindMessages(fII.EntryIdString);
+                        fI = fII;
                         int iTotal = 0;
                         if (mi == null || mi.Count == 0)
                         {
@@ -1270,6 +1286,7 @@ namespace RenbeRix
             // Subfolders are walked only after this folder's items have been processed and saved.
             if (fI.HasSubFolders)
             {
+                var psWalk = m_PS;
                 foreach (var fi1 in fI.GetSubFolders())
                 {
                     // A stop request is checked before each subfolder, and the recursion ends as
@@ -1282,8 +1299,13 @@ namespace RenbeRix
                     // folder name on disk. For example, "Re: Plans" becomes "Re Plans". The child
                     // path is built from the cleaned strPath, not from the directory that was
                     // actually created.
-                    String ss = strPath + "\\" + fi1.DisplayName.Replace(":", "");
-                    RecursePSTAdd(fi1, ss, path);
+                    var fiNext = fi1;
+                    if (m_PS != psWalk && !m_PS.TryToGetFolderById(fi1.EntryIdString, out fiNext))
+                    {
+                        fiNext = fi1;
+                    }
+                    String ss = strPath + "\\" + fiNext.DisplayName.Replace(":", "");
+                    RecursePSTAdd(fiNext, ss, path);
                 }
             }
         }
