@@ -66,13 +66,11 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_DISPLAY_BCC_W];
                     if (mapiPropertyCollection is not null)
                     {
-                        // The raw bytes are decoded with the machine's default code page and every
-                        // NUL character is stripped. For a property stored as UTF-16, each ASCII
-                        // letter is followed by a zero byte, so decoding "a" as 0x61 0x00 gives
-                        // "a\0", and the Replace turns it back into "a". Non-ASCII characters
-                        // decode to other text. The result is the whole display list as one
+                        // The raw bytes are decoded as UTF-16 for a wide-string property, otherwise
+                        // with the machine's default code page, and every NUL character is
+                        // stripped. The result is the whole display list as one
                         // string, not split on separators.
-                        var valueString = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var valueString = DecodePropertyString(mapiPropertyCollection);
                         // GetString never returns null, so only the duplicate test has any effect
                         // here.
                         if (valueString is not null && !emaillist.Contains(valueString))
@@ -132,7 +130,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_DISPLAY_CC_W];
                     if (mapiPropertyCollection is not null)
                     {
-                        var valueString = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var valueString = DecodePropertyString(mapiPropertyCollection);
                         if (valueString is not null && !emaillist.Contains(valueString))
                         {
                             emaillist.Add(valueString);
@@ -189,7 +187,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_DISPLAY_TO_W];
                     if (mapiPropertyCollection is not null)
                     {
-                        var valueString = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var valueString = DecodePropertyString(mapiPropertyCollection);
                         if (valueString is not null && !emaillist.Contains(valueString))
                         {
                             emaillist.Add(valueString);
@@ -205,7 +203,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_RCVD_REPRESENTING_EMAIL_ADDRESS];
                     if (mapiPropertyCollection is not null)
                     {
-                        var valueString = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var valueString = DecodePropertyString(mapiPropertyCollection);
                         if (valueString is not null && !emaillist.Contains(valueString))
                         {
                             emaillist.Add(valueString);
@@ -218,7 +216,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_RECEIVED_BY_EMAIL_ADDRESS_W];
                     if (mapiPropertyCollection is not null)
                     {
-                        var valueString = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var valueString = DecodePropertyString(mapiPropertyCollection);
                         if (valueString is not null && !emaillist.Contains(valueString))
                         {
                             emaillist.Add(valueString);
@@ -258,7 +256,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[4194335];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_ReportTo = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_ReportTo = DecodePropertyString(mapiPropertyCollection);
                                 if (st_ReportTo is not null && !emaillist.Contains(st_ReportTo))
                                 {
                                     emaillist.Add(st_ReportTo);
@@ -274,7 +272,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[1073348639];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_ReportEmailAddress_2 = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_ReportEmailAddress_2 = DecodePropertyString(mapiPropertyCollection);
                                 if (st_ReportEmailAddress_2 is not null && !emaillist.Contains(st_ReportEmailAddress_2))
                                 {
                                     emaillist.Add(st_ReportEmailAddress_2);
@@ -287,7 +285,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[1077149727];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_originalsender = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_originalsender = DecodePropertyString(mapiPropertyCollection);
                                 if (st_originalsender is not null && !emaillist.Contains(st_originalsender))
                                 {
                                     emaillist.Add(st_originalsender);
@@ -300,7 +298,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[1077477407];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_originalemail = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_originalemail = DecodePropertyString(mapiPropertyCollection);
                                 if (st_originalemail is not null && !emaillist.Contains(st_originalemail))
                                 {
                                     emaillist.Add(st_originalemail);
@@ -313,7 +311,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[1560739871];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_originaldisplayto = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_originaldisplayto = DecodePropertyString(mapiPropertyCollection);
                                 if (st_originaldisplayto is not null && !emaillist.Contains(st_originaldisplayto))
                                 {
                                     emaillist.Add(st_originaldisplayto);
@@ -326,7 +324,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[1560805407];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_received = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_received = DecodePropertyString(mapiPropertyCollection);
                                 if (st_received is not null && !emaillist.Contains(st_received))
                                 {
                                     emaillist.Add(st_received);
@@ -341,7 +339,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[1561002015];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_mapiemail = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_mapiemail = DecodePropertyString(mapiPropertyCollection);
                                 if (st_mapiemail is not null && !emaillist.Contains(st_mapiemail))
                                 {
                                     emaillist.Add(st_mapiemail);
@@ -354,7 +352,7 @@ public partial class MigrationLevel : Form
                             var mapiPropertyCollection = message.Properties[2147483679];
                             if (mapiPropertyCollection is not null)
                             {
-                                st_SMTPAddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                                st_SMTPAddress = DecodePropertyString(mapiPropertyCollection);
                                 if (st_SMTPAddress is not null && !emaillist.Contains(st_SMTPAddress))
                                 {
                                     emaillist.Add(st_SMTPAddress);
@@ -378,7 +376,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[1073348639];
                     if (mapiPropertyCollection is not null)
                     {
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -391,7 +389,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[1560936479];
                     if (mapiPropertyCollection is not null)
                     {
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -404,7 +402,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[1561002015];
                     if (mapiPropertyCollection is not null)
                     {
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -417,7 +415,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[2147483679];
                     if (mapiPropertyCollection is not null)
                     {
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -432,7 +430,7 @@ public partial class MigrationLevel : Form
                     {
                         // The same decode-and-strip step as the other fields. A value returned by
                         // a later sender member with identical text is therefore dropped.
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -445,7 +443,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
                     if (mapiPropertyCollection is not null)
                     {
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -458,7 +456,7 @@ public partial class MigrationLevel : Form
                     var mapiPropertyCollection = message.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
                     if (mapiPropertyCollection is not null)
                     {
-                        var senderemailaddress = Encoding.Default.GetString(mapiPropertyCollection.Data, 0, mapiPropertyCollection.Data.Length).Replace("\0", "");
+                        var senderemailaddress = DecodePropertyString(mapiPropertyCollection);
                         if (senderemailaddress is not null && !emaillist.Contains(senderemailaddress))
                         {
                             emaillist.Add(senderemailaddress);
@@ -531,5 +529,11 @@ public partial class MigrationLevel : Form
                 WriteLogOuter(DateTime.Now + "___" + ex.Message + "\n______________________________________\n");
             }
         }
+    }
+
+    private static string DecodePropertyString(MapiProperty property)
+    {
+        var encoding = (property.Tag & 0xFFFF) == 0x001F ? Encoding.Unicode : Encoding.Default;
+        return encoding.GetString(property.Data, 0, property.Data.Length).Replace("\0", "");
     }
 }
