@@ -169,9 +169,9 @@ namespace RenbeRix
                             {
                                 // Builds the output directory from m_MainPath plus the node's
                                 // FullPath with colons removed, trimming each segment. An empty
-                                // segment resets strDir to a single backslash, so a path with a
-                                // doubled backslash, or a UNC m_MainPath, starts again from "\" at
-                                // that point. For example, "C:\Out" with FullPath "Root\Inbox"
+                                // segment at the start sets strDir to a single backslash, so a UNC
+                                // m_MainPath keeps its leading "\\"; any later empty segment is
+                                // skipped. For example, "C:\Out" with FullPath "Root\Inbox"
                                 // gives "C:\Out\Root\Inbox".
                                 string[] strArrayDir = (Kernel_Email_Converter.m_MainPath + "\\" + item.FullPath.Replace(":", "")).Split(new char[] { '\\' });
                                 string strDir = "";
@@ -179,7 +179,10 @@ namespace RenbeRix
                                 {
                                     if (_str == "")
                                     {
-                                        strDir = "\\";
+                                        if (strDir == "")
+                                        {
+                                            strDir = "\\";
+                                        }
                                     }
                                     else
                                     {
