@@ -117,7 +117,7 @@ namespace RenbeRix
                         MapiProperty senderEmailAddressWProp = item.Properties[MapiPropertyTag.PR_SENDER_EMAIL_ADDRESS_W];
                         if (senderEmailAddressWProp != null)
                         {
-                            senderText = System.Text.Encoding.Default.GetString(senderEmailAddressWProp.Data, 0, senderEmailAddressWProp.Data.Length).Replace("\0", "");
+                            senderText = System.Text.Encoding.Unicode.GetString(senderEmailAddressWProp.Data, 0, senderEmailAddressWProp.Data.Length).Replace("\0", "");
                             // Sender values holding this Exchange directory marker are cleared, so
                             // that only readable addresses take part in the match.
                             if (senderText.Contains("/O=EXCHANGELABS/OU"))
@@ -130,7 +130,7 @@ namespace RenbeRix
                         MapiProperty represetntingEmailaddress = item.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
                         if (represetntingEmailaddress != null)
                         {
-                            represent = System.Text.Encoding.Default.GetString(represetntingEmailaddress.Data, 0, represetntingEmailaddress.Data.Length).Replace("\0", "");
+                            represent = System.Text.Encoding.Unicode.GetString(represetntingEmailaddress.Data, 0, represetntingEmailaddress.Data.Length).Replace("\0", "");
                             if (represent.Contains("/O=EXCHANGELABS/OU"))
                             {
                                 represent = "";
@@ -141,7 +141,7 @@ namespace RenbeRix
                         MapiProperty representSMTPAddress = item.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
                         if (representSMTPAddress != null)
                         {
-                            representSMTP = System.Text.Encoding.Default.GetString(representSMTPAddress.Data, 0, representSMTPAddress.Data.Length).Replace("\0", "");
+                            representSMTP = System.Text.Encoding.Unicode.GetString(representSMTPAddress.Data, 0, representSMTPAddress.Data.Length).Replace("\0", "");
                             if (representSMTP.Contains("/O=EXCHANGELABS/OU"))
                             {
                                 representSMTP = "";
@@ -155,7 +155,7 @@ namespace RenbeRix
                     MapiProperty displayFrom = item.Properties[0x3FFA001F];
                     if (displayFrom != null)
                     {
-                        dummyfrom = System.Text.Encoding.Default.GetString(displayFrom.Data, 0, displayFrom.Data.Length).Replace("\0", "");
+                        dummyfrom = System.Text.Encoding.Unicode.GetString(displayFrom.Data, 0, displayFrom.Data.Length).Replace("\0", "");
 
                     }
                     // A match in any one of the five sender sources is enough. Each check is a
@@ -185,7 +185,7 @@ namespace RenbeRix
                         MapiProperty disTo = item.Properties[0x0040001F];
                         if (disTo != null)
                         {
-                            to = System.Text.Encoding.Default.GetString(disTo.Data, 0, disTo.Data.Length).Replace("\0", "");
+                            to = System.Text.Encoding.Unicode.GetString(disTo.Data, 0, disTo.Data.Length).Replace("\0", "");
                         }
 
                         // The same property tag is read as the display-from value in the sender
@@ -193,37 +193,37 @@ namespace RenbeRix
                         MapiProperty disCc = item.Properties[0x3FFA001F];
                         if (disCc != null)
                         {
-                            cc = System.Text.Encoding.Default.GetString(disCc.Data, 0, disCc.Data.Length).Replace("\0", "");
+                            cc = System.Text.Encoding.Unicode.GetString(disCc.Data, 0, disCc.Data.Length).Replace("\0", "");
                         }
                         MapiProperty replyTo = item.Properties[0x4034001F];
                         if (replyTo != null)
                         {
-                            repmail = System.Text.Encoding.Default.GetString(replyTo.Data, 0, replyTo.Data.Length).Replace("\0", "");
+                            repmail = System.Text.Encoding.Unicode.GetString(replyTo.Data, 0, replyTo.Data.Length).Replace("\0", "");
                         }
                         MapiProperty replyToName = item.Properties[0x4039001F];
                         if (replyToName != null)
                         {
-                            repname = System.Text.Encoding.Default.GetString(replyToName.Data, 0, replyToName.Data.Length).Replace("\0", "");
+                            repname = System.Text.Encoding.Unicode.GetString(replyToName.Data, 0, replyToName.Data.Length).Replace("\0", "");
                         }
                         MapiProperty replyToMailSMTP = item.Properties[0x5D07001F];
                         if (replyToMailSMTP != null)
                         {
-                            repmailSMTP = System.Text.Encoding.Default.GetString(replyToMailSMTP.Data, 0, replyToMailSMTP.Data.Length).Replace("\0", "");
+                            repmailSMTP = System.Text.Encoding.Unicode.GetString(replyToMailSMTP.Data, 0, replyToMailSMTP.Data.Length).Replace("\0", "");
                         }
                         MapiProperty replyToNameSMTP = item.Properties[0x5D08001F];
                         if (replyToNameSMTP != null)
                         {
-                            repnameSMTP = System.Text.Encoding.Default.GetString(replyToNameSMTP.Data, 0, replyToNameSMTP.Data.Length).Replace("\0", "");
+                            repnameSMTP = System.Text.Encoding.Unicode.GetString(replyToNameSMTP.Data, 0, replyToNameSMTP.Data.Length).Replace("\0", "");
                         }
                         MapiProperty SOBO1 = item.Properties[0x5D0B001F];
                         if (SOBO1 != null)
                         {
-                            sendOnBehalfOfEMAIL_ADDRESS = System.Text.Encoding.Default.GetString(SOBO1.Data, 0, SOBO1.Data.Length).Replace("\0", "");
+                            sendOnBehalfOfEMAIL_ADDRESS = System.Text.Encoding.Unicode.GetString(SOBO1.Data, 0, SOBO1.Data.Length).Replace("\0", "");
                         }
                         MapiProperty SOBO1SMTP = item.Properties[0x8000001F];
                         if (SOBO1SMTP != null)
                         {
-                            sendOnBehalfOfEMAIL_ADDRESSSMTP = System.Text.Encoding.Default.GetString(SOBO1SMTP.Data, 0, SOBO1SMTP.Data.Length).Replace("\0", "");
+                            sendOnBehalfOfEMAIL_ADDRESSSMTP = System.Text.Encoding.Unicode.GetString(SOBO1SMTP.Data, 0, SOBO1SMTP.Data.Length).Replace("\0", "");
                         }
                         if (to.IndexOf(ClassForValueCustomFilter.MailFilter.strTo, 0, StringComparison.OrdinalIgnoreCase) != -1
                             || cc.IndexOf(ClassForValueCustomFilter.MailFilter.strTo, 0, StringComparison.OrdinalIgnoreCase) != -1

@@ -233,10 +233,9 @@ namespace RenbeRix
 						MapiProperty mapiProperty = mapiMessage.Properties[MapiPropertyTag.PR_SENDER_EMAIL_ADDRESS_W];
 						if (mapiProperty != null)
 						{
-							// Property bytes are decoded with the system ANSI code page and then
-							// every NUL character is removed. This makes a UTF-16 value of plain
-							// ASCII text readable, e.g. "a\0b\0" becomes "ab".
-							text2 = Encoding.Default.GetString(mapiProperty.Data, 0, mapiProperty.Data.Length).Replace("\0", "");
+							// Property bytes are decoded as UTF-16 and then every NUL character is
+							// removed, e.g. bytes 61 00 62 00 become "ab".
+							text2 = Encoding.Unicode.GetString(mapiProperty.Data, 0, mapiProperty.Data.Length).Replace("\0", "");
 							// Values containing "/O=EXCHANGELABS/OU" are blanked, so the From text
 							// is never matched against that address form.
 							if (text2.Contains("/O=EXCHANGELABS/OU"))
@@ -247,7 +246,7 @@ namespace RenbeRix
 						MapiProperty mapiProperty2 = mapiMessage.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
 						if (mapiProperty2 != null)
 						{
-							text3 = Encoding.Default.GetString(mapiProperty2.Data, 0, mapiProperty2.Data.Length).Replace("\0", "");
+							text3 = Encoding.Unicode.GetString(mapiProperty2.Data, 0, mapiProperty2.Data.Length).Replace("\0", "");
 							if (text3.Contains("/O=EXCHANGELABS/OU"))
 							{
 								text3 = "";
@@ -256,7 +255,7 @@ namespace RenbeRix
 						MapiProperty mapiProperty3 = mapiMessage.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
 						if (mapiProperty3 != null)
 						{
-							text4 = Encoding.Default.GetString(mapiProperty3.Data, 0, mapiProperty3.Data.Length).Replace("\0", "");
+							text4 = Encoding.Unicode.GetString(mapiProperty3.Data, 0, mapiProperty3.Data.Length).Replace("\0", "");
 							if (text4.Contains("/O=EXCHANGELABS/OU"))
 							{
 								text4 = "";
@@ -265,22 +264,22 @@ namespace RenbeRix
 						MapiProperty mapiProperty4 = mapiMessage.Properties[1073348639L];
 						if (mapiProperty4 != null)
 						{
-							text5 = Encoding.Default.GetString(mapiProperty4.Data, 0, mapiProperty4.Data.Length).Replace("\0", "");
+							text5 = Encoding.Unicode.GetString(mapiProperty4.Data, 0, mapiProperty4.Data.Length).Replace("\0", "");
 						}
 						MapiProperty mapiProperty5 = mapiMessage.Properties[1560936479L];
 						if (mapiProperty5 != null)
 						{
-							text6 = Encoding.Default.GetString(mapiProperty5.Data, 0, mapiProperty5.Data.Length).Replace("\0", "");
+							text6 = Encoding.Unicode.GetString(mapiProperty5.Data, 0, mapiProperty5.Data.Length).Replace("\0", "");
 						}
 						MapiProperty mapiProperty6 = mapiMessage.Properties[1561002015L];
 						if (mapiProperty6 != null)
 						{
-							text7 = Encoding.Default.GetString(mapiProperty6.Data, 0, mapiProperty6.Data.Length).Replace("\0", "");
+							text7 = Encoding.Unicode.GetString(mapiProperty6.Data, 0, mapiProperty6.Data.Length).Replace("\0", "");
 						}
 						MapiProperty mapiProperty7 = mapiMessage.Properties[2147483679L];
 						if (mapiProperty7 != null)
 						{
-							text8 = Encoding.Default.GetString(mapiProperty7.Data, 0, mapiProperty7.Data.Length).Replace("\0", "");
+							text8 = Encoding.Unicode.GetString(mapiProperty7.Data, 0, mapiProperty7.Data.Length).Replace("\0", "");
 						}
 						// The From filter passes if the text appears, ignoring case, in any of the
 						// eight sender strings. A missing property leaves its string empty, so it
@@ -311,42 +310,42 @@ namespace RenbeRix
 							MapiProperty mapiProperty8 = mapiMessage.Properties[4194335L];
 							if (mapiProperty8 != null)
 							{
-								text11 = Encoding.Default.GetString(mapiProperty8.Data, 0, mapiProperty8.Data.Length).Replace("\0", "");
+								text11 = Encoding.Unicode.GetString(mapiProperty8.Data, 0, mapiProperty8.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty9 = mapiMessage.Properties[1073348639L];
 							if (mapiProperty9 != null)
 							{
-								text12 = Encoding.Default.GetString(mapiProperty9.Data, 0, mapiProperty9.Data.Length).Replace("\0", "");
+								text12 = Encoding.Unicode.GetString(mapiProperty9.Data, 0, mapiProperty9.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty10 = mapiMessage.Properties[1077149727L];
 							if (mapiProperty10 != null)
 							{
-								text13 = Encoding.Default.GetString(mapiProperty10.Data, 0, mapiProperty10.Data.Length).Replace("\0", "");
+								text13 = Encoding.Unicode.GetString(mapiProperty10.Data, 0, mapiProperty10.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty11 = mapiMessage.Properties[1077477407L];
 							if (mapiProperty11 != null)
 							{
-								text14 = Encoding.Default.GetString(mapiProperty11.Data, 0, mapiProperty11.Data.Length).Replace("\0", "");
+								text14 = Encoding.Unicode.GetString(mapiProperty11.Data, 0, mapiProperty11.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty12 = mapiMessage.Properties[1560739871L];
 							if (mapiProperty12 != null)
 							{
-								text15 = Encoding.Default.GetString(mapiProperty12.Data, 0, mapiProperty12.Data.Length).Replace("\0", "");
+								text15 = Encoding.Unicode.GetString(mapiProperty12.Data, 0, mapiProperty12.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty13 = mapiMessage.Properties[1560805407L];
 							if (mapiProperty13 != null)
 							{
-								text16 = Encoding.Default.GetString(mapiProperty13.Data, 0, mapiProperty13.Data.Length).Replace("\0", "");
+								text16 = Encoding.Unicode.GetString(mapiProperty13.Data, 0, mapiProperty13.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty14 = mapiMessage.Properties[1561002015L];
 							if (mapiProperty14 != null)
 							{
-								text17 = Encoding.Default.GetString(mapiProperty14.Data, 0, mapiProperty14.Data.Length).Replace("\0", "");
+								text17 = Encoding.Unicode.GetString(mapiProperty14.Data, 0, mapiProperty14.Data.Length).Replace("\0", "");
 							}
 							MapiProperty mapiProperty15 = mapiMessage.Properties[2147483679L];
 							if (mapiProperty15 != null)
 							{
-								text18 = Encoding.Default.GetString(mapiProperty15.Data, 0, mapiProperty15.Data.Length).Replace("\0", "");
+								text18 = Encoding.Unicode.GetString(mapiProperty15.Data, 0, mapiProperty15.Data.Length).Replace("\0", "");
 							}
 							if (text11.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text12.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text13.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text14.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text15.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text16.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text17.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1 || text18.IndexOf(ClassForValueStore.strviewFilterTo, 0, StringComparison.OrdinalIgnoreCase) != -1)
 							{

@@ -393,10 +393,9 @@ namespace RenbeRix
                     MapiProperty p_emailid = item.Properties[MapiPropertyTag.PR_SENDER_EMAIL_ADDRESS_W];
                     if (p_emailid != null)
                     {
-                        // The _W sender properties hold UTF-16 text. Decoding those bytes with the
-                        // system default code page leaves a NUL after each ASCII character, and
-                        // removing the NULs restores plain text for ASCII addresses.
-                        email_id_str = System.Text.Encoding.Default.GetString(p_emailid.Data, 0, p_emailid.Data.Length);
+                        // The _W sender properties hold UTF-16 text, so their bytes are decoded as
+                        // UTF-16, and any NUL terminator is removed.
+                        email_id_str = System.Text.Encoding.Unicode.GetString(p_emailid.Data, 0, p_emailid.Data.Length);
                         email_id_str = email_id_str.Replace("\0", "");
                     }
                     // The sent-representing address is checked too, so mail sent on behalf of
@@ -404,13 +403,13 @@ namespace RenbeRix
                     MapiProperty p_link_display_name = item.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
                     if (p_link_display_name != null)
                     {
-                        str_link_displayname = System.Text.Encoding.Default.GetString(p_link_display_name.Data, 0, p_link_display_name.Data.Length);
+                        str_link_displayname = System.Text.Encoding.Unicode.GetString(p_link_display_name.Data, 0, p_link_display_name.Data.Length);
                         str_link_displayname = str_link_displayname.Replace("\0", "");
                     }
                     MapiProperty p_link_email_id = item.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
                     if (p_link_email_id != null)
                     {
-                        str_link_mailID = System.Text.Encoding.Default.GetString(p_link_email_id.Data, 0, p_link_email_id.Data.Length);
+                        str_link_mailID = System.Text.Encoding.Unicode.GetString(p_link_email_id.Data, 0, p_link_email_id.Data.Length);
                         str_link_mailID = str_link_mailID.Replace("\0", "");
                     }
                     // Any one of the four strings containing the filter text, ignoring case, is

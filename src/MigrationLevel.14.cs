@@ -229,7 +229,7 @@ namespace RenbeRix
                                     MapiProperty mp9 = MsgMH.Properties[MapiPropertyTag.PR_DISPLAY_CC_W];
                                     if (mp9 != null)
                                     {
-                                        string esource4 = Encoding.Default.GetString(mp9.Data, 0, mp9.Data.Length).Replace("\0", "");
+                                        string esource4 = Encoding.Unicode.GetString(mp9.Data, 0, mp9.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource4, "Cc");
                                     }
                                 }
@@ -259,7 +259,7 @@ namespace RenbeRix
                                     MapiProperty mp8 = MsgMH.Properties[MapiPropertyTag.PR_DISPLAY_TO_W];
                                     if (mp8 != null)
                                     {
-                                        string esource3 = Encoding.Default.GetString(mp8.Data, 0, mp8.Data.Length).Replace("\0", "");
+                                        string esource3 = Encoding.Unicode.GetString(mp8.Data, 0, mp8.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource3, "To");
                                     }
                                     // The To flag also pulls in the received-representing and
@@ -272,14 +272,14 @@ namespace RenbeRix
                                         // Every property read in this block goes through the same
                                         // decode and NUL-strip, so any embedded NUL characters are
                                         // removed before the value reaches add_address_to_list.
-                                        string esource6 = Encoding.Default.GetString(mp11.Data, 0, mp11.Data.Length).Replace("\0", "");
+                                        string esource6 = Encoding.Unicode.GetString(mp11.Data, 0, mp11.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource6, "To");
                                     }
 
                                     MapiProperty mp12 = MsgMH.Properties[MapiPropertyTag.PR_RECEIVED_BY_EMAIL_ADDRESS_W];
                                     if (mp12 != null)
                                     {
-                                        string esource7 = Encoding.Default.GetString(mp12.Data, 0, mp12.Data.Length).Replace("\0", "");
+                                        string esource7 = Encoding.Unicode.GetString(mp12.Data, 0, mp12.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource7, "To");
                                     }
                                 }
@@ -294,7 +294,7 @@ namespace RenbeRix
                                     MapiProperty mp13 = MsgMH.Properties[MapiPropertyTag.PR_SENDER_EMAIL_ADDRESS_W];
                                     if (mp13 != null)
                                     {
-                                        string esource8 = Encoding.Default.GetString(mp13.Data, 0, mp13.Data.Length).Replace("\0", "");
+                                        string esource8 = Encoding.Unicode.GetString(mp13.Data, 0, mp13.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource8, "From");
                                     }
 
@@ -302,14 +302,14 @@ namespace RenbeRix
                                     MapiProperty mp14 = MsgMH.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_EMAIL_ADDRESS_W];
                                     if (mp14 != null)
                                     {
-                                        string esource9 = Encoding.Default.GetString(mp14.Data, 0, mp14.Data.Length).Replace("\0", "");
+                                        string esource9 = Encoding.Unicode.GetString(mp14.Data, 0, mp14.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource9, "From");
                                     }
 
                                     MapiProperty mp16 = MsgMH.Properties[MapiPropertyTag.PR_SENT_REPRESENTING_SMTP_ADDRESS_W];
                                     if (mp16 != null)
                                     {
-                                        string esource11 = Encoding.Default.GetString(mp16.Data, 0, mp16.Data.Length).Replace("\0", "");
+                                        string esource11 = Encoding.Unicode.GetString(mp16.Data, 0, mp16.Data.Length).Replace("\0", "");
                                         add_address_to_list(esource11, "From");
                                     }
                                 }
