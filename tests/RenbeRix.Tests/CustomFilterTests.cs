@@ -84,6 +84,7 @@ namespace RenbeRix.Tests
                 (bool)check.Invoke(engine, new object[] { new MapiMessage { SenderName = sender, Subject = subject, DeliveryTime = new DateTime(2024, 3, day, 12, 0, 0), MessageClass = messageClass } });
 
             Assert.True(passes("Alice Smith", "Monthly Report", 5, "IPM.Note"));
+            Assert.True(passes("Alice Smith", "Monthly Report", 1, "IPM.Note") && passes("Alice Smith", "Monthly Report", 10, "IPM.Note"));
             Assert.False(passes("Bob", "Monthly Report", 5, "IPM.Note"));
             Assert.False(passes("Alice Smith", "Invoice", 5, "IPM.Note"));
             Assert.False(passes("Alice Smith", "Monthly Report", 12, "IPM.Note"));

@@ -196,9 +196,10 @@ namespace RenbeRix.Tests
                 FolderInfo contacts = pst.RootFolder.AddSubFolder("Contacts", "IPF.Contact");
                 foreach (string name in new[] { "Ann Lee", "Bob Stone" })
                 {
-                    MapiMessage contact = new MapiMessage { MessageClass = "IPM.Contact", Subject = name };
-                    contact.Properties.Add(0x3001001F, new MapiProperty(0x3001001F, Encoding.Unicode.GetBytes(name)));
-                    contacts.AddMessage(contact);
+                    MemoryStream contact = new MemoryStream();
+                    new MapiContact(name, name.Split(' ')[0].ToLower() + "@example.com").Save(contact, ContactSaveFormat.Msg);
+                    contact.Position = 0;
+                    contacts.AddMessage(MapiMessage.Load(contact));
                 }
             });
             using (Kernel_Email_Converter main = StartWith(path))
@@ -215,6 +216,64 @@ namespace RenbeRix.Tests
                     Click(main, "buttonSettingView");
                 }
                 Assert.Equal("Ann Lee", Grid(main).Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
+                // A contact with only its first e-mail address set is matched on it.
+                using (OnForm<FilterContactItem>(filter =>
+                {
+                    TestEnvironment.Field<CheckBox>(filter, "checkBoxName").Checked = false;
+                    TestEnvironment.Field<CheckBox>(filter, "checkBoxEmail").Checked = true;
+                    TestEnvironment.Field<TextBox>(filter, "textBoxEmail").Text = "bob@";
+                    Click(filter, "buttonFilter");
+                }))
+                {
+                    Click(main, "buttonSettingView");
+                }
+                Assert.Equal("Bob Stone", Grid(main).Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
+            }
+        }
+
+        [Fact]
+        public void MailFilterKeepsASingleDayAndARefusedApplyKeepsIt()
+        {
+            TestEnvironment.FirstStart();
+            string path = WritePst("dated.pst", pst =>
+            {
+                FolderInfo inbox = pst.RootFolder.AddSubFolder("Inbox", PersonalStorageFolderContainerClass.IPF_NOTE);
+                for (int day = 1; day <= 3; day++)
+                {
+                    inbox.AddMessage(new MapiMessage { Subject = "Mail " + day, Body = "Body", DeliveryTime = new DateTime(2020, 6, day, 12, 0, 0) });
+                }
+            });
+            using (Kernel_Email_Converter main = StartWith(path))
+            {
+                Tree(main).SelectedNode = Tree(main).Nodes[0].Nodes[0];
+                Assert.Equal(3, Grid(main).Rows.Count);
+                using (OnForm<FilterMailItem>(filter =>
+                {
+                    foreach (string box in new[] { "checkBoxDate", "checkBoxDFrom", "checkBoxDTo" })
+                    {
+                        TestEnvironment.Field<CheckBox>(filter, box).Checked = true;
+                    }
+                    TestEnvironment.Field<DateTimePicker>(filter, "dateTimePickerFrom").Value = new DateTime(2020, 6, 2);
+                    TestEnvironment.Field<DateTimePicker>(filter, "dateTimePickerTo").Value = new DateTime(2020, 6, 2);
+                    Click(filter, "buttonFilter");
+                }))
+                {
+                    Click(main, "buttonSettingView");
+                }
+                Assert.Equal("Mail 2", Grid(main).Rows.Cast<DataGridViewRow>().Single().Cells[3].Value);
+                // From ticked with no text is refused, and closing the dialog leaves the date filter as it was.
+                using (TestEnvironment.CloseMessageBoxes())
+                using (OnForm<FilterMailItem>(filter =>
+                {
+                    TestEnvironment.Field<CheckBox>(filter, "checkBoxFrom").Checked = true;
+                    Click(filter, "buttonFilter");
+                    Click(filter, "buttonCross");
+                }))
+                {
+                    Click(main, "buttonSettingView");
+                }
+                Assert.True((bool)typeof(FilterMailItem).Assembly.GetType("RenbeRix.ClassForValueStore").GetField("boolviewFilterDate").GetValue(null));
+                FilterMailItem.funToReset();
             }
         }
 
