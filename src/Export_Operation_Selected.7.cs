@@ -86,8 +86,8 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiContact newContact = (MapiContact)Mapi.ToMapiMessageItem();
                         MemoryStream SaveContact = new MemoryStream();
                         newContact.Save(SaveContact, ContactSaveFormat.MsgUnicode);
-                        // Load reads from the stream's current position; this relies on Load
-                        // handling a stream left at its end after Save. SaveContact is not
+                        SaveContact.Position = 0;
+                        // The stream is rewound so Load reads from its start. SaveContact is not
                         // disposed on this path.
                         MapiMessageItem = Aspose.Email.Mapi.MapiMessage.Load(SaveContact);
                     }
@@ -102,6 +102,7 @@ namespace RenbeRix
                         MapiCalendar newAppointment = (MapiCalendar)Mapi.ToMapiMessageItem();
                         MemoryStream SaveAppointment = new MemoryStream();
                         newAppointment.Save(SaveAppointment, AppointmentSaveFormat.Msg);
+                        SaveAppointment.Position = 0;
                         MapiMessageItem = Aspose.Email.Mapi.MapiMessage.Load(SaveAppointment);
                     }
                     // If Message Belongs To Task Category
@@ -115,6 +116,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiTask newTask = (MapiTask)Mapi.ToMapiMessageItem();
                         MemoryStream SaveTask = new MemoryStream();
                         newTask.Save(SaveTask, TaskSaveFormat.Msg);
+                        SaveTask.Position = 0;
                         MapiMessageItem = Aspose.Email.Mapi.MapiMessage.Load(SaveTask);
                     }
                     else
@@ -192,6 +194,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiContact newContact = (MapiContact)Mapi.ToMapiMessageItem();
                         MemoryStream SaveContact = new MemoryStream();
                         newContact.Save(SaveContact, ContactSaveFormat.MsgUnicode);
+                        SaveContact.Position = 0;
                         MapiMessageItem = Aspose.Email.Mapi.MapiMessage.Load(SaveContact);
                     }
                     // If Message Belongs To Calendar Category
@@ -200,6 +203,7 @@ namespace RenbeRix
                         MapiCalendar newAppointment = (MapiCalendar)Mapi.ToMapiMessageItem();
                         MemoryStream SaveAppointment = new MemoryStream();
                         newAppointment.Save(SaveAppointment, AppointmentSaveFormat.Msg);
+                        SaveAppointment.Position = 0;
                         MapiMessageItem = Aspose.Email.Mapi.MapiMessage.Load(SaveAppointment);
                     }
                     // If Message Belongs To Task Category
@@ -208,6 +212,7 @@ namespace RenbeRix
                         Aspose.Email.Mapi.MapiTask newTask = (MapiTask)Mapi.ToMapiMessageItem();
                         MemoryStream SaveTask = new MemoryStream();
                         newTask.Save(SaveTask, TaskSaveFormat.Msg);
+                        SaveTask.Position = 0;
                         MapiMessageItem = Aspose.Email.Mapi.MapiMessage.Load(SaveTask);
                     }
                     else
