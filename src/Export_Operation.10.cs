@@ -579,13 +579,20 @@ namespace RenbeRix
             {
                 if (fI.HasSubFolders)
                 {
+                    var psWalk = m_PS;
                     foreach (FolderInfo fcD in fI.GetSubFolders())
                     {
                         if (m_bool)
                             return;
 
-                        string myS = strPath + "\\" + fcD.DisplayName.Replace(":", "");
-                        ExportRecursePstToMBOX(fcD, myS, recursive, false, path);
+                        // After a subfolder's recovery reopened m_PS, the rest are found again in it.
+                        var fcNext = fcD;
+                        if (m_PS != psWalk && !m_PS.TryToGetFolderById(fcD.EntryIdString, out fcNext))
+                        {
+                            fcNext = fcD;
+                        }
+                        string myS = strPath + "\\" + fcNext.DisplayName.Replace(":", "");
+                        ExportRecursePstToMBOX(fcNext, myS, recursive, false, path);
                     }
                 }
             }

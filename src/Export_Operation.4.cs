@@ -676,6 +676,7 @@ namespace RenbeRix
             // refers to the folder found in the reopened storage object.
             if (fI.HasSubFolders)
             {
+                var psWalk = m_PS;
                 foreach (FolderInfo FIsub in fI.GetSubFolders())
                 {
                     if (m_bool == true)
@@ -683,11 +684,17 @@ namespace RenbeRix
                         return;
                     }
 
+                    // After a subfolder's recovery reopened m_PS, the rest are found again in it.
+                    var FInext = FIsub;
+                    if (m_PS != psWalk && !m_PS.TryToGetFolderById(FIsub.EntryIdString, out FInext))
+                    {
+                        FInext = FIsub;
+                    }
                     // Colons are removed from subfolder names so that a name cannot look like a
                     // drive letter in the path.
-                    String strfullPath = strPath + "\\" + FIsub.DisplayName.Replace(":", "");
+                    String strfullPath = strPath + "\\" + FInext.DisplayName.Replace(":", "");
 
-                    ExportRecursePST(FIsub, strfullPath, path);
+                    ExportRecursePST(FInext, strfullPath, path);
                 }
             }
         }

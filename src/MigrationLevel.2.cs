@@ -953,19 +953,26 @@ namespace RenbeRix
 
             if (fI.HasSubFolders)
             {
+                var psWalk = m_PS;
                 foreach (FolderInfo fiSub in fI.GetSubFolders())
                 {
                     // Checked before each subfolder so a cancel stops the recursion without
                     // starting another folder. The loop over messages also checks m_bool, so a
                     // cancel takes effect between messages as well.
                     if (m_bool) { return; }
+                    // After a subfolder's recovery reopened m_PS, the rest are found again in it.
+                    var fiNext = fiSub;
+                    if (m_PS != psWalk && !m_PS.TryToGetFolderById(fiSub.EntryIdString, out fiNext))
+                    {
+                        fiNext = fiSub;
+                    }
                     // Each subfolder extends the parent's already sanitised strPath, so sanitising
                     // happens once per segment rather than over the whole path again. Display
                     // names pass through FolderNameToPathSegment because they can hold characters
                     // that are invalid in a file name, such as a slash, which would otherwise
                     // split into extra directory levels.
-                    string strPath2 = strPath + "\\" + FolderNameToPathSegment(fiSub.DisplayName);
-                    RecursePST(fiSub, strPath2, path);
+                    string strPath2 = strPath + "\\" + FolderNameToPathSegment(fiNext.DisplayName);
+                    RecursePST(fiNext, strPath2, path);
                 }
             }
         }
