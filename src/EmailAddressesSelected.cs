@@ -572,13 +572,13 @@ namespace RenbeRix
         private static void save_email_addresses(string strfull)
         {
             // The path is split on backslashes, each piece is trimmed of spaces, and the pieces
-            // are rejoined: "D:\ Mail \Out" becomes "D:\Mail\Out". Empty pieces before the first
-            // non-empty one are dropped, because strPath is still empty when they are reached.
+            // are rejoined: "D:\ Mail \Out" becomes "D:\Mail\Out". Empty pieces are kept, so the
+            // leading backslashes of a network path stay in place.
             string[] strarr = strfull.Split('\\');
-            string strPath = "";
+            string strPath = null;
             foreach (string s in strarr)
             {
-                if (strPath.Equals(""))
+                if (strPath == null)
                 {
                     strPath = s.Trim();
                 }
@@ -950,10 +950,10 @@ namespace RenbeRix
                 // This uses the same path clean-up as the .xlsx overload: pieces between
                 // backslashes are trimmed and rejoined.
                 string[] strarr = strfull.Split('\\');
-                string strPath = "";
+                string strPath = null;
                 foreach (string s in strarr)
                 {
-                    if (strPath.Equals(""))
+                    if (strPath == null)
                     {
                         strPath = s.Trim();
                     }
@@ -1500,10 +1500,10 @@ namespace RenbeRix
                 // This uses the same path clean-up as above: trimmed pieces rejoined with
                 // backslashes.
                 string[] strarr = strfull.Split('\\');
-                string strPath = "";
+                string strPath = null;
                 foreach (string s in strarr)
                 {
-                    if (strPath.Equals(""))
+                    if (strPath == null)
                     {
                         strPath = s.Trim();
                     }

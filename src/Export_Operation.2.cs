@@ -782,11 +782,11 @@ namespace RenbeRix
                                                 // funToMakeDirAcceptable. strToCreateDirectory
                                                 // receives the result.
                                                 string[] strPathSplitted = (Kernel_Email_Converter.m_MainPath + "\\" + childpath.FullPath.Replace(":", "")).Split('\\');
-                                                string strMainData = "";
+                                                string strMainData = null;
 
                                                 foreach (string strPath in strPathSplitted)
                                                 {
-                                                    if (strMainData.Equals(""))
+                                                    if (strMainData == null)
                                                     {
                                                         strMainData = strPath.Trim();
                                                     }
@@ -1216,11 +1216,11 @@ namespace RenbeRix
                                             {
                                                 // Same path building as for EML sub-folders.
                                                 string[] strPathSplitted = (Kernel_Email_Converter.m_MainPath + "\\" + childpath.FullPath.Replace(":", "")).Split('\\');
-                                                string strMainData = "";
+                                                string strMainData = null;
 
                                                 foreach (string strPath in strPathSplitted)
                                                 {
-                                                    if (strMainData.Equals(""))
+                                                    if (strMainData == null)
                                                     {
                                                         strMainData = strPath.Trim();
                                                     }
@@ -1581,11 +1581,11 @@ namespace RenbeRix
                                             {
                                                 // Same path building as for EML sub-folders.
                                                 string[] strPathSplitted = (Kernel_Email_Converter.m_MainPath + "\\" + childpath.FullPath.Replace(":", "")).Split('\\');
-                                                string strMainData = "";
+                                                string strMainData = null;
 
                                                 foreach (string strPath in strPathSplitted)
                                                 {
-                                                    if (strMainData.Equals(""))
+                                                    if (strMainData == null)
                                                     {
                                                         strMainData = strPath.Trim();
                                                     }
@@ -2014,11 +2014,11 @@ namespace RenbeRix
                                             {
                                                 // Same path building as for EML sub-folders.
                                                 string[] strPathSplitted = (Kernel_Email_Converter.m_MainPath + "\\" + childpath.FullPath.Replace(":", "")).Split('\\');
-                                                string strMainData = "";
+                                                string strMainData = null;
 
                                                 foreach (string strPath in strPathSplitted)
                                                 {
-                                                    if (strMainData.Equals(""))
+                                                    if (strMainData == null)
                                                     {
                                                         strMainData = strPath.Trim();
                                                     }
@@ -2366,11 +2366,11 @@ namespace RenbeRix
                                             {
                                                 // Same path building as for EML sub-folders.
                                                 string[] strPathSplitted = (Kernel_Email_Converter.m_MainPath + "\\" + childpath.FullPath.Replace(":", "")).Split('\\');
-                                                string strMainData = "";
+                                                string strMainData = null;
 
                                                 foreach (string strPath in strPathSplitted)
                                                 {
-                                                    if (strMainData.Equals(""))
+                                                    if (strMainData == null)
                                                     {
                                                         strMainData = strPath.Trim();
                                                     }
@@ -2720,11 +2720,11 @@ namespace RenbeRix
                                             {
                                                 // Same path building as for EML sub-folders.
                                                 string[] strPathSplitted = (Kernel_Email_Converter.m_MainPath + "\\" + childpath.FullPath.Replace(":", "")).Split('\\');
-                                                string strMainData = "";
+                                                string strMainData = null;
 
                                                 foreach (string strPath in strPathSplitted)
                                                 {
-                                                    if (strMainData.Equals(""))
+                                                    if (strMainData == null)
                                                     {
                                                         strMainData = strPath.Trim();
                                                     }

@@ -322,11 +322,14 @@ namespace RenbeRix
                 foreach (string strPath in strPathArray)
                 {
                     // An empty segment, for example from a leading "\\" or a doubled separator,
-                    // resets the accumulated path to a single backslash and discards the earlier
-                    // segments.
+                    // starts the path with a single backslash when nothing is gathered yet, and
+                    // is skipped otherwise.
                     if (strPath == "")
                     {
-                        str = "\\";
+                        if (str == "")
+                        {
+                            str = "\\";
+                        }
                     }
                     else
                     {
@@ -696,7 +699,10 @@ namespace RenbeRix
                 {
                     if (strPath == "")
                     {
-                        str = "\\";
+                        if (str == "")
+                        {
+                            str = "\\";
+                        }
                     }
                     else
                     {

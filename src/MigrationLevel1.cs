@@ -397,13 +397,13 @@ namespace RenbeRix
                 String[] arrPST = m_EMainPath.Split('\\');
                 String m_MainPath_New = "";
 
-                // The path is rebuilt segment by segment with each segment trimmed. An empty
-                // segment, such as the leading ones of a "\\server" path, resets the result to
-                // "\". This drops anything built before it, so the path restarts at a root.
+                // The path is rebuilt segment by segment with each segment trimmed. A leading
+                // empty segment, as of a "\\server" path, starts the result with "\"; a later
+                // one is skipped.
                 foreach (String m_Prop in arrPST)
                 {
                     if (m_Prop == "")
-                        m_MainPath_New = "\\";
+                        m_MainPath_New = m_MainPath_New == "" ? "\\" : m_MainPath_New;
                     else if (m_MainPath_New == "")
                         m_MainPath_New = m_Prop.Trim();
                     else
@@ -680,7 +680,7 @@ namespace RenbeRix
                 foreach (String m_Prop in arrPST)
                 {
                     if (m_Prop == "")
-                        m_MainPath_New = "\\";
+                        m_MainPath_New = m_MainPath_New == "" ? "\\" : m_MainPath_New;
                     else if (m_MainPath_New == "")
                         m_MainPath_New = m_Prop.Trim();
                     else
