@@ -818,12 +818,12 @@ namespace RenbeRix
                 // and reduced to the date part.
                 if (ClassForValueCustomFilter.ContactFilter.b_Date)
                 {
-                    // Both bounds are exclusive. For example, with From 2 and To 5 of the same
-                    // month, only the 3rd and 4th pass; items on the 2nd or 5th are rejected.
+                    // Both bounds are inclusive. For example, with From 2 and To 5 of the same
+                    // month, only the 2nd to the 5th pass; items on the 1st or 6th are rejected.
                     if (ClassForValueCustomFilter.ContactFilter.b_DateTo && ClassForValueCustomFilter.ContactFilter.b_DateFrom)
                     {
                         //fiter according to date to and from
-                        if ((item2.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.ContactFilter.strDateFrom.Date) && (item2.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.ContactFilter.strDateTo.Date))
+                        if ((item2.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.ContactFilter.strDateFrom.Date) && (item2.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.ContactFilter.strDateTo.Date))
                         {
                             returnValue = true;
                         }
@@ -835,7 +835,7 @@ namespace RenbeRix
                     else if (ClassForValueCustomFilter.ContactFilter.b_DateTo)
                     {
                         //fiter according to date to
-                        if (item2.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.ContactFilter.strDateTo.Date)
+                        if (item2.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.ContactFilter.strDateTo.Date)
                         {
                             returnValue = true;
                         }
@@ -847,7 +847,7 @@ namespace RenbeRix
                     else
                     {
                         //fiter according to date from                                        
-                        if (item2.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.ContactFilter.strDateFrom.Date)
+                        if (item2.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.ContactFilter.strDateFrom.Date)
                         {
                             returnValue = true;
                         }

@@ -11,8 +11,8 @@ namespace RenbeRix
         /// Returns true only when the calendar item passes every enabled criterion. The first
         /// failing criterion returns false at once, and later criteria are not checked. flag starts
         /// false and becomes true only when some enabled criterion passes, so with no criterion
-        /// enabled the result is false. Any exception thrown while checking is swallowed, and the
-        /// value of flag at that point is returned. item2 supplies only the delivery time.
+        /// enabled the result is false. Any exception thrown while checking is swallowed, and
+        /// false is returned. item2 supplies only the delivery time.
         /// </summary>
         private bool funToFilterMapiCalendar(MapiCalendar item, MapiMessage item2)
         {
@@ -261,19 +261,19 @@ namespace RenbeRix
                 if (ClassForValueCustomFilter.CalendarFilter.b_Date == true)
                 {
 
-                    // When both bounds are set, the item must lie strictly between them. When only
+                    // When both bounds are set, the item must lie between them, inclusive. When only
                     // To is set, just the upper bound applies. Any other case falls through to the
                     // From-only branch, and that includes b_Date being set with neither sub-flag
                     // set.
                     if (ClassForValueCustomFilter.CalendarFilter.b_DateTo == true && ClassForValueCustomFilter.CalendarFilter.b_DateFrom == true)
                     {
 
-                        // Both bounds are exclusive, and they are compared by local calendar day.
-                        // With From = 1 March and To = 5 March, only items delivered on 2, 3 or 4
-                        // March pass. An item delivered on 1 or 5 March is rejected.
-                        if (item2.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.CalendarFilter.strDateFrom.Date)
+                        // Both bounds are inclusive, and they are compared by local calendar day.
+                        // With From = 1 March and To = 5 March, only items delivered on 1 to 5
+                        // March pass. An item delivered before 1 March or after 5 March is rejected.
+                        if (item2.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.CalendarFilter.strDateFrom.Date)
                         {
-                            if (item2.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.CalendarFilter.strDateTo.Date)
+                            if (item2.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.CalendarFilter.strDateTo.Date)
                             {
                                 flag = true;
                             }
@@ -291,7 +291,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.CalendarFilter.b_DateTo == true)
                     {
-                        if (item2.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.CalendarFilter.strDateTo.Date)
+                        if (item2.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.CalendarFilter.strDateTo.Date)
                         {
                             flag = true;
                         }
@@ -303,8 +303,8 @@ namespace RenbeRix
                     else
                     {
                         // Reached when only the From bound is set. The delivery day must come
-                        // after the From day, not on it.
-                        if (item2.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.CalendarFilter.strDateFrom.Date)
+                        // on or after the From day.
+                        if (item2.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.CalendarFilter.strDateFrom.Date)
                         {
                             flag = true;
                         }
@@ -330,9 +330,9 @@ namespace RenbeRix
                         // Start date is converted to local time before the time of day is dropped.
                         // A value held as UTC near midnight can therefore fall on the next or
                         // previous calendar day.
-                        if (item.StartDate.ToLocalTime().Date > ClassForValueCustomFilter.CalendarFilter.strStartDateFrom.Date)
+                        if (item.StartDate.ToLocalTime().Date >= ClassForValueCustomFilter.CalendarFilter.strStartDateFrom.Date)
                         {
-                            if (item.StartDate.ToLocalTime().Date < ClassForValueCustomFilter.CalendarFilter.strStartDateTo.Date)
+                            if (item.StartDate.ToLocalTime().Date <= ClassForValueCustomFilter.CalendarFilter.strStartDateTo.Date)
                             {
                                 flag = true;
                             }
@@ -350,7 +350,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.CalendarFilter.b_StartDateTo == true)
                     {
-                        if (item.StartDate.ToLocalTime().Date < ClassForValueCustomFilter.CalendarFilter.strStartDateTo.Date)
+                        if (item.StartDate.ToLocalTime().Date <= ClassForValueCustomFilter.CalendarFilter.strStartDateTo.Date)
                         {
                             flag = true;
                         }
@@ -361,7 +361,7 @@ namespace RenbeRix
                     }
                     else
                     {
-                        if (item.StartDate.ToLocalTime().Date > ClassForValueCustomFilter.CalendarFilter.strStartDateFrom.Date)
+                        if (item.StartDate.ToLocalTime().Date >= ClassForValueCustomFilter.CalendarFilter.strStartDateFrom.Date)
                         {
                             flag = true;
                         }
@@ -384,11 +384,11 @@ namespace RenbeRix
                     if (ClassForValueCustomFilter.CalendarFilter.b_EndDateTo == true && ClassForValueCustomFilter.CalendarFilter.b_EndDateFrom == true)
                     {
 
-                        // Same exclusive range test, applied to the end date. An item ending on
-                        // the From day or on the To day is rejected.
-                        if (item.EndDate.ToLocalTime().Date > ClassForValueCustomFilter.CalendarFilter.strEndDateFrom.Date)
+                        // Same inclusive range test, applied to the end date. An item ending on
+                        // the From day or on the To day passes.
+                        if (item.EndDate.ToLocalTime().Date >= ClassForValueCustomFilter.CalendarFilter.strEndDateFrom.Date)
                         {
-                            if (item.EndDate.ToLocalTime().Date < ClassForValueCustomFilter.CalendarFilter.strEndDateTo.Date)
+                            if (item.EndDate.ToLocalTime().Date <= ClassForValueCustomFilter.CalendarFilter.strEndDateTo.Date)
                             {
                                 flag = true;
                             }
@@ -406,7 +406,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.CalendarFilter.b_EndDateTo == true)
                     {
-                        if (item.EndDate.ToLocalTime().Date < ClassForValueCustomFilter.CalendarFilter.strEndDateTo.Date)
+                        if (item.EndDate.ToLocalTime().Date <= ClassForValueCustomFilter.CalendarFilter.strEndDateTo.Date)
                         {
                             flag = true;
                         }
@@ -417,7 +417,7 @@ namespace RenbeRix
                     }
                     else
                     {
-                        if (item.EndDate.ToLocalTime().Date > ClassForValueCustomFilter.CalendarFilter.strEndDateFrom.Date)
+                        if (item.EndDate.ToLocalTime().Date >= ClassForValueCustomFilter.CalendarFilter.strEndDateFrom.Date)
                         {
                             flag = true;
                         }
@@ -437,6 +437,7 @@ namespace RenbeRix
             }
             catch (Exception)
             {
+                return false;
             }
             return flag;
         }
@@ -444,8 +445,7 @@ namespace RenbeRix
         /// <summary>
         /// Task version of the same filter, with the same rules: criteria are joined by AND, the
         /// first failure returns false, the result is false when no criterion is enabled, and an
-        /// exception returns whatever flag held when it was thrown. item2 supplies only the
-        /// delivery time.
+        /// exception returns false. item2 supplies only the delivery time.
         /// </summary>
         private bool funToFilterMapiTask(MapiTask item, MapiMessage item2)
         {
@@ -705,11 +705,11 @@ namespace RenbeRix
                     if (ClassForValueCustomFilter.TaskFilter.b_DateTo == true && ClassForValueCustomFilter.TaskFilter.b_DateFrom == true)
                     {
 
-                        // Same exclusive, day-level bounds as the calendar date filter, applied to
+                        // Same inclusive, day-level bounds as the calendar date filter, applied to
                         // the task's delivery time.
-                        if (item2.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.TaskFilter.strDateFrom.Date)
+                        if (item2.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.TaskFilter.strDateFrom.Date)
                         {
-                            if (item2.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.TaskFilter.strDateTo.Date)
+                            if (item2.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.TaskFilter.strDateTo.Date)
                             {
                                 flag = true;
                             }
@@ -727,7 +727,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.TaskFilter.b_DateTo == true)
                     {
-                        if (item2.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.TaskFilter.strDateTo.Date)
+                        if (item2.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.TaskFilter.strDateTo.Date)
                         {
                             flag = true;
                         }
@@ -738,7 +738,7 @@ namespace RenbeRix
                     }
                     else
                     {
-                        if (item2.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.TaskFilter.strDateFrom.Date)
+                        if (item2.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.TaskFilter.strDateFrom.Date)
                         {
                             flag = true;
                         }
@@ -761,10 +761,10 @@ namespace RenbeRix
                     if (ClassForValueCustomFilter.TaskFilter.b_StartDateTo == true && ClassForValueCustomFilter.TaskFilter.b_StartDateFrom == true)
                     {
 
-                        // Task start date uses exclusive day bounds in local time.
-                        if (item.StartDate.ToLocalTime().Date > ClassForValueCustomFilter.TaskFilter.strStartDateFrom.Date)
+                        // Task start date uses inclusive day bounds in local time.
+                        if (item.StartDate.ToLocalTime().Date >= ClassForValueCustomFilter.TaskFilter.strStartDateFrom.Date)
                         {
-                            if (item.StartDate.ToLocalTime().Date < ClassForValueCustomFilter.TaskFilter.strStartDateTo.Date)
+                            if (item.StartDate.ToLocalTime().Date <= ClassForValueCustomFilter.TaskFilter.strStartDateTo.Date)
                             {
                                 flag = true;
                             }
@@ -782,7 +782,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.TaskFilter.b_StartDateTo == true)
                     {
-                        if (item.StartDate.ToLocalTime().Date < ClassForValueCustomFilter.TaskFilter.strStartDateTo.Date)
+                        if (item.StartDate.ToLocalTime().Date <= ClassForValueCustomFilter.TaskFilter.strStartDateTo.Date)
                         {
                             flag = true;
                         }
@@ -793,7 +793,7 @@ namespace RenbeRix
                     }
                     else
                     {
-                        if (item.StartDate.ToLocalTime().Date > ClassForValueCustomFilter.TaskFilter.strStartDateFrom.Date)
+                        if (item.StartDate.ToLocalTime().Date >= ClassForValueCustomFilter.TaskFilter.strStartDateFrom.Date)
                         {
                             flag = true;
                         }
@@ -816,11 +816,11 @@ namespace RenbeRix
                     if (ClassForValueCustomFilter.TaskFilter.b_DueDateTo == true && ClassForValueCustomFilter.TaskFilter.b_DueDateFrom == true)
                     {
 
-                        // Due date uses exclusive day bounds in local time. A task due on either
-                        // bound day is rejected.
-                        if (item.DueDate.ToLocalTime().Date > ClassForValueCustomFilter.TaskFilter.strDueDateFrom.Date)
+                        // Due date uses inclusive day bounds in local time. A task due on either
+                        // bound day passes.
+                        if (item.DueDate.ToLocalTime().Date >= ClassForValueCustomFilter.TaskFilter.strDueDateFrom.Date)
                         {
-                            if (item.DueDate.ToLocalTime().Date < ClassForValueCustomFilter.TaskFilter.strDueDateTo.Date)
+                            if (item.DueDate.ToLocalTime().Date <= ClassForValueCustomFilter.TaskFilter.strDueDateTo.Date)
                             {
                                 flag = true;
                             }
@@ -838,7 +838,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.TaskFilter.b_DueDateTo == true)
                     {
-                        if (item.DueDate.ToLocalTime().Date < ClassForValueCustomFilter.TaskFilter.strDueDateTo.Date)
+                        if (item.DueDate.ToLocalTime().Date <= ClassForValueCustomFilter.TaskFilter.strDueDateTo.Date)
                         {
                             flag = true;
                         }
@@ -849,7 +849,7 @@ namespace RenbeRix
                     }
                     else
                     {
-                        if (item.DueDate.ToLocalTime().Date > ClassForValueCustomFilter.TaskFilter.strDueDateFrom.Date)
+                        if (item.DueDate.ToLocalTime().Date >= ClassForValueCustomFilter.TaskFilter.strDueDateFrom.Date)
                         {
                             flag = true;
                         }
@@ -870,6 +870,7 @@ namespace RenbeRix
             }
             catch (Exception)
             {
+                return false;
             }
             return flag;
         }

@@ -448,7 +448,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueCustomFilter.MailFilter.b_DateTo)
                     {
-                        if (item.DeliveryTime.ToLocalTime().Date < ClassForValueCustomFilter.MailFilter.strDateTo.Date)
+                        if (item.DeliveryTime.ToLocalTime().Date <= ClassForValueCustomFilter.MailFilter.strDateTo.Date)
                         {
                             isEligible = true;
                         }
@@ -458,7 +458,7 @@ namespace RenbeRix
                     {
                         // When the date filter is on but neither flag is set, this branch still
                         // runs and compares against strDateFrom.
-                        if (item.DeliveryTime.ToLocalTime().Date > ClassForValueCustomFilter.MailFilter.strDateFrom.Date)
+                        if (item.DeliveryTime.ToLocalTime().Date >= ClassForValueCustomFilter.MailFilter.strDateFrom.Date)
                         {
                             isEligible = true;
                         }

@@ -250,10 +250,10 @@ namespace RenbeRix
                     }
                     
                     
-                    // Both bounds are exclusive and are compared by calendar day after conversion
+                    // Both bounds are inclusive and are compared by calendar day after conversion
                     // to local time. For example, with From 1 May and To 3 May, only items
-                    // delivered on 2 May pass. If the date filter is on but neither To nor From is
-                    // set, the final else branch still applies the From bound.
+                    // delivered on 1 to 3 May pass. If the date filter is on but neither To nor
+                    // From is set, the final else branch still applies the From bound.
                     if (ClassForValueStore.boolviewFilterDate)
                     {
                         if (ClassForValueStore.boolviewFilterDateTo && ClassForValueStore.boolviewFilterDateFrom)
@@ -263,11 +263,11 @@ namespace RenbeRix
                             // date across midnight.
                             DateTime deliveryTime = mapiMessage.DeliveryTime;
                             deliveryTime = deliveryTime.ToLocalTime();
-                            if (deliveryTime.Date > ClassForValueStore.dtViewFilterFrom.Date)
+                            if (deliveryTime.Date >= ClassForValueStore.dtViewFilterFrom.Date)
                             {
                                 DateTime deliveryTime2 = mapiMessage.DeliveryTime;
                                 deliveryTime2 = deliveryTime2.ToLocalTime();
-                                if (deliveryTime2.Date < ClassForValueStore.dtViewFilterTo.Date)
+                                if (deliveryTime2.Date <= ClassForValueStore.dtViewFilterTo.Date)
                                 {
                                     flag = true;
                                 }
@@ -285,7 +285,7 @@ namespace RenbeRix
                         {
                             DateTime deliveryTime = mapiMessage.DeliveryTime;
                             deliveryTime = deliveryTime.ToLocalTime();
-                            if (deliveryTime.Date < ClassForValueStore.dtViewFilterTo.Date)
+                            if (deliveryTime.Date <= ClassForValueStore.dtViewFilterTo.Date)
                             {
                                 flag = true;
                             }
@@ -298,7 +298,7 @@ namespace RenbeRix
                         {
                             DateTime deliveryTime = mapiMessage.DeliveryTime;
                             deliveryTime = deliveryTime.ToLocalTime();
-                            if (deliveryTime.Date > ClassForValueStore.dtViewFilterFrom.Date)
+                            if (deliveryTime.Date >= ClassForValueStore.dtViewFilterFrom.Date)
                             {
                                 flag = true;
                             }
@@ -546,7 +546,7 @@ namespace RenbeRix
                         }
                     }
                     
-                    // The delivery-time filter uses the same exclusive, local-time, day-level
+                    // The delivery-time filter uses the same inclusive, local-time, day-level
                     // bounds as the contact filter.
                     if (ClassForValueStore.boolviewFilterDate)
                     {
@@ -554,11 +554,11 @@ namespace RenbeRix
                         {
                             DateTime deliveryTime = mapiMessage.DeliveryTime;
                             deliveryTime = deliveryTime.ToLocalTime();
-                            if (deliveryTime.Date > ClassForValueStore.dtViewFilterFrom.Date)
+                            if (deliveryTime.Date >= ClassForValueStore.dtViewFilterFrom.Date)
                             {
                                 DateTime deliveryTime2 = mapiMessage.DeliveryTime;
                                 deliveryTime2 = deliveryTime2.ToLocalTime();
-                                if (deliveryTime2.Date < ClassForValueStore.dtViewFilterTo.Date)
+                                if (deliveryTime2.Date <= ClassForValueStore.dtViewFilterTo.Date)
                                 {
                                     flag = true;
                                 }
@@ -576,7 +576,7 @@ namespace RenbeRix
                         {
                             DateTime deliveryTime = mapiMessage.DeliveryTime;
                             deliveryTime = deliveryTime.ToLocalTime();
-                            if (deliveryTime.Date < ClassForValueStore.dtViewFilterTo.Date)
+                            if (deliveryTime.Date <= ClassForValueStore.dtViewFilterTo.Date)
                             {
                                 flag = true;
                             }
@@ -589,7 +589,7 @@ namespace RenbeRix
                         {
                             DateTime deliveryTime = mapiMessage.DeliveryTime;
                             deliveryTime = deliveryTime.ToLocalTime();
-                            if (deliveryTime.Date > ClassForValueStore.dtViewFilterFrom.Date)
+                            if (deliveryTime.Date >= ClassForValueStore.dtViewFilterFrom.Date)
                             {
                                 flag = true;
                             }
@@ -600,9 +600,9 @@ namespace RenbeRix
                         }
                     }
                     
-                    // The start-date filter uses exclusive day bounds on StartDate after
+                    // The start-date filter uses inclusive day bounds on StartDate after
                     // conversion to local time. For example, with From 10 June and To 12 June,
-                    // only a start on 11 June passes. If neither bound is set, the From bound is
+                    // a start on 10 to 12 June passes. If neither bound is set, the From bound is
                     // still applied.
                     if (ClassForValueStore.boolviewFilterSDate)
                     {
@@ -610,11 +610,11 @@ namespace RenbeRix
                         {
                             DateTime startDate = mapiTask.StartDate;
                             startDate = startDate.ToLocalTime();
-                            if (startDate.Date > ClassForValueStore.dtViewFilterSDFrom.Date)
+                            if (startDate.Date >= ClassForValueStore.dtViewFilterSDFrom.Date)
                             {
                                 DateTime startDate2 = mapiTask.StartDate;
                                 startDate2 = startDate2.ToLocalTime();
-                                if (startDate2.Date < ClassForValueStore.dtViewFilterSDTo.Date)
+                                if (startDate2.Date <= ClassForValueStore.dtViewFilterSDTo.Date)
                                 {
                                     flag = true;
                                 }
@@ -632,7 +632,7 @@ namespace RenbeRix
                         {
                             DateTime startDate = mapiTask.StartDate;
                             startDate = startDate.ToLocalTime();
-                            if (startDate.Date < ClassForValueStore.dtViewFilterSDTo.Date)
+                            if (startDate.Date <= ClassForValueStore.dtViewFilterSDTo.Date)
                             {
                                 flag = true;
                             }
@@ -645,7 +645,7 @@ namespace RenbeRix
                         {
                             DateTime startDate = mapiTask.StartDate;
                             startDate = startDate.ToLocalTime();
-                            if (startDate.Date > ClassForValueStore.dtViewFilterSDFrom.Date)
+                            if (startDate.Date >= ClassForValueStore.dtViewFilterSDFrom.Date)
                             {
                                 flag = true;
                             }
@@ -664,11 +664,11 @@ namespace RenbeRix
                         {
                             DateTime dueDate = mapiTask.DueDate;
                             dueDate = dueDate.ToLocalTime();
-                            if (dueDate.Date > ClassForValueStore.dtViewFilterEDFrom.Date)
+                            if (dueDate.Date >= ClassForValueStore.dtViewFilterEDFrom.Date)
                             {
                                 DateTime dueDate2 = mapiTask.DueDate;
                                 dueDate2 = dueDate2.ToLocalTime();
-                                if (dueDate2.Date < ClassForValueStore.dtViewFilterEDTo.Date)
+                                if (dueDate2.Date <= ClassForValueStore.dtViewFilterEDTo.Date)
                                 {
                                     flag = true;
                                 }
@@ -686,7 +686,7 @@ namespace RenbeRix
                         {
                             DateTime dueDate = mapiTask.DueDate;
                             dueDate = dueDate.ToLocalTime();
-                            if (dueDate.Date < ClassForValueStore.dtViewFilterEDTo.Date)
+                            if (dueDate.Date <= ClassForValueStore.dtViewFilterEDTo.Date)
                             {
                                 flag = true;
                             }
@@ -699,7 +699,7 @@ namespace RenbeRix
                         {
                             DateTime dueDate = mapiTask.DueDate;
                             dueDate = dueDate.ToLocalTime();
-                            if (dueDate.Date > ClassForValueStore.dtViewFilterEDFrom.Date)
+                            if (dueDate.Date >= ClassForValueStore.dtViewFilterEDFrom.Date)
                             {
                                 flag = true;
                             }

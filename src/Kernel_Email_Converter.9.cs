@@ -229,10 +229,10 @@ namespace RenbeRix
                     {
                         if (ClassForValueStore.boolviewFilterDateTo && ClassForValueStore.boolviewFilterDateFrom)
                         {
-                            // The comparison uses whole local days and excludes both ends. With
-                            // From on the 3rd and To on the 5th, only items delivered on the 4th
-                            // pass.
-                            if (item.DeliveryTime.ToLocalTime().Date > ClassForValueStore.dtViewFilterFrom.Date && item.DeliveryTime.ToLocalTime().Date < ClassForValueStore.dtViewFilterTo.Date)
+                            // The comparison uses whole local days and includes both ends. With
+                            // From on the 3rd and To on the 5th, items delivered on the 3rd to the
+                            // 5th pass.
+                            if (item.DeliveryTime.ToLocalTime().Date >= ClassForValueStore.dtViewFilterFrom.Date && item.DeliveryTime.ToLocalTime().Date <= ClassForValueStore.dtViewFilterTo.Date)
                             {
                                 bool_sent = true;
                             }
@@ -243,7 +243,7 @@ namespace RenbeRix
                         }
                         else if (ClassForValueStore.boolviewFilterDateTo)
                         {
-                            if (item.DeliveryTime.ToLocalTime().Date < ClassForValueStore.dtViewFilterTo.Date)
+                            if (item.DeliveryTime.ToLocalTime().Date <= ClassForValueStore.dtViewFilterTo.Date)
                             {
                                 bool_sent = true;
                             }
@@ -256,7 +256,7 @@ namespace RenbeRix
                         {
                             // This branch runs whenever To is not set, even if From is not set
                             // either. In that case the From date is still applied.
-                            if (item.DeliveryTime.ToLocalTime().Date > ClassForValueStore.dtViewFilterFrom.Date)
+                            if (item.DeliveryTime.ToLocalTime().Date >= ClassForValueStore.dtViewFilterFrom.Date)
                             {
                                 bool_sent = true;
                             }
@@ -272,9 +272,9 @@ namespace RenbeRix
                     {
                         if (ClassForValueStore.boolviewFilterSDateTo && ClassForValueStore.boolviewFilterSDateFrom)
                         {
-                            // Same whole-day, both-ends-exclusive rule as the delivery date,
+                            // Same whole-day, both-ends-inclusive rule as the delivery date,
                             // applied to the start date converted to local time.
-                            if (calendar_obj.StartDate.ToLocalTime().Date > ClassForValueStore.dtViewFilterSDFrom.Date && calendar_obj.StartDate.ToLocalTime().Date < ClassForValueStore.dtViewFilterSDTo.Date)
+                            if (calendar_obj.StartDate.ToLocalTime().Date >= ClassForValueStore.dtViewFilterSDFrom.Date && calendar_obj.StartDate.ToLocalTime().Date <= ClassForValueStore.dtViewFilterSDTo.Date)
                             {
                                 bool_sent = true;
                             }
@@ -285,7 +285,7 @@ namespace RenbeRix
                         }
                         else if (ClassForValueStore.boolviewFilterSDateTo)
                         {
-                            if (calendar_obj.StartDate.ToLocalTime().Date < ClassForValueStore.dtViewFilterSDTo.Date)
+                            if (calendar_obj.StartDate.ToLocalTime().Date <= ClassForValueStore.dtViewFilterSDTo.Date)
                             {
                                 bool_sent = true;
                             }
@@ -297,7 +297,7 @@ namespace RenbeRix
                         else
                         {
                             // Runs when only From, or neither bound, is flagged.
-                            if (calendar_obj.StartDate.ToLocalTime().Date > ClassForValueStore.dtViewFilterSDFrom.Date)
+                            if (calendar_obj.StartDate.ToLocalTime().Date >= ClassForValueStore.dtViewFilterSDFrom.Date)
                             {
                                 bool_sent = true;
                             }
@@ -313,8 +313,8 @@ namespace RenbeRix
                     {
                         if (ClassForValueStore.boolviewFilterEDateTo && ClassForValueStore.boolviewFilterEDateFrom)
                         {
-                            // Same exclusive whole-day window, applied to the end date.
-                            if (calendar_obj.EndDate.ToLocalTime().Date > ClassForValueStore.dtViewFilterEDFrom.Date && calendar_obj.EndDate.ToLocalTime().Date < ClassForValueStore.dtViewFilterEDTo.Date)
+                            // Same inclusive whole-day window, applied to the end date.
+                            if (calendar_obj.EndDate.ToLocalTime().Date >= ClassForValueStore.dtViewFilterEDFrom.Date && calendar_obj.EndDate.ToLocalTime().Date <= ClassForValueStore.dtViewFilterEDTo.Date)
                             {
                                 bool_sent = true;
                             }
@@ -325,7 +325,7 @@ namespace RenbeRix
                         }
                         else if (ClassForValueStore.boolviewFilterEDateTo)
                         {
-                            if (calendar_obj.EndDate.ToLocalTime().Date < ClassForValueStore.dtViewFilterEDTo.Date)
+                            if (calendar_obj.EndDate.ToLocalTime().Date <= ClassForValueStore.dtViewFilterEDTo.Date)
                             {
                                 bool_sent = true;
                             }
@@ -336,7 +336,7 @@ namespace RenbeRix
                         }
                         else
                         {
-                            if (calendar_obj.EndDate.ToLocalTime().Date > ClassForValueStore.dtViewFilterEDFrom.Date)
+                            if (calendar_obj.EndDate.ToLocalTime().Date >= ClassForValueStore.dtViewFilterEDFrom.Date)
                             {
                                 bool_sent = true;
                             }
@@ -649,9 +649,9 @@ namespace RenbeRix
                 {
                     if (ClassForValueStore.boolviewFilterDateTo && ClassForValueStore.boolviewFilterDateFrom)
                     {
-                        // Delivery time is compared as whole local days with both ends excluded,
+                        // Delivery time is compared as whole local days with both ends included,
                         // matching the calendar date filter.
-                        if (item.DeliveryTime.ToLocalTime().Date > ClassForValueStore.dtViewFilterFrom.Date && item.DeliveryTime.ToLocalTime().Date < ClassForValueStore.dtViewFilterTo.Date)
+                        if (item.DeliveryTime.ToLocalTime().Date >= ClassForValueStore.dtViewFilterFrom.Date && item.DeliveryTime.ToLocalTime().Date <= ClassForValueStore.dtViewFilterTo.Date)
                         {
                             bool_sent = true;
                         }
@@ -662,7 +662,7 @@ namespace RenbeRix
                     }
                     else if (ClassForValueStore.boolviewFilterDateTo)
                     {
-                        if (item.DeliveryTime.ToLocalTime().Date < ClassForValueStore.dtViewFilterTo.Date)
+                        if (item.DeliveryTime.ToLocalTime().Date <= ClassForValueStore.dtViewFilterTo.Date)
                         {
                             bool_sent = true;
                         }
@@ -674,7 +674,7 @@ namespace RenbeRix
                     else
                     {
                         // Runs when only From, or neither bound, is flagged.
-                        if (item.DeliveryTime.ToLocalTime().Date > ClassForValueStore.dtViewFilterFrom.Date)
+                        if (item.DeliveryTime.ToLocalTime().Date >= ClassForValueStore.dtViewFilterFrom.Date)
                         {
                             bool_sent = true;
                         }
