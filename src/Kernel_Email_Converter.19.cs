@@ -87,7 +87,7 @@ namespace RenbeRix
                                 // passes 10. Keep these values as they are when adding a branch.
                                 WaitForm progressDialog = new WaitForm(8);
 
-                                Thread crm = new Thread(
+                                Thread filterThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     // m_instanceBool is true only while a worker is running. It is
@@ -114,7 +114,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crm.Start();
+                                filterThread.Start();
 
 
                                 // ShowDialog blocks this handler until the worker thread calls
@@ -134,7 +134,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(10);
 
-                                Thread crn = new Thread(
+                                Thread resetThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -154,7 +154,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crn.Start();
+                                resetThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -178,7 +178,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(8);
 
-                                Thread cro = new Thread(
+                                Thread filterThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -198,7 +198,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                cro.Start();
+                                filterThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -209,7 +209,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(10);
 
-                                Thread crp = new Thread(
+                                Thread resetThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -227,7 +227,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crp.Start();
+                                resetThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -245,7 +245,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(8);
 
-                                Thread crq = new Thread(
+                                Thread filterThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -263,7 +263,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crq.Start();
+                                filterThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -274,7 +274,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(10);
 
-                                Thread crr = new Thread(
+                                Thread resetThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -292,7 +292,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crr.Start();
+                                resetThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -309,7 +309,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(8);
 
-                                Thread crs = new Thread(
+                                Thread filterThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -327,7 +327,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crs.Start();
+                                filterThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -338,7 +338,7 @@ namespace RenbeRix
 
                                 WaitForm progressDialog = new WaitForm(10);
 
-                                Thread crt = new Thread(
+                                Thread resetThread = new Thread(
                                 (ThreadStart)(() =>
                                 {
                                     m_instanceBool = true;
@@ -356,7 +356,7 @@ namespace RenbeRix
                                 }
                     ));
 
-                                crt.Start();
+                                resetThread.Start();
 
 
                                 progressDialog.ShowDialog();
@@ -388,7 +388,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(8);
 
-                            Thread csg = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -510,7 +510,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csg.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -522,7 +522,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread csh = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -540,7 +540,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csh.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -576,7 +576,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(8);
 
-                            Thread cse = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -729,7 +729,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            cse.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -741,7 +741,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread csf = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -759,7 +759,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csf.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -786,7 +786,7 @@ namespace RenbeRix
 
                             // EMLX folders follow the EML folder flow. Only the file pattern and
                             // the load options differ.
-                            Thread csc = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -916,7 +916,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csc.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -928,7 +928,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread csd = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -946,7 +946,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csd.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -979,7 +979,7 @@ namespace RenbeRix
 
                             // MSG folders follow the same flow, with *.msg files and
                             // MsgLoadOptions.
-                            Thread csa = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1104,7 +1104,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csa.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1116,7 +1116,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread csb = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1134,7 +1134,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            csb.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1165,7 +1165,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(8);
 
-                            Thread cry = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1261,7 +1261,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            cry.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1273,7 +1273,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread crz = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1291,7 +1291,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            crz.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1323,7 +1323,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(8);
 
-                            Thread crw = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1416,7 +1416,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            crw.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1428,7 +1428,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread crx = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1446,7 +1446,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            crx.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1477,7 +1477,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(8);
 
-                            Thread cru = new Thread(
+                            Thread filterThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1571,7 +1571,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            cru.Start();
+                            filterThread.Start();
 
 
                             progressDialog.ShowDialog();
@@ -1583,7 +1583,7 @@ namespace RenbeRix
 
                             WaitForm progressDialog = new WaitForm(10);
 
-                            Thread crv = new Thread(
+                            Thread resetThread = new Thread(
                             (ThreadStart)(() =>
                             {
                                 m_instanceBool = true;
@@ -1601,7 +1601,7 @@ namespace RenbeRix
                             }
                  ));
 
-                            crv.Start();
+                            resetThread.Start();
 
 
                             progressDialog.ShowDialog();
