@@ -28,35 +28,35 @@ namespace RenbeRix
                 // The contact filter reuses the mail filter's store fields: From feeds Name, To
                 // feeds City, CC feeds Email, BCC feeds Contact, Subject feeds JobTitle and Body
                 // feeds Company.
-                mapiFilter.b_Name = (bool)ClassForValueStore.boolviewFilterFrom;
+                mapiFilter.b_Name = ClassForValueStore.boolviewFilterFrom;
                 // ToUpper uses the current culture's rules. A null store string throws here, the
                 // catch ends the method, and any file from an earlier run stays as it was.
                 mapiFilter.strName = ClassForValueStore.strviewFilterFrom.ToUpper();
 
-                mapiFilter.b_City = (bool)ClassForValueStore.boolviewFilterTo;
+                mapiFilter.b_City = ClassForValueStore.boolviewFilterTo;
                 mapiFilter.strCity = ClassForValueStore.strviewFilterTo.ToUpper();
 
-                mapiFilter.b_Email = (bool)ClassForValueStore.boolviewFilterCC;
+                mapiFilter.b_Email = ClassForValueStore.boolviewFilterCC;
                 mapiFilter.strEmail = ClassForValueStore.strviewFilterCC.ToUpper();
 
-                mapiFilter.b_Contact = (bool)ClassForValueStore.boolviewFilterBCC;
+                mapiFilter.b_Contact = ClassForValueStore.boolviewFilterBCC;
                 mapiFilter.strContact = ClassForValueStore.strviewFilterBCC.ToUpper();
 
-                mapiFilter.b_JobTitle = (bool)ClassForValueStore.boolviewFilterSubject;
+                mapiFilter.b_JobTitle = ClassForValueStore.boolviewFilterSubject;
                 mapiFilter.strJobTitle = ClassForValueStore.strviewFilterSubject.ToUpper();
 
-                mapiFilter.b_Company = (bool)ClassForValueStore.boolviewFilterBody;
+                mapiFilter.b_Company = ClassForValueStore.boolviewFilterBody;
                 mapiFilter.strCompany = ClassForValueStore.strviewFilterBody.ToUpper();
 
                 // The attachment options are copied as three independent flags. Nothing here makes
                 // Has and No exclusive.
-                mapiFilter.b_Attachment = (bool)ClassForValueStore.boolviewFilterAttachment;
-                mapiFilter.b_HasAttachment = (bool)ClassForValueStore.boolviewFilterHasAttachment;
-                mapiFilter.b_NoAttachment = (bool)ClassForValueStore.boolviewFilterNoAttachment;
+                mapiFilter.b_Attachment = ClassForValueStore.boolviewFilterAttachment;
+                mapiFilter.b_HasAttachment = ClassForValueStore.boolviewFilterHasAttachment;
+                mapiFilter.b_NoAttachment = ClassForValueStore.boolviewFilterNoAttachment;
 
-                mapiFilter.b_Date = (bool)ClassForValueStore.boolviewFilterDate;
-                mapiFilter.b_DateFrom = (bool)ClassForValueStore.boolviewFilterDateFrom;
-                mapiFilter.b_DateTo = (bool)ClassForValueStore.boolviewFilterDateTo;
+                mapiFilter.b_Date = ClassForValueStore.boolviewFilterDate;
+                mapiFilter.b_DateFrom = ClassForValueStore.boolviewFilterDateFrom;
+                mapiFilter.b_DateTo = ClassForValueStore.boolviewFilterDateTo;
 
                 // Date values are copied as they are, without upper-casing or reformatting.
                 mapiFilter.strDateFrom = ClassForValueStore.dtViewFilterFrom;
@@ -98,46 +98,46 @@ namespace RenbeRix
             try
             {
                 SerializableCalendarMapiFilter mapiFilter = new SerializableCalendarMapiFilter();
-                mapiFilter.b_Organizer = (bool)ClassForValueStore.boolviewFilterFrom;
+                mapiFilter.b_Organizer = ClassForValueStore.boolviewFilterFrom;
                 mapiFilter.strOrganizer = ClassForValueStore.strviewFilterFrom.ToUpper();
 
-                mapiFilter.b_Subject = (bool)ClassForValueStore.boolviewFilterSubject;
+                mapiFilter.b_Subject = ClassForValueStore.boolviewFilterSubject;
                 mapiFilter.strSubject = ClassForValueStore.strviewFilterSubject.ToUpper();
 
-                mapiFilter.b_Body = (bool)ClassForValueStore.boolviewFilterBody;
+                mapiFilter.b_Body = ClassForValueStore.boolviewFilterBody;
                 mapiFilter.strBody = ClassForValueStore.strviewFilterBody.ToUpper();
 
                 // Location is switched on by the ReadUnread flag but takes its text from
                 // strviewFilterLocation.
-                mapiFilter.b_Location = (bool)ClassForValueStore.boolviewFilterReadUnread;
+                mapiFilter.b_Location = ClassForValueStore.boolviewFilterReadUnread;
                 mapiFilter.strLocation = ClassForValueStore.strviewFilterLocation.ToUpper();
 
-                mapiFilter.b_Recurrence = (bool)ClassForValueStore.boolviewFilterReccurence;
-                mapiFilter.b_HasRecurrence = (bool)ClassForValueStore.boolviewFilterRecursive;
-                mapiFilter.b_NoRecurrence = (bool)ClassForValueStore.boolviewFilterNRecursive;
+                mapiFilter.b_Recurrence = ClassForValueStore.boolviewFilterReccurence;
+                mapiFilter.b_HasRecurrence = ClassForValueStore.boolviewFilterRecursive;
+                mapiFilter.b_NoRecurrence = ClassForValueStore.boolviewFilterNRecursive;
 
-                mapiFilter.b_Attachment = (bool)ClassForValueStore.boolviewFilterAttachment;
-                mapiFilter.b_HasAttachment = (bool)ClassForValueStore.boolviewFilterHasAttachment;
-                mapiFilter.b_NoAttachment = (bool)ClassForValueStore.boolviewFilterNoAttachment;
+                mapiFilter.b_Attachment = ClassForValueStore.boolviewFilterAttachment;
+                mapiFilter.b_HasAttachment = ClassForValueStore.boolviewFilterHasAttachment;
+                mapiFilter.b_NoAttachment = ClassForValueStore.boolviewFilterNoAttachment;
 
                 // Start-date and end-date ranges come from the SD and ED store fields. The general
                 // Date range further down is copied as well, so all three ranges travel together
                 // in the file.
-                mapiFilter.b_StartDate = (bool)ClassForValueStore.boolviewFilterSDate;
-                mapiFilter.b_StartDateFrom = (bool)ClassForValueStore.boolviewFilterSDateFrom;
-                mapiFilter.b_StartDateTo = (bool)ClassForValueStore.boolviewFilterSDateTo;
+                mapiFilter.b_StartDate = ClassForValueStore.boolviewFilterSDate;
+                mapiFilter.b_StartDateFrom = ClassForValueStore.boolviewFilterSDateFrom;
+                mapiFilter.b_StartDateTo = ClassForValueStore.boolviewFilterSDateTo;
                 mapiFilter.strStartDateFrom = ClassForValueStore.dtViewFilterSDFrom;
                 mapiFilter.strStartDateTo = ClassForValueStore.dtViewFilterSDTo;
 
-                mapiFilter.b_EndDate = (bool)ClassForValueStore.boolviewFilterEDate;
-                mapiFilter.b_EndDateFrom = (bool)ClassForValueStore.boolviewFilterEDateFrom;
-                mapiFilter.b_EndDateTo = (bool)ClassForValueStore.boolviewFilterEDateTo;
+                mapiFilter.b_EndDate = ClassForValueStore.boolviewFilterEDate;
+                mapiFilter.b_EndDateFrom = ClassForValueStore.boolviewFilterEDateFrom;
+                mapiFilter.b_EndDateTo = ClassForValueStore.boolviewFilterEDateTo;
                 mapiFilter.strEndDateFrom = ClassForValueStore.dtViewFilterEDFrom;
                 mapiFilter.strEndDateTo = ClassForValueStore.dtViewFilterEDTo;
 
-                mapiFilter.b_Date = (bool)ClassForValueStore.boolviewFilterDate;
-                mapiFilter.b_DateFrom = (bool)ClassForValueStore.boolviewFilterDateFrom;
-                mapiFilter.b_DateTo = (bool)ClassForValueStore.boolviewFilterDateTo;
+                mapiFilter.b_Date = ClassForValueStore.boolviewFilterDate;
+                mapiFilter.b_DateFrom = ClassForValueStore.boolviewFilterDateFrom;
+                mapiFilter.b_DateTo = ClassForValueStore.boolviewFilterDateTo;
                 mapiFilter.strDateFrom = ClassForValueStore.dtViewFilterFrom;
                 mapiFilter.strDateTo = ClassForValueStore.dtViewFilterTo;
 
@@ -170,45 +170,45 @@ namespace RenbeRix
             try
             {
                 SerializableTaskMapiFilter mapiFilter = new SerializableTaskMapiFilter();
-                mapiFilter.b_Owner = (bool)ClassForValueStore.boolviewFilterFrom;
+                mapiFilter.b_Owner = ClassForValueStore.boolviewFilterFrom;
                 mapiFilter.strOwner = ClassForValueStore.strviewFilterFrom.ToUpper();
 
-                mapiFilter.b_Subject = (bool)ClassForValueStore.boolviewFilterSubject;
+                mapiFilter.b_Subject = ClassForValueStore.boolviewFilterSubject;
                 mapiFilter.strSubject = ClassForValueStore.strviewFilterSubject.ToUpper();
 
-                mapiFilter.b_Body = (bool)ClassForValueStore.boolviewFilterBody;
+                mapiFilter.b_Body = ClassForValueStore.boolviewFilterBody;
                 mapiFilter.strBody = ClassForValueStore.strviewFilterBody.ToUpper();
 
-                mapiFilter.b_Recurrence = (bool)ClassForValueStore.boolviewFilterReccurence;
-                mapiFilter.b_HasRecurrence = (bool)ClassForValueStore.boolviewFilterRecursive;
-                mapiFilter.b_NoRecurrence = (bool)ClassForValueStore.boolviewFilterNRecursive;
+                mapiFilter.b_Recurrence = ClassForValueStore.boolviewFilterReccurence;
+                mapiFilter.b_HasRecurrence = ClassForValueStore.boolviewFilterRecursive;
+                mapiFilter.b_NoRecurrence = ClassForValueStore.boolviewFilterNRecursive;
 
                 // The recipient flags are mapped from the read/unread store values: ReadUnread to
                 // b_Recepient, Unread to Has, Read to No.
-                mapiFilter.b_Recepient = (bool)ClassForValueStore.boolviewFilterReadUnread;
-                mapiFilter.b_HasRecepient = (bool)ClassForValueStore.boolviewFilterUnread;
-                mapiFilter.b_NoRecepient = (bool)ClassForValueStore.boolviewFilterRead;
-                mapiFilter.b_Attachment = (bool)ClassForValueStore.boolviewFilterAttachment;
-                mapiFilter.b_HasAttachment = (bool)ClassForValueStore.boolviewFilterHasAttachment;
-                mapiFilter.b_NoAttachment = (bool)ClassForValueStore.boolviewFilterNoAttachment;
+                mapiFilter.b_Recepient = ClassForValueStore.boolviewFilterReadUnread;
+                mapiFilter.b_HasRecepient = ClassForValueStore.boolviewFilterUnread;
+                mapiFilter.b_NoRecepient = ClassForValueStore.boolviewFilterRead;
+                mapiFilter.b_Attachment = ClassForValueStore.boolviewFilterAttachment;
+                mapiFilter.b_HasAttachment = ClassForValueStore.boolviewFilterHasAttachment;
+                mapiFilter.b_NoAttachment = ClassForValueStore.boolviewFilterNoAttachment;
 
-                mapiFilter.b_StartDate = (bool)ClassForValueStore.boolviewFilterSDate;
-                mapiFilter.b_StartDateFrom = (bool)ClassForValueStore.boolviewFilterSDateFrom;
-                mapiFilter.b_StartDateTo = (bool)ClassForValueStore.boolviewFilterSDateTo;
+                mapiFilter.b_StartDate = ClassForValueStore.boolviewFilterSDate;
+                mapiFilter.b_StartDateFrom = ClassForValueStore.boolviewFilterSDateFrom;
+                mapiFilter.b_StartDateTo = ClassForValueStore.boolviewFilterSDateTo;
                 mapiFilter.strStartDateFrom = ClassForValueStore.dtViewFilterSDFrom;
                 mapiFilter.strStartDateTo = ClassForValueStore.dtViewFilterSDTo;
 
                 // The due-date range is taken from the ED store fields, the same ones the calendar
                 // filter uses for its end date.
-                mapiFilter.b_DueDate = (bool)ClassForValueStore.boolviewFilterEDate;
-                mapiFilter.b_DueDateFrom = (bool)ClassForValueStore.boolviewFilterEDateFrom;
-                mapiFilter.b_DueDateTo = (bool)ClassForValueStore.boolviewFilterEDateTo;
+                mapiFilter.b_DueDate = ClassForValueStore.boolviewFilterEDate;
+                mapiFilter.b_DueDateFrom = ClassForValueStore.boolviewFilterEDateFrom;
+                mapiFilter.b_DueDateTo = ClassForValueStore.boolviewFilterEDateTo;
                 mapiFilter.strDueDateFrom = ClassForValueStore.dtViewFilterEDFrom;
                 mapiFilter.strDueDateTo = ClassForValueStore.dtViewFilterEDTo;
 
-                mapiFilter.b_Date = (bool)ClassForValueStore.boolviewFilterDate;
-                mapiFilter.b_DateFrom = (bool)ClassForValueStore.boolviewFilterDateFrom;
-                mapiFilter.b_DateTo = (bool)ClassForValueStore.boolviewFilterDateTo;
+                mapiFilter.b_Date = ClassForValueStore.boolviewFilterDate;
+                mapiFilter.b_DateFrom = ClassForValueStore.boolviewFilterDateFrom;
+                mapiFilter.b_DateTo = ClassForValueStore.boolviewFilterDateTo;
                 mapiFilter.strDateFrom = ClassForValueStore.dtViewFilterFrom;
                 mapiFilter.strDateTo = ClassForValueStore.dtViewFilterTo;
 
