@@ -632,16 +632,15 @@ namespace RenbeRix
                         string strEmail = "";
                         if (item.ElectronicAddresses != null)
                         {
-                            // Email1 to Email3 are dereferenced without null checks; a null entry
-                            // throws, the catch below runs, and the contact is excluded.
-                            if (item.ElectronicAddresses.Email1.EmailAddress != null)
+                            // A null entry among Email1 to Email3 counts as an empty address.
+                            if (item.ElectronicAddresses.Email1 != null && item.ElectronicAddresses.Email1.EmailAddress != null)
                                 strEmail = item.ElectronicAddresses.Email1.EmailAddress;
 
                             string strEmail2 = "";
-                            if (item.ElectronicAddresses.Email2.EmailAddress != null)
+                            if (item.ElectronicAddresses.Email2 != null && item.ElectronicAddresses.Email2.EmailAddress != null)
                                 strEmail2 = item.ElectronicAddresses.Email2.EmailAddress;
                             string strEmail3 = "";
-                            if (item.ElectronicAddresses.Email3.EmailAddress != null)
+                            if (item.ElectronicAddresses.Email3 != null && item.ElectronicAddresses.Email3.EmailAddress != null)
                                 strEmail3 = item.ElectronicAddresses.Email3.EmailAddress;
 
                             if (strEmail2 == null) strEmail2 = "";
@@ -755,8 +754,8 @@ namespace RenbeRix
                     MapiContactProfessionalPropertySet item3 = item.ProfessionalInfo;
                     if (item3 != null)
                     {
-                        // A null job title skips this criterion without failing it, so the contact
-                        // passes on title; a null company name under the next criterion does fail.
+                        // A null job title fails this criterion, as a null company name does under
+                        // the next one.
                         if (item3.Title != null)
                         {
                             if (item3.Title.IndexOf(ClassForValueCustomFilter.ContactFilter.strJobTitle, 0, StringComparison.OrdinalIgnoreCase) != -1)
@@ -768,6 +767,8 @@ namespace RenbeRix
                                 return false;
                             }
                         }
+                        else
+                            return false;
                     }
                     else
                         return false;
