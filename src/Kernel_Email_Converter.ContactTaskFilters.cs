@@ -474,25 +474,23 @@ namespace RenbeRix
                         }
                         else
                         {
-                            // With Unread not set, the task is rejected if it has no recipients,
-                            // or if it has an attendee list that is empty. A null attendee list
-                            // skips that second test. Because of the early return, the value given
-                            // to flag here is never used.
+                            // With Unread not set, the task is rejected if it has recipients, or
+                            // if it has an attendee list that is not empty. A null attendee list
+                            // skips that second test.
                             bool flag2 = false;
-                            if (mapiTask.Recipients.Count <= 0)
+                            if (mapiTask.Recipients.Count > 0)
                             {
-                                flag = true;
                                 flag2 = true;
                             }
-                            if (mapiTask.Users != null && mapiTask.Users.Attendees != null && mapiTask.Users.Attendees.Count <= 0)
+                            if (mapiTask.Users != null && mapiTask.Users.Attendees != null && mapiTask.Users.Attendees.Count > 0)
                             {
-                                flag = true;
                                 flag2 = true;
                             }
                             if (flag2)
                             {
                                 return false;
                             }
+                            flag = true;
                         }
                     }
                     // With Recursive set, only recurring tasks pass; otherwise only tasks without
