@@ -2760,7 +2760,11 @@ namespace RenbeRix
                             {
                                 WriteLogOuter(DateTime.Now.ToString() + "___" + exo1.Message + "\n______________________________________\n");
                             }
-                            // On an exception the reference is cleared without Dispose.
+                            // On an exception the storage is disposed and the reference cleared.
+                            if (m_PS != null)
+                            {
+                                m_PS.Dispose();
+                            }
                             m_PS = null;
                         }
                     }

@@ -1885,6 +1885,10 @@ namespace RenbeRix
                             m_StartDateTime = System.DateTime.Now;
                             WriteLogOuter(m_StartDateTime.ToString() + "___" + ex.Message + "\n______________________________________\n");
                         }
+                        if (m_PS != null)
+                        {
+                            m_PS.Dispose();
+                        }
                         m_PS = null;
                     }
                 }
