@@ -987,6 +987,8 @@ namespace RenbeRix
                                 }
                                 catch (Exception) { }
 
+                                try
+                                {
                                 // Each message is extracted first, and its class is read from the
                                 // extracted message. In the normal path the class comes from the
                                 // folder listing instead.
@@ -1236,6 +1238,15 @@ namespace RenbeRix
                                     // Unmatched classes are read as plain messages, the same as in
                                     // the normal loop.
                                     GetEmailFromMapimessage(mapi);
+                                }
+                                }
+                                catch (Exception exItem)
+                                {
+                                    WriteLog(DateTime.Now + "___" + exItem.Message + "\n" + exItem.StackTrace + "\n______________________________________\n\n\n");
+                                    if (m_BoolLogReport)
+                                    {
+                                        WriteLogOuter(DateTime.Now + "___" + exItem.Message + "\n______________________________________\n");
+                                    }
                                 }
                             }
                             // The recovered folder is saved with the same format choice and into

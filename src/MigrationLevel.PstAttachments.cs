@@ -789,9 +789,21 @@ namespace RenbeRix
 
                                 // Messages in the second pass are addressed by entry id string,
                                 // not by MessageInfo.
-                                m_PS.ExtractMessage(strList[k1]);
-
-                                MapiAttachmentCollection MapiAttachments = m_PS.ExtractAttachments(strList[k1]);
+                                MapiAttachmentCollection MapiAttachments = null;
+                                try
+                                {
+                                    m_PS.ExtractMessage(strList[k1]);
+                                    MapiAttachments = m_PS.ExtractAttachments(strList[k1]);
+                                }
+                                catch (Exception exMsg)
+                                {
+                                    WriteLog(DateTime.Now.ToString() + "___" + exMsg.Message + "\n" + exMsg.StackTrace + "\n______________________________________\n\n\n");
+                                    if (m_BoolLogReport)
+                                    {
+                                        WriteLogOuter(DateTime.Now.ToString() + "___" + exMsg.Message + "\n______________________________________\n");
+                                    }
+                                    continue;
+                                }
                                 if (MapiAttachments.Count != 0)
                                 {
 
