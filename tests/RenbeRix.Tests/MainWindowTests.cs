@@ -232,6 +232,36 @@ namespace RenbeRix.Tests
         }
 
         [Fact]
+        public void TaskFilterNotAssignedKeepsTheTasksWithoutRecipients()
+        {
+            TestEnvironment.FirstStart();
+            string path = WritePst("tasks.pst", pst =>
+            {
+                FolderInfo tasks = pst.RootFolder.AddSubFolder("Tasks", "IPF.Task");
+                MapiMessage assigned = new MapiMessage { MessageClass = "IPM.Task", Subject = "Assigned task" };
+                assigned.Recipients.Add(new MapiRecipient { EmailAddress = "bob@example.com", DisplayName = "Bob", RecipientType = MapiRecipientType.MAPI_TO });
+                tasks.AddMessage(assigned);
+                tasks.AddMessage(new MapiMessage { MessageClass = "IPM.Task", Subject = "Own task" });
+            });
+            using (Kernel_Email_Converter main = StartWith(path))
+            {
+                Tree(main).SelectedNode = Tree(main).Nodes[0].Nodes[0];
+                Assert.Equal(2, Grid(main).Rows.Count);
+                using (OnForm<FilterTaskItem>(filter =>
+                {
+                    TestEnvironment.Field<CheckBox>(filter, "checkBoxAssigned").Checked = true;
+                    TestEnvironment.Field<ComboBox>(filter, "comboBoxAssigned").SelectedIndex = 1;
+                    Click(filter, "buttonFilter");
+                }))
+                {
+                    Click(main, "buttonSettingView");
+                }
+                Assert.Contains("Own task", Grid(main).Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value as string));
+                FilterMailItem.funToReset();
+            }
+        }
+
+        [Fact]
         public void MailFilterKeepsASingleDayAndARefusedApplyKeepsIt()
         {
             TestEnvironment.FirstStart();
