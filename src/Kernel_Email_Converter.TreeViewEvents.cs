@@ -555,13 +555,13 @@ namespace RenbeRix
 		public static void WriteDuplicasy(string strLog)
 		{
 			System.IO.FileStream fileStream = null;
-			System.IO.FileInfo fileInfo = new System.IO.FileInfo("");
+			System.IO.FileInfo fileInfo = new System.IO.FileInfo(m_logFilePath);
 			System.IO.DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(fileInfo.DirectoryName);
 			if (!directoryInfo.Exists)
 			{
 				directoryInfo.Create();
 			}
-			fileStream = ((!fileInfo.Exists) ? fileInfo.Create() : new System.IO.FileStream("", System.IO.FileMode.Append));
+			fileStream = ((!fileInfo.Exists) ? fileInfo.Create() : new System.IO.FileStream(m_logFilePath, System.IO.FileMode.Append));
 			System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(fileStream);
 			streamWriter.WriteLine(strLog);
 			streamWriter.Close();
